@@ -1,0 +1,549 @@
+using UnityEngine;
+using UnityScript.Lang;
+using Boo.Lang;
+
+public partial class GLOBAL_GUI : MonoBehaviour
+{
+	/**************************************************
+	SHIP WINDOW
+	**************************************************/
+
+	public virtual void shipWindow( int windowID )
+	{
+		int i;
+			
+		// When neither page is active, the window opens on the stats page, so exactly one of
+		// cargo_mode and config_mode is shown.
+		if (!cargo_mode && !config_mode)
+		{
+			config_mode = true;
+		}
+		// Window alpha applies to the header and summary; it is reset to opaque before the page
+		// buttons are drawn.
+		Color guiColor = GUI.color;
+		guiColor.a = GUI_alpha;
+		GUI.color = guiColor;
+
+		Rect info;
+		string item_tag = "";
+		bool update_list = false;
+		GUIStyle infoText = new GUIStyle(GUI.skin.label);
+		infoText.fontSize = 14;
+
+
+		GUIStyle tinyText = new GUIStyle(GUI.skin.label);
+		tinyText.fontSize = 12;
+
+		GUIStyle tinyText3 = new GUIStyle(GUI.skin.label);
+		tinyText3.fontSize = 12;
+
+		GUIStyle midText = new GUIStyle(GUI.skin.label);
+		midText.alignment = TextAnchor.MiddleCenter;
+
+		int docked_with_mining_min = -1;
+		int docked_with_mining_max = -1;
+		int docked_with_mining_m_min = -1;
+		int docked_with_mining_m_max = -1;
+	
+		int cargo_limit = 0;
+	
+		/**************************************************
+		CLOSE BUTTON
+		**************************************************/
+		if(GUI.Button(new Rect(855,10,32,32), close_btn))
+		{
+			// The close button toggles WINDOW_ship rather than simply clearing it.
+			if(GLOBAL_MUSIC.sound_fx_state)
+			{
+				beep_click_sound.Play();
+			}
+			
+			if(GLOBAL_VARS.WINDOW_ship)
+			{
+				GLOBAL_VARS.WINDOW_ship = false;
+			}
+			
+			else
+			{
+				GLOBAL_VARS.WINDOW_ship = true;
+			}
+		}
+	
+		/**************************************************
+		BACKGROUND & INFO SECTION
+		**************************************************/
+		
+		GUI.DrawTexture(new Rect(10,40,299,464),mo_module_box);
+		GUI.DrawTexture(new Rect(23,74,100,100),sprites[System.Convert.ToInt32(GLOBAL_VARS.DB_SHIP_sprite[GLOBAL_VARS.SHIP_id])]);
+		
+		
+		GUI.Label(new Rect(30,50,250,45),"<color='#00FFFFff'><size='16'>" + GLOBAL_VARS.DB_SHIP_name[GLOBAL_VARS.SHIP_id] + "</size></color>", infoText);
+		
+		GUI.Label(new Rect(140,80,170,40),"<size='12'><color='#999999ff'>Base Slots: </color>" + GLOBAL_VARS.SHIP_s_slot + " / " + GLOBAL_VARS.SHIP_slot + " / " + GLOBAL_VARS.SHIP_m_slot + "</size>", infoText);
+		GUI.Label(new Rect(140,100,170,40),"<size='12'><color='#999999ff'>Turn Speed: </color>" + GLOBAL_VARS.SHIP_turn_speed + "</size>", infoText);
+
+
+		
+		/***********************************************
+		SUMMARY INFO
+		***********************************************/
+		GUI.Label(new Rect(40,168,250,40),"<size='12'>Ship Overview</size>", infoText);
+		GUI.DrawTexture(new Rect(33,195,150,139),ship_icons);
+	
+		GUI.Label(new Rect(80,198,55,45),"<color='#999999ff'>Drones:</color>\n" + GLOBAL_VARS.SHIP_drone_count + " / " + GLOBAL_VARS.SHIP_drone_add, tinyText3);
+		
+		GUI.Label(new Rect(80,233,250,40),"<color='#999999ff'>Slots:</color>\n" + GLOBAL_VARS.SHIP_s_slot + " / " + GLOBAL_VARS.SHIP_slot + " / " + GLOBAL_VARS.SHIP_m_slot, tinyText3);
+		GUI.Label(new Rect(80,268,250,40),"<color='#999999ff'>Hull:</color>\n" + GLOBAL_VARS.SHIP_hull_max, tinyText3);
+		GUI.Label(new Rect(80,303,250,40),"<color='#999999ff'>Shield:</color>\n" + GLOBAL_VARS.SHIP_shield_max, tinyText3);
+	
+		GUI.Label(new Rect(190,198,270,60),"<color='#999999ff'>Speed:</color>\n" + GLOBAL_VARS.SHIP_speed_max, tinyText3);
+		GUI.Label(new Rect(190,233,270,60),"<color='#999999ff'>Targeting:</color>\n" + GLOBAL_VARS.SHIP_lock_range, tinyText3);	
+		GUI.Label(new Rect(190,268,270,60),"<color='#999999ff'>Energy:</color>\n" + GLOBAL_VARS.SHIP_energy_max, tinyText3);	
+		GUI.Label(new Rect(190,303,270,60),"<color='#999999ff'>Cargo:</color>\n" + GLOBAL_VARS.SHIP_cargo_space_max, tinyText3);
+		
+		/***********************************************
+		BONUS
+		***********************************************/
+		string[] b1;
+		// The bonus string holds comma-separated "statIndex:percent" pairs. For example,
+		// "2:10,5:15" gives two lines, "+10%" and "+15%", with names taken from
+		// DB_SHIP_bonus_stat[2] and [5], stacked 17 pixels apart starting at y 338.
+		b1 = ((string)GLOBAL_VARS.DB_SHIP_bonus[GLOBAL_VARS.SHIP_id]).Split(","[0]);
+		string[] b2 = null;
+		for(i = 0; i < b1.Length; i++)
+		{
+			b2 = b1[i].Split(":"[0]);
+			GUI.Label(new Rect(40,338 + (i * 17),270,60),"<size='11'><color='#00FFFFff'> +" + b2[1] + "% " + GLOBAL_VARS.DB_SHIP_bonus_stat[UnityBuiltins.parseInt( b2[0])] + "</color></size>");
+		}
+
+		GUI.color = new Color(1,1,1,1);
+
+		if(GUI.Button(new Rect(60,430,100,40),"Cargo"))
+		{
+			if(GLOBAL_MUSIC.sound_fx_state)
+			{
+				beep_click_sound.Play();
+			}
+			
+			// Switching pages clears any pending eject or unload selection, so a stale row index
+			// is never confirmed later.
+			cargo_mode = true;
+			config_mode = false;
+			eject_item_id = -1;
+			hangar_move_item_id = -1;
+		}
+		
+		if(GUI.Button(new Rect(160,430,100,40),"Stats"))
+		{
+			if(GLOBAL_MUSIC.sound_fx_state)
+			{
+				beep_click_sound.Play();
+			}
+			
+			cargo_mode = false;
+			config_mode = true;
+			// Stats are recomputed when the stats page is chosen, so the values shown match the
+			// currently installed modules.
+			GLOBAL_VARS.updateShipStats();
+			eject_item_id = -1;
+			hangar_move_item_id = -1;
+		}
+			
+		GUI.color = new Color(1,1,1,1);
+		/**********************************************
+		CARGO MODE
+		**********************************************/
+		if(cargo_mode)
+		{
+			// The two modes are made mutually exclusive here as well, so only one page body draws
+			// in a frame.
+			config_mode = false;
+			GUI.Label(new Rect(330,50,470,25),"Cargo Bay Overview", infoText);
+			
+			// The content height is 55 pixels per cargo row, matching the row layout and the
+			// visibility test below.
+			scrollpositionA = GUI.BeginScrollView(new Rect(320,79,564,400),scrollpositionA,new Rect(0,0,400,GLOBAL_VARS.CARGO_name.length * 55));
+			for(int n = 0; n < GLOBAL_VARS.CARGO_name.length; n++)
+			{
+				// Only rows that intersect the 400-pixel viewport are drawn. A row at n*55 is
+				// skipped when it starts below the visible bottom or ends 400 pixels above the
+				// top; for example, with scroll y = 550, row 0 (y 0) is still drawn, since 550 >=
+				// 0 + 400 is false only up to y 149.
+				if(!(scrollpositionA.y + 400 <= n * 55) && !(scrollpositionA.y >= n * 55 + 400))
+				{
+					GUI.DrawTexture(new Rect(10,n * 55,520,55),market_item_box);
+					GUI.DrawTexture(new Rect(10,n * 55,50,50),sprites[System.Convert.ToInt32(GLOBAL_VARS.CARGO_sprite[n])]);
+					GUI.Label(new Rect(70,n * 55 - 2,544,25),"<color='#00FFFFff'>" + GLOBAL_VARS.CARGO_name[n] + "</color>", infoText);
+					GUI.Label(new Rect(70,n * 55 + 13,414,25),"<color='#FFFFFFff'>Type: " + GLOBAL_VARS.CARGO_type[n] + "</color>", tinyText);
+					GUI.Label(new Rect(70,n * 55 + 26,544,25),"<size='13'><color='white'>" + this.roundDecimal(System.Convert.ToSingle(GLOBAL_VARS.CARGO_qty[n])) + "</color><color='#66FF99ff'>  " + string.Format("{0:C0}", GLOBAL_VARS.CARGO_price[n]) + " / " + (UnityBuiltins.parseInt(System.Convert.ToSingle(GLOBAL_VARS.CARGO_price[n])) * UnityBuiltins.parseInt(System.Convert.ToSingle(GLOBAL_VARS.CARGO_qty[n]))).ToString("C0") + "</color></size>");
+					
+					// While docked, each row offers Unload into the station hangar; in space it
+					// offers Eject. The station description is parsed for every drawn row.
+					if(GLOBAL_VARS.SHIP_docked)
+					{
+						string[] d_locs;
+						d_locs = ((string)GLOBAL_VARS.DB_STATION_desc[GLOBAL_VARS.SHIP_docked_with_id]).Split(","[0]);
+						if(d_locs.Length == 4)
+						{
+							docked_with_mining_min = UnityBuiltins.parseInt(d_locs[0]);
+							docked_with_mining_max = UnityBuiltins.parseInt(d_locs[1]);
+							docked_with_mining_m_min = UnityBuiltins.parseInt(d_locs[2]);
+							docked_with_mining_m_max = UnityBuiltins.parseInt(d_locs[3]);
+						}
+						
+						else
+						{
+							docked_with_mining_min = -1;
+							docked_with_mining_max = -1;
+							docked_with_mining_m_min = -1;
+							docked_with_mining_m_max = -1;
+						}
+						
+						// The first field of the station description is the hangar capacity.
+						// Whatever the hangar already holds at this station is subtracted from it,
+						// so cargo_limit is the free space left; it can go negative if the hangar
+						// is overfull, and it is -1 when the description does not have four
+						// fields.
+						cargo_limit = docked_with_mining_min;
+						for(i = 0; i < GLOBAL_VARS.HCARGO_name.length; i++)
+						{
+							if(System.Convert.ToInt32(GLOBAL_VARS.HCARGO_station[i]) == GLOBAL_VARS.SHIP_docked_with_id)
+							{
+								cargo_limit -= UnityBuiltins.parseInt(System.Convert.ToSingle(GLOBAL_VARS.HCARGO_qty[i]));
+							}
+						}
+						
+						string btn_label = "Unload";
+						int move_max = UnityBuiltins.parseInt(System.Convert.ToSingle(GLOBAL_VARS.CARGO_qty[n]));
+						
+						// The unload slider is clamped to the free hangar space. For example, 80
+						// units of cargo with 50 free space gives a slider range of 0..50.
+						if (move_max > cargo_limit)
+						{
+							move_max = cargo_limit;
+						}
+	
+						// The slider only appears on the row that is currently selected; its label
+						// switches to Confirm so the second click commits.
+						if(hangar_move_item_id == n)
+						{
+							GUI.Label(new Rect(354,n * 55 + 10,100,40),"<size='12'>" + hangar_move_qty + "</size>");
+							hangar_move_qty = (int)GUI.HorizontalSlider(new Rect(314,n * 55 + 29,100,40),(float)hangar_move_qty,0,System.Convert.ToSingle(move_max));
+							btn_label = "Confirm";
+						}
+						
+						// The Unload button is drawn only when the station reports a positive
+						// capacity. Stations with a malformed or zero first field therefore offer
+						// no unloading, even though cargo_limit has already been computed.
+						if( (docked_with_mining_min > 0) && GUI.Button(new Rect(424,n * 55 + 4,100,40),"<color='#66FF99ff'>" + btn_label + "</color>") )
+						{
+							if(GLOBAL_MUSIC.sound_fx_state)
+							{
+								beep_click_sound.Play();
+							}
+						
+							// Unloading takes two clicks. The first click selects the row and
+							// preloads the quantity, clamped to free space. The second click
+							// commits and clears the selection, so only one row is ever in move
+							// mode.
+							if(-1 == hangar_move_item_id)
+							{
+								hangar_move_item_id = n;
+								hangar_move_qty = System.Convert.ToInt32(GLOBAL_VARS.CARGO_qty[n]);
+								
+								// The initial quantity takes the same hangar clamp as the slider,
+								// so the first frame does not show a value above the slider's
+								// maximum.
+								if(hangar_move_qty > cargo_limit)
+								{
+									hangar_move_qty = cargo_limit;
+								}
+							}
+							
+							
+							else
+							{
+								// update_list makes this row skip its tooltip button for this
+								// frame, because moveCargoToHangar may have changed the CARGO
+								// lists that the tooltip code indexes with n.
+								update_list = true;
+								// A quantity of zero just cancels the selection, with nothing
+								// moved.
+								if(hangar_move_qty > 0)
+								{
+									GLOBAL_VARS.moveCargoToHangar(n, hangar_move_qty);
+								}
+								hangar_move_item_id = -1;
+							}
+						}
+					}
+					
+					else
+					{
+						string ej_lb = "Eject";
+						int ej_max = UnityBuiltins.parseInt(System.Convert.ToSingle(GLOBAL_VARS.CARGO_qty[n]));
+						
+						// As with unloading, the first Eject click selects the row and preloads
+						// its full quantity, and the second click confirms it.
+						if(eject_item_id == n)
+						{
+							GUI.Label(new Rect(354,n * 55 + 10,100,40),"<size='12'>" + eject_qty + "</size>");
+							eject_qty = (int)GUI.HorizontalSlider(new Rect(314,n * 55 + 29,100,40),(float)eject_qty,0,System.Convert.ToSingle(ej_max));
+							ej_lb = "Confirm";
+						}
+					
+						// eject
+						if(GUI.Button(new Rect(424,n * 55 + 4,100,40),"<color='#66FF99ff'>" + ej_lb + "</color>"))
+						{
+							if(-1 == eject_item_id)
+							{
+								eject_item_id = n;
+								eject_qty = System.Convert.ToInt32(GLOBAL_VARS.CARGO_qty[n]);
+							
+							}
+							
+							else if(eject_qty > 0 && eject_item_id == n)
+							{
+								update_list = true;
+							
+								if(GLOBAL_MUSIC.sound_fx_state)
+								{
+									beep_click_sound.Play();
+								}
+							
+								// A partial eject only reduces the quantity. When the whole stack
+								// or more is ejected, every parallel CARGO list loses index n
+								// together, so the lists stay aligned. Used and free space are
+								// always recomputed as max minus used.
+								if(eject_qty < System.Convert.ToSingle(GLOBAL_VARS.CARGO_qty[n]))
+								{
+									GLOBAL_VARS.SHIP_cargo_space_used -= eject_qty;
+									GLOBAL_VARS.SHIP_cargo_space_free = GLOBAL_VARS.SHIP_cargo_space_max - GLOBAL_VARS.SHIP_cargo_space_used;
+									GLOBAL_VARS.CARGO_qty[n] = System.Convert.ToSingle(GLOBAL_VARS.CARGO_qty[n]) - eject_qty;
+									
+									eject_item_id = -1;
+								}
+							
+								else
+								{
+									GLOBAL_VARS.SHIP_cargo_space_used = GLOBAL_VARS.SHIP_cargo_space_used - System.Convert.ToSingle(GLOBAL_VARS.CARGO_qty[n]);
+									GLOBAL_VARS.SHIP_cargo_space_free = GLOBAL_VARS.SHIP_cargo_space_max - GLOBAL_VARS.SHIP_cargo_space_used;
+									// The parallel CARGO lists must all be removed at the same
+									// index. If any one is left out, every later row would pair a
+									// name with the wrong qty, price or sprite.
+									GLOBAL_VARS.CARGO_class.RemoveAt(n);
+									GLOBAL_VARS.CARGO_name.RemoveAt(n);
+									GLOBAL_VARS.CARGO_type.RemoveAt(n);
+									GLOBAL_VARS.CARGO_price.RemoveAt(n);
+									GLOBAL_VARS.CARGO_qty.RemoveAt(n);
+									GLOBAL_VARS.CARGO_desc.RemoveAt(n);
+									GLOBAL_VARS.CARGO_sprite.RemoveAt(n);
+								
+									eject_item_id = -1;
+								}
+							}
+							
+							else
+							{
+								eject_item_id = -1;
+							}
+						}
+					}
+				
+					// On a frame where a row was just ejected, index n may now point at the next
+					// item or past the end of the lists, so the tooltip lookup is skipped once and
+					// update_list is reset.
+					if(update_list == false)
+					{
+						// Cargo items are matched by name against the module database, or against
+						// the asteroid database for the Asteroid class. The resulting tooltip tag
+						// is the database index, with an ".asteroid" suffix for asteroids.
+						// item_tag keeps its previous value if no name matches.
+						if(!"Asteroid".Equals(GLOBAL_VARS.CARGO_class[n]))
+						{
+							for(i = 0; i < GLOBAL_VARS.DB_MODULE_name.length; i++)
+							{
+								if(object.Equals(GLOBAL_VARS.DB_MODULE_name[i], GLOBAL_VARS.CARGO_name[n]))
+								{
+									item_tag = i.ToString();
+									break;
+								}
+							}
+						
+							// The invisible full-row button exists only to carry the tooltip;
+							// alpha 0 hides it while GUI.tooltip still picks it up on hover.
+							GUI.color = new Color(1, 1, 1, 0.0f);
+							GUI.Button(new Rect(10,n * 55,520,55),new GUIContent(string.Empty, item_tag));
+							GUI.color = new Color(1, 1, 1, 1);
+						}
+					
+						else
+						{
+							for(i = 0; i < GLOBAL_VARS.DB_ASTEROID_name.length; i++)
+							{
+								if(object.Equals(GLOBAL_VARS.DB_ASTEROID_name[i], GLOBAL_VARS.CARGO_name[n]))
+								{
+									item_tag = i.ToString() + ".asteroid";
+									break;
+								}
+							}
+						
+							GUI.color = new Color(1, 1, 1, 0.0f);
+							GUI.Button(new Rect(10,n * 55,520,55),new GUIContent(string.Empty, item_tag));
+							GUI.color = new Color(1, 1, 1, 1);
+						}
+					}
+				
+					else
+					{
+						update_list = false;
+					}
+				}
+			}
+			GUI.EndScrollView();
+			
+			// GUI.tooltip is read after EndScrollView, so the hovered row's tag is handled once,
+			// outside the scrolled area.
+			if((!string.IsNullOrEmpty(GUI.tooltip)))
+			{
+				databaseToolTip(GUI.tooltip);
+			}
+		}
+
+		/***********************************************
+		STAT MODE
+		***********************************************/
+		if(config_mode)
+		{
+			cargo_mode = false;
+			int n;
+			GUI.Label(new Rect(330,50,470,25),"Ship Module Configuration", infoText);
+			
+			// empty box
+			GUI.Box(new Rect(330,85,100,100),"");
+			GUI.Box(new Rect(435,85,100,100),"");
+			GUI.Box(new Rect(540,85,100,100),"");
+			GUI.Box(new Rect(645,85,100,100),"");
+			GUI.Box(new Rect(750,85,100,100),"");
+			
+			GUI.Label(new Rect(330,85,100,100),"<color='#999999ff'><size='12'>Shield:\n</size></color><size='25'><color='#00FF00ff'>"    + UnityBuiltins.parseInt(GLOBAL_VARS.SHIP_shield) + "</color>\n</size><size='12'>" + GLOBAL_VARS.SHIP_shield_max + " max</size>", midText);
+			GUI.Label(new Rect(435,85,100,100),"<color='#999999ff'><size='12'>Hull:\n</size></color><size='25'><color='#00FFFFff'>" + UnityBuiltins.parseInt(GLOBAL_VARS.SHIP_hull) + "</color>\n</size><size='12'>"     + GLOBAL_VARS.SHIP_hull_max + " max</size>", midText);
+			GUI.Label(new Rect(540,85,100,100),"<color='#999999ff'><size='12'>Energy:\n</size></color><size='25'><color='yellow'>" + UnityBuiltins.parseInt(GLOBAL_VARS.SHIP_energy) + "</color>\n</size><size='12'>" + GLOBAL_VARS.SHIP_energy_max + " max</size>", midText);
+			GUI.Label(new Rect(645,85,100,100),"<color='#999999ff'><size='12'>Fuel:\n</size></color><size='25'><color='orange'>" + UnityBuiltins.parseInt(GLOBAL_VARS.SHIP_fuel) + "</color>\n</size><size='12'>" + GLOBAL_VARS.SHIP_fuel_max + " max</size>", midText);
+			GUI.Label(new Rect(750,85,100,100),"<color='#999999ff'><size='12'> Cargo:\n</size></color><size='25'><color='#999999ff'>" + UnityBuiltins.parseInt(GLOBAL_VARS.SHIP_cargo_space_used) + "</color>\n</size><size='12'>" + GLOBAL_VARS.SHIP_cargo_space_max + " max</size>", midText);
+			
+			// scrollpositionA is shared with the cargo page, so switching pages keeps the previous
+			// scroll offset.
+			scrollpositionA = GUI.BeginScrollView(new Rect(330,210,554,280),scrollpositionA,new Rect(0,0,400,720));
+
+			GUI.DrawTexture(new Rect(0,0,500,700),ship_config_bg);
+			
+			/***********************************************
+			DETAIL THE CURRENT MODULE INSTALLED
+			***********************************************/
+			
+			
+			// engine module installed or none
+			if(GLOBAL_VARS.SHIP_engine_module_id > 0)
+			{
+				n = System.Convert.ToInt32(GLOBAL_VARS.DB_MODULE_sprite[GLOBAL_VARS.SHIP_engine_module_id]);
+				
+			}
+			else
+			{
+				n = 105;
+			}
+			GUI.Label(new Rect(90,1,150,30),"<color='#00FFFFff'><size='14'>Engines</size></color>");
+			GUI.Label(new Rect(90,20,220,80),"<size='13'>Max Speed: "         + GLOBAL_VARS.SHIP_speed_max       + " \nAcceleration: "                                + GLOBAL_VARS.SHIP_acceleration + "\nBase Speed: " + GLOBAL_VARS.DB_SHIP_base_speed[GLOBAL_VARS.SHIP_id]                     + "\nSpeed Bonus +"       + GLOBAL_VARS.SHIP_buff_speed       + "%</size>");
+	
+			// cargo module installed or none
+			if(GLOBAL_VARS.SHIP_cargo_module_id > 0)
+			{
+				n = System.Convert.ToInt32(GLOBAL_VARS.DB_MODULE_sprite[GLOBAL_VARS.SHIP_cargo_module_id]);
+			}
+			else
+			{
+				n = 105;
+			}
+			GUI.Label(new Rect(90,110,150,30),"<color='#00FFFFff'><size='14'>Cargo Bay</size></color>");
+			GUI.Label(new Rect(90,130,220,80),"<size='13'>Total Capacity: "     + GLOBAL_VARS.SHIP_cargo_space_max + " \nUsed: "                           + GLOBAL_VARS.SHIP_cargo_space_used + "\nBase Cargo: " + GLOBAL_VARS.DB_SHIP_base_cargo[GLOBAL_VARS.SHIP_id]                 + "\nCargo Bonus +"       + GLOBAL_VARS.SHIP_buff_cargo       + "%</size>");
+		
+			// fuel module installed or none
+			if(GLOBAL_VARS.SHIP_fuel_module_id > 0)
+			{
+				n = System.Convert.ToInt32(GLOBAL_VARS.DB_MODULE_sprite[GLOBAL_VARS.SHIP_fuel_module_id]);
+			}
+			
+			else
+			{
+				n = 105;
+			}
+			GUI.Label(new Rect(90,220,150,30),"<color='#00FFFFff'><size='14'>Fuel Cell</size></color>");
+			GUI.Label(new Rect(90,240,220,80),"<size='13'>Total Tank Size: " + GLOBAL_VARS.SHIP_fuel_max + " \nBurn Rate: \n" + GLOBAL_VARS.SHIP_fuel_burn     + "\nBonus: +" + GLOBAL_VARS.SHIP_buff_fuel_burn     + "%</size>");
+		
+			// targeting module installed or none
+			if(GLOBAL_VARS.SHIP_targeting_module_id > 0)
+			{
+				n = System.Convert.ToInt32(GLOBAL_VARS.DB_MODULE_sprite[GLOBAL_VARS.SHIP_targeting_module_id]);
+			}
+			else
+			{
+				n = 105;
+			}
+			GUI.Label(new Rect(90,330,150,30),"<color='#00FFFFff'><size='14'>Targeting Systems</size></color>");
+			GUI.Label(new Rect(90,350,220,80),"<size='13'>Lock Range: "                                                  + GLOBAL_VARS.SHIP_lock_range      + "\nBase Range: " + GLOBAL_VARS.DB_SHIP_base_targeting[GLOBAL_VARS.SHIP_id]                + "\nWeapon Range: " + "\nL+"  + GLOBAL_VARS.SHIP_buff_laser_range + "% P+" + GLOBAL_VARS.SHIP_buff_projectile_range + "% M+" + GLOBAL_VARS.SHIP_buff_missile_range      + "%</size>");
+		
+			// shield module installed or none
+			if(GLOBAL_VARS.SHIP_shield_module_id > 0)
+			{
+				n = System.Convert.ToInt32(GLOBAL_VARS.DB_MODULE_sprite[GLOBAL_VARS.SHIP_shield_module_id]);
+			}
+			else
+			{
+				n = 105;
+			}
+			GUI.Label(new Rect(335,1,150,30),"<color='#00FFFFff'><size='14'>Shield Systems</size></color>");
+			GUI.Label(new Rect(335,20,220,80),"<size='13'>Max Shield: "      + GLOBAL_VARS.SHIP_shield_max      + "\nBase Shield: " + GLOBAL_VARS.DB_SHIP_base_shield[GLOBAL_VARS.SHIP_id]               + "\nRegeneration: +" + GLOBAL_VARS.SHIP_buff_shield_recharger + "%\nShield Bonus: +"    + GLOBAL_VARS.SHIP_buff_shield_max    + "%</size>");
+		
+			// hull module installed or none
+			if(GLOBAL_VARS.SHIP_hull_module_id > 0)
+			{
+				n = System.Convert.ToInt32(GLOBAL_VARS.DB_MODULE_sprite[GLOBAL_VARS.SHIP_hull_module_id]);
+			}
+			else
+			{
+				n = 105;
+			}
+			GUI.Label(new Rect(335,110,150,30),"<color='#00FFFFff'><size='14'>Armour Hull</size></color>");
+			GUI.Label(new Rect(335,130,220,80),"<size='13'>Max Hull: "        + GLOBAL_VARS.SHIP_hull_max        + "\nBase Hull: "   + GLOBAL_VARS.DB_SHIP_base_hull[GLOBAL_VARS.SHIP_id]                  + "\nHull Repair: " + GLOBAL_VARS.SHIP_buff_hull_repair + "%\nHull Bonus: +"      + GLOBAL_VARS.SHIP_buff_hull        + "%</size>");
+		
+			// energy module installed or none
+			if(GLOBAL_VARS.SHIP_energy_module_id > 0)
+			{
+				n = System.Convert.ToInt32(GLOBAL_VARS.DB_MODULE_sprite[GLOBAL_VARS.SHIP_energy_module_id]);
+			}
+			else
+			{
+				n = 105;
+			}
+			GUI.Label(new Rect(335,220,150,30),"<color='#00FFFFff'><size='14'>Energy Core</size></color>");
+			GUI.Label(new Rect(335,240,220,80),"<size='13'>Max Energy: "     + GLOBAL_VARS.SHIP_energy_max      + " \nRecharge Rate: " + GLOBAL_VARS.SHIP_energy_recharge_rate + "\nBase Energy: " + GLOBAL_VARS.DB_SHIP_base_energy[GLOBAL_VARS.SHIP_id]                + "\nBonus: +"             + GLOBAL_VARS.SHIP_buff_energy_modules + "%</size>");
+			
+			// drone info
+			GUI.Label(new Rect(335,330,150,30),"<color='#00FFFFff'><size='14'>Drones</size></color>");
+			GUI.Label(new Rect(335,350,220,80),"<size='13'>Max Drones: " + GLOBAL_VARS.SHIP_drone_add + " \nRange: +" + GLOBAL_VARS.SHIP_buff_drone_range + "%\nDamage +" + GLOBAL_VARS.SHIP_buff_drone_damage + "%\nEnergy +" + GLOBAL_VARS.SHIP_buff_drone_energy + "%</size>");
+			
+			// weapon info
+			GUI.Label(new Rect(90,440,150,30),"<color='#00FFFFff'><size='14'>Laser Weapons</size></color>");
+			GUI.Label(new Rect(90,460,220,80),"<size='13'>Range: +"    + GLOBAL_VARS.SHIP_buff_laser_range    + "%\nDamage +"    + GLOBAL_VARS.SHIP_buff_laser_dmg    + "%\nEnergy Use -" + GLOBAL_VARS.SHIP_buff_laser_energy + "%\nResistance +" + GLOBAL_VARS.SHIP_buff_anti_laser + "</size>");
+			
+			GUI.Label(new Rect(335,440,150,30),"<color='#00FFFFff'><size='14'>Projectile Weapons</size></color>");
+			GUI.Label(new Rect(335,460,220,80),"<size='13'>Range: +"   + GLOBAL_VARS.SHIP_buff_projectile_range + "%\nDamage +"    + GLOBAL_VARS.SHIP_buff_projectile_dmg    + "%\nResistance +" + GLOBAL_VARS.SHIP_buff_anti_ammo + "</size>");
+			
+			GUI.Label(new Rect(90,550,150,30),"<color='#00FFFFff'><size='14'>Missile Weapons</size></color>");
+			GUI.Label(new Rect(90,570,220,80),"<size='13'>Range: +"    + GLOBAL_VARS.SHIP_buff_missile_range                                + "%\nDamage +"    + GLOBAL_VARS.SHIP_buff_missile_dmg                      + "%\nResistance +" + GLOBAL_VARS.SHIP_buff_anti_missile   + "</size>");
+			
+			GUI.EndScrollView();
+		}
+	}
+}
