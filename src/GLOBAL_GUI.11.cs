@@ -1,7 +1,7 @@
 using UnityEngine;
 
 [System.Serializable]
-public class GLOBAL_GUI : MonoBehaviour {
+public partial class GLOBAL_GUI : MonoBehaviour {
 	public static float roundDecimal2(float number) {
 		// Rounds to two decimals, e.g. 2.346 becomes 2.35.
 		return Mathf.Round(number * 100f) / 100f;

@@ -135,7 +135,7 @@ public partial class GLOBAL_GUI : MonoBehaviour
                     // this halving never both apply.
                     price /= 2;
                 }
-                price = GLOBAL_VARS.roundDecimal(price);
+                price = GLOBAL_GUI.roundDecimal(price);
                 // Total is the rounded unit price times the stack quantity, so a whole stack is
                 // sold at once.
                 float total = RuntimeServices.UnboxSingle(RuntimeServices.InvokeBinaryOperator("op_Multiply", (object)price, (object)GLOBAL_VARS.CARGO_qty[l]));
@@ -175,7 +175,7 @@ public partial class GLOBAL_GUI : MonoBehaviour
                         }
                         // total_pay is the session payout shown in the header; credits and
                         // lifetime stats take the same total, the stats field as an integer.
-                        this.total_pay += GLOBAL_VARS.roundDecimal(total);
+                        this.total_pay += GLOBAL_GUI.roundDecimal(total);
                         GLOBAL_VARS.STATS_Total_credits_earned += UnityBuiltins.parseInt(total);
                         GLOBAL_VARS.PLAYER_credits += total;
                         // Only the last clicked row in a frame is kept; in practice one click per
@@ -301,7 +301,7 @@ public partial class GLOBAL_GUI : MonoBehaviour
             if ((RuntimeServices.EqualityOperator((object)GLOBAL_VARS.MODULE_installed[moduleIndex], (object)false) && this.refinery_show == "Module") || (RuntimeServices.EqualityOperator((object)GLOBAL_VARS.MODULE_installed[moduleIndex], (object)false) && this.refinery_show == "All"))
             {
                 float modulePrice = RuntimeServices.UnboxSingle(RuntimeServices.InvokeBinaryOperator("op_Multiply", (object)GLOBAL_VARS.MODULE_price[moduleIndex], (object)GLOBAL_VARS.DB_STATION_price_modifier[GLOBAL_VARS.SHIP_docked_with_id]));
-                modulePrice = GLOBAL_VARS.roundDecimal(modulePrice);
+                modulePrice = GLOBAL_GUI.roundDecimal(modulePrice);
                 // Scrap value is a quarter of the station-adjusted price, e.g. 2000 × 1.2 = 2400,
                 // scrapping for 600. Unlike cargo sales this does not add to the lifetime credit
                 // stats.
@@ -361,7 +361,7 @@ public partial class GLOBAL_GUI : MonoBehaviour
                 }, (Type)typeof(MonoBehaviour));
                 if (GUI.Button(new Rect((float)424, (float)(row * 55), (float)100, (float)40), String.Empty))
                 {
-                    this.total_pay += GLOBAL_VARS.roundDecimal(scrapValue);
+                    this.total_pay += GLOBAL_GUI.roundDecimal(scrapValue);
                     GLOBAL_VARS.PLAYER_credits += scrapValue;
                     removeIndex = moduleIndex;
                     removeItem = true;

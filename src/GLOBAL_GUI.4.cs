@@ -142,7 +142,7 @@ public partial class GLOBAL_GUI : MonoBehaviour
 							// The sale pays half the list price, ignoring the station modifier.
 							// The integer division runs first, so 1251 gives 625 before
 							// roundDecimal.
-							var sellprice = GLOBAL_VARS.roundDecimal(Convert.ToInt32(GLOBAL_VARS.DB_SHIP_price[ship_id]) / 2);
+							var sellprice = GLOBAL_GUI.roundDecimal(Convert.ToInt32(GLOBAL_VARS.DB_SHIP_price[ship_id]) / 2);
 							if(GUI.Button(new Rect(424,ship_row*105+36,100,35), "<color='#00FFFFff'>SELL SHIP</color><size='11'>\n"+sellprice.ToString("C0")+"</size>"))
 							{
 								if(GLOBAL_MUSIC.sound_fx_state)	{credits_sound.Play();}						

@@ -25,7 +25,7 @@ public partial class GLOBAL_GUI : UnityEngine.MonoBehaviour
 		smallStyle.fontSize = 0xa;
 		GUIStyle mediumStyle = new GUIStyle(GUI.skin.label);
 		mediumStyle.fontSize = 0xc;
-		float alpha = this.GUI_alpha;
+		float alpha = GUI_alpha;
 		Color color = GUI.color;
 		color.a = alpha;
 		GUI.color = color;
@@ -33,32 +33,32 @@ public partial class GLOBAL_GUI : UnityEngine.MonoBehaviour
 		// window only because the window is drawn while that flag is true.
 		if (GUI.Button(new Rect((float)0x357, (float)0xa, (float)32, (float)32), this.close_btn))
 		{
-			if (this.GLOBAL_MUSIC.sound_fx_state)
+			if (GLOBAL_MUSIC.sound_fx_state)
 			{
-				this.beep_click_sound.Play();
+				beep_click_sound.Play();
 			}
-			if (this.GLOBAL_VARS.WINDOW_garage)
+			if (GLOBAL_VARS.WINDOW_garage)
 			{
-				this.GLOBAL_VARS.WINDOW_garage = false;
+				GLOBAL_VARS.WINDOW_garage = false;
 			}
 			else
 			{
-				this.GLOBAL_VARS.WINDOW_garage = true;
+				GLOBAL_VARS.WINDOW_garage = true;
 			}
 		}
 		GUI.DrawTexture(new Rect(10f, (float)0x28, (float)299, (float)464), this.mo_module_box);
 		// The station sprite index is read from the station table using SHIP_docked_with_id. This
 		// assumes the ship is docked and the id is within DB_STATION_sprite.
-		GUI.DrawTexture(new Rect((float)0x17, (float)0x36, (float)100, (float)100), this.sprites[RuntimeServices.UnboxInt32(this.GLOBAL_VARS.DB_STATION_sprite[this.GLOBAL_VARS.SHIP_docked_with_id])]);
-		GUI.Label(new Rect((float)0x8c, (float)0x32, (float)170, (float)40), RuntimeServices.op_Addition(RuntimeServices.op_Addition("<color='#00FFFFff'><size='14'>", this.GLOBAL_VARS.SHIP_docked_with_name), "</size></color>"), labelStyle);
-		GUI.Label(new Rect((float)0x8c, (float)0x50, (float)170, (float)40), RuntimeServices.op_Addition(RuntimeServices.op_Addition("<size='12'><color='#999999ff'>Price Multiplier: </color>", this.roundDecimal(RuntimeServices.UnboxSingle(this.GLOBAL_VARS.DB_STATION_price_modifier[this.GLOBAL_VARS.SHIP_docked_with_id]))), "</size>"), labelStyle);
+		GUI.DrawTexture(new Rect((float)0x17, (float)0x36, (float)100, (float)100), this.sprites[RuntimeServices.UnboxInt32(GLOBAL_VARS.DB_STATION_sprite[GLOBAL_VARS.SHIP_docked_with_id])]);
+		GUI.Label(new Rect((float)0x8c, (float)0x32, (float)170, (float)40), RuntimeServices.op_Addition(RuntimeServices.op_Addition("<color='#00FFFFff'><size='14'>", GLOBAL_VARS.SHIP_docked_with_name), "</size></color>"), labelStyle);
+		GUI.Label(new Rect((float)0x8c, (float)0x50, (float)170, (float)40), RuntimeServices.op_Addition(RuntimeServices.op_Addition("<size='12'><color='#999999ff'>Price Multiplier: </color>", roundDecimal(RuntimeServices.UnboxSingle(GLOBAL_VARS.DB_STATION_price_modifier[GLOBAL_VARS.SHIP_docked_with_id]))), "</size>"), labelStyle);
 		GUI.Label(new Rect((float)40, (float)0xa0, (float)250, (float)200), "<size='12'><color='#999999ff'> </color> \nThe Garage will allow you to repair, refuel and configure your ship modules. Make sure you keep our ship in good order, it can mean the difference between life and death.</size>", labelStyle);
 		GUI.color = new Color(1f, 1f, 1f, 1f);
 		if (GUI.Button(new Rect((float)0x3c, (float)0x154, (float)200, (float)40), "Module Configuration"))
 		{
-			if (this.GLOBAL_MUSIC.sound_fx_state)
+			if (GLOBAL_MUSIC.sound_fx_state)
 			{
-				this.beep_click_sound.Play();
+				beep_click_sound.Play();
 			}
 			this.buy_fuel = false;
 			this.config = true;
@@ -66,26 +66,26 @@ public partial class GLOBAL_GUI : UnityEngine.MonoBehaviour
 		}
 		if (GUI.Button(new Rect((float)0x3c, (float)0x17c, (float)200, (float)40), "Refuel Ship"))
 		{
-			if (this.GLOBAL_MUSIC.sound_fx_state)
+			if (GLOBAL_MUSIC.sound_fx_state)
 			{
-				this.beep_click_sound.Play();
+				beep_click_sound.Play();
 			}
 			// The amount field is preset to the full missing fuel, so Confirm with no edit refuels
 			// to max. Example: max 100 and current 37.5 give "62.5".
-			this.fuel_to_buy = this.roundDecimal(this.GLOBAL_VARS.SHIP_fuel_max - this.GLOBAL_VARS.SHIP_fuel).ToString();
+			this.fuel_to_buy = roundDecimal(GLOBAL_VARS.SHIP_fuel_max - GLOBAL_VARS.SHIP_fuel).ToString();
 			this.buy_fuel = true;
 			this.config = false;
 			this.buy_repair = false;
 		}
 		if (GUI.Button(new Rect((float)0x3c, (float)0x1a4, (float)200, (float)40), "Repair Damage"))
 		{
-			if (this.GLOBAL_MUSIC.sound_fx_state)
+			if (GLOBAL_MUSIC.sound_fx_state)
 			{
-				this.beep_click_sound.Play();
+				beep_click_sound.Play();
 			}
 			// The amount field is preset to the full missing hull, so Confirm with no edit buys a
 			// full repair.
-			this.repairs_to_buy = this.roundDecimal(this.GLOBAL_VARS.SHIP_hull_max - this.GLOBAL_VARS.SHIP_hull).ToString();
+			this.repairs_to_buy = roundDecimal(GLOBAL_VARS.SHIP_hull_max - GLOBAL_VARS.SHIP_hull).ToString();
 			this.buy_fuel = false;
 			this.config = false;
 			this.buy_repair = true;
@@ -95,16 +95,16 @@ public partial class GLOBAL_GUI : UnityEngine.MonoBehaviour
 		if (this.buy_fuel)
 		{
 			GUI.DrawTexture(new Rect((float)0x136, (float)0x28, (float)600, (float)464), this.ship_buysell_box);
-			GUI.DrawTexture(new Rect((float)0x143, (float)0x36, (float)100, (float)100), this.sprites[RuntimeServices.UnboxInt32(this.GLOBAL_VARS.DB_MODULE_sprite[this.GLOBAL_VARS.SHIP_fuel_module_id])]);
+			GUI.DrawTexture(new Rect((float)0x143, (float)0x36, (float)100, (float)100), this.sprites[RuntimeServices.UnboxInt32(GLOBAL_VARS.DB_MODULE_sprite[GLOBAL_VARS.SHIP_fuel_module_id])]);
 			GUI.Label(new Rect((float)0x1c2, (float)0x3c, (float)270, (float)25), "<size='12'><color='#999999ff'>Fuel Tank Type:</color></size>");
-			GUI.Label(new Rect((float)0x1c2, (float)0x50, (float)270, (float)25), this.GLOBAL_VARS.SHIP_fuel_module, labelStyle);
-			GUI.Label(new Rect((float)0x1c2, (float)0x64, (float)270, (float)25), RuntimeServices.op_Addition(RuntimeServices.op_Addition("<size='12'><color='#999999ff'>Fuel Tank Max:</color> ", this.GLOBAL_VARS.SHIP_fuel_max), "</size>"));
-			GUI.Label(new Rect((float)0x1c2, (float)0x78, (float)270, (float)25), RuntimeServices.op_Addition(RuntimeServices.op_Addition("<size='12'><color='#999999ff'>Current Fuel:</color> ", this.roundDecimal(this.GLOBAL_VARS.SHIP_fuel)), "</size>"));
+			GUI.Label(new Rect((float)0x1c2, (float)0x50, (float)270, (float)25), GLOBAL_VARS.SHIP_fuel_module, labelStyle);
+			GUI.Label(new Rect((float)0x1c2, (float)0x64, (float)270, (float)25), RuntimeServices.op_Addition(RuntimeServices.op_Addition("<size='12'><color='#999999ff'>Fuel Tank Max:</color> ", GLOBAL_VARS.SHIP_fuel_max), "</size>"));
+			GUI.Label(new Rect((float)0x1c2, (float)0x78, (float)270, (float)25), RuntimeServices.op_Addition(RuntimeServices.op_Addition("<size='12'><color='#999999ff'>Current Fuel:</color> ", roundDecimal(GLOBAL_VARS.SHIP_fuel)), "</size>"));
 			// Fuel costs twice the station multiplier per unit. Example: a multiplier of 1.2 gives
 			// 2.4 per liter. The value stays boxed, so every later arithmetic step goes through
 			// runtime operator dispatch.
-			object fuelPrice = RuntimeServices.InvokeBinaryOperator("op_Multiply", this.GLOBAL_VARS.DB_STATION_price_modifier[this.GLOBAL_VARS.SHIP_docked_with_id], 2);
-			float maxFuel = this.roundDecimal(this.GLOBAL_VARS.SHIP_fuel_max - this.GLOBAL_VARS.SHIP_fuel);
+			object fuelPrice = RuntimeServices.InvokeBinaryOperator("op_Multiply", GLOBAL_VARS.DB_STATION_price_modifier[GLOBAL_VARS.SHIP_docked_with_id], 2);
+			float maxFuel = roundDecimal(GLOBAL_VARS.SHIP_fuel_max - GLOBAL_VARS.SHIP_fuel);
 			// TextField limits input to 10 characters. The filter then strips non-numeric
 			// characters before anything parses the text.
 			this.fuel_to_buy = GUI.TextField(new Rect((float)500, (float)0x14a, (float)200, (float)40), this.fuel_to_buy, 10);
@@ -125,9 +125,9 @@ public partial class GLOBAL_GUI : UnityEngine.MonoBehaviour
 			// actually added.
 			object fuelCost = RuntimeServices.InvokeBinaryOperator("op_Multiply", fuelPrice, float.Parse(this.fuel_to_buy));
 			GUI.Label(new Rect((float)0x1c2, (float)220, (float)300, (float)25), "<color='#FFFFFFff'>Fuel Price (per liter) :</color><color='#66FF99ff'> " + UnityRuntimeServices.Invoke(fuelPrice, "ToString", new object[1] { "C2" }, typeof(MonoBehaviour)) + "</color>", labelStyle);
-			GUI.Label(new Rect((float)0x1c2, (float)0xf0, (float)300, (float)25), RuntimeServices.op_Addition(RuntimeServices.op_Addition("<color='#FFFFFFff'>Max Refuel Cost: $</color><color='#66FF99ff'> ", this.roundDecimal(RuntimeServices.UnboxSingle(RuntimeServices.InvokeBinaryOperator("op_Multiply", fuelPrice, maxFuel)))), "</color>"), labelStyle);
+			GUI.Label(new Rect((float)0x1c2, (float)0xf0, (float)300, (float)25), RuntimeServices.op_Addition(RuntimeServices.op_Addition("<color='#FFFFFFff'>Max Refuel Cost: $</color><color='#66FF99ff'> ", roundDecimal(RuntimeServices.UnboxSingle(RuntimeServices.InvokeBinaryOperator("op_Multiply", fuelPrice, maxFuel)))), "</color>"), labelStyle);
 			GUI.Label(new Rect((float)0x1c2, (float)260, (float)300, (float)25), "<color='#FFFFFFff'>Current Refuel Cost: </color><color='#66FF99ff'> " + UnityRuntimeServices.Invoke(RuntimeServices.InvokeBinaryOperator("op_Multiply", fuelPrice, float.Parse(this.fuel_to_buy)), "ToString", new object[1] { "C2" }, typeof(MonoBehaviour)) + "</color>", labelStyle);
-			if (this.GLOBAL_VARS.GAME_auto_refuel)
+			if (GLOBAL_VARS.GAME_auto_refuel)
 			{
 				toggleState = "ON";
 			}
@@ -137,29 +137,29 @@ public partial class GLOBAL_GUI : UnityEngine.MonoBehaviour
 			}
 			if (GUI.Button(new Rect((float)640, (float)0x5a, (float)200, (float)40), RuntimeServices.op_Addition(RuntimeServices.op_Addition("<size='13'>Auto Refuel: ", toggleState), "</size>")))
 			{
-				if (this.GLOBAL_MUSIC.sound_fx_state)
+				if (GLOBAL_MUSIC.sound_fx_state)
 				{
-					this.beep_click_sound.Play();
+					beep_click_sound.Play();
 				}
-				this.GLOBAL_VARS.GAME_auto_refuel = !this.GLOBAL_VARS.GAME_auto_refuel;
+				GLOBAL_VARS.GAME_auto_refuel = !GLOBAL_VARS.GAME_auto_refuel;
 			}
 			if (GUI.Button(new Rect((float)350, (float)0x1b8, (float)200, (float)40), "<color='#FF0000ff'>CANCEL</color>"))
 			{
-				if (this.GLOBAL_MUSIC.sound_fx_state)
+				if (GLOBAL_MUSIC.sound_fx_state)
 				{
-					this.beep_click_sound.Play();
+					beep_click_sound.Play();
 				}
 				this.buy_fuel = false;
 			}
 			// Confirm works only when credits cover the cost. If they do not, the click does
 			// nothing and gives no message.
-			if (GUI.Button(new Rect((float)640, (float)0x1b8, (float)200, (float)40), "<color='#66FF99ff'>CONFIRM</color>") && RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThanOrEqual", this.GLOBAL_VARS.PLAYER_credits, fuelCost)))
+			if (GUI.Button(new Rect((float)640, (float)0x1b8, (float)200, (float)40), "<color='#66FF99ff'>CONFIRM</color>") && RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThanOrEqual", GLOBAL_VARS.PLAYER_credits, fuelCost)))
 			{
 				// Credits are deducted before fuel is added. Both use the same parsed amount, so
 				// the charge and the fuel added stay in step.
-				this.GLOBAL_VARS.PLAYER_credits = RuntimeServices.UnboxSingle(RuntimeServices.InvokeBinaryOperator("op_Subtraction", this.GLOBAL_VARS.PLAYER_credits, fuelCost));
-				this.GLOBAL_VARS.SHIP_fuel += float.Parse(this.fuel_to_buy);
-				if (this.GLOBAL_MUSIC.sound_fx_state)
+				GLOBAL_VARS.PLAYER_credits = RuntimeServices.UnboxSingle(RuntimeServices.InvokeBinaryOperator("op_Subtraction", GLOBAL_VARS.PLAYER_credits, fuelCost));
+				GLOBAL_VARS.SHIP_fuel += float.Parse(this.fuel_to_buy);
+				if (GLOBAL_MUSIC.sound_fx_state)
 				{
 					this.credits_sound.Play();
 				}
@@ -169,15 +169,15 @@ public partial class GLOBAL_GUI : UnityEngine.MonoBehaviour
 		if (this.buy_repair)
 		{
 			GUI.DrawTexture(new Rect((float)0x136, (float)0x28, (float)600, (float)464), this.ship_buysell_box);
-			GUI.DrawTexture(new Rect((float)0x143, (float)0x36, (float)100, (float)100), this.sprites[RuntimeServices.UnboxInt32(this.GLOBAL_VARS.DB_MODULE_sprite[this.GLOBAL_VARS.SHIP_hull_module_id])]);
+			GUI.DrawTexture(new Rect((float)0x143, (float)0x36, (float)100, (float)100), this.sprites[RuntimeServices.UnboxInt32(GLOBAL_VARS.DB_MODULE_sprite[GLOBAL_VARS.SHIP_hull_module_id])]);
 			GUI.Label(new Rect((float)0x1c2, (float)0x3c, (float)270, (float)25), "<size='12'><color='#999999ff'>Hull Type:</color></size>");
-			GUI.Label(new Rect((float)0x1c2, (float)0x50, (float)270, (float)25), this.GLOBAL_VARS.SHIP_hull_module, labelStyle);
-			GUI.Label(new Rect((float)0x1c2, (float)0x64, (float)270, (float)25), RuntimeServices.op_Addition(RuntimeServices.op_Addition("<size='12'><color='#999999ff'>Hull Max:</color> ", this.GLOBAL_VARS.SHIP_hull_max), "</size>"));
-			GUI.Label(new Rect((float)0x1c2, (float)0x78, (float)270, (float)25), RuntimeServices.op_Addition(RuntimeServices.op_Addition("<size='12'><color='#999999ff'>Current Hull:</color> ", this.roundDecimal(this.GLOBAL_VARS.SHIP_hull)), "</size>"));
+			GUI.Label(new Rect((float)0x1c2, (float)0x50, (float)270, (float)25), GLOBAL_VARS.SHIP_hull_module, labelStyle);
+			GUI.Label(new Rect((float)0x1c2, (float)0x64, (float)270, (float)25), RuntimeServices.op_Addition(RuntimeServices.op_Addition("<size='12'><color='#999999ff'>Hull Max:</color> ", GLOBAL_VARS.SHIP_hull_max), "</size>"));
+			GUI.Label(new Rect((float)0x1c2, (float)0x78, (float)270, (float)25), RuntimeServices.op_Addition(RuntimeServices.op_Addition("<size='12'><color='#999999ff'>Current Hull:</color> ", roundDecimal(GLOBAL_VARS.SHIP_hull)), "</size>"));
 			// Repairs cost five times the station multiplier per hull point. Example: a multiplier
 			// of 1.2 gives 6 per point.
-			object repairPrice = RuntimeServices.InvokeBinaryOperator("op_Multiply", this.GLOBAL_VARS.DB_STATION_price_modifier[this.GLOBAL_VARS.SHIP_docked_with_id], 5);
-			float maxRepair = this.roundDecimal(this.GLOBAL_VARS.SHIP_hull_max - this.GLOBAL_VARS.SHIP_hull);
+			object repairPrice = RuntimeServices.InvokeBinaryOperator("op_Multiply", GLOBAL_VARS.DB_STATION_price_modifier[GLOBAL_VARS.SHIP_docked_with_id], 5);
+			float maxRepair = roundDecimal(GLOBAL_VARS.SHIP_hull_max - GLOBAL_VARS.SHIP_hull);
 			this.repairs_to_buy = GUI.TextField(new Rect((float)500, (float)0x14a, (float)200, (float)40), this.repairs_to_buy, 10);
 			this.repairs_to_buy = this.floatOnlyTextField(this.repairs_to_buy);
 			if (this.repairs_to_buy.Length < 1)
@@ -192,10 +192,10 @@ public partial class GLOBAL_GUI : UnityEngine.MonoBehaviour
 			}
 			object repairCost = RuntimeServices.InvokeBinaryOperator("op_Multiply", repairPrice, float.Parse(this.repairs_to_buy));
 			GUI.Label(new Rect((float)0x1c2, (float)220, (float)400, (float)25), "<color='#FFFFFFff'>Repair Price (per Hull point): </color><color='#66FF99ff'> " + UnityRuntimeServices.Invoke(repairPrice, "ToString", new object[1] { "C2" }, typeof(MonoBehaviour)) + "</color>", labelStyle);
-			GUI.Label(new Rect((float)0x1c2, (float)0xf0, (float)300, (float)25), RuntimeServices.op_Addition(RuntimeServices.op_Addition("<color='#FFFFFFff'>Current Damage to Hull: </color><color='#FFFFFFff'>", this.roundDecimal(this.GLOBAL_VARS.SHIP_hull_max - this.GLOBAL_VARS.SHIP_hull)), "</color>"), labelStyle);
+			GUI.Label(new Rect((float)0x1c2, (float)0xf0, (float)300, (float)25), RuntimeServices.op_Addition(RuntimeServices.op_Addition("<color='#FFFFFFff'>Current Damage to Hull: </color><color='#FFFFFFff'>", roundDecimal(GLOBAL_VARS.SHIP_hull_max - GLOBAL_VARS.SHIP_hull)), "</color>"), labelStyle);
 			GUI.Label(new Rect((float)0x1c2, (float)260, (float)300, (float)25), "<color='#FFFFFFff'>Full Repair Cost: </color><color='#66FF99ff'>" + UnityRuntimeServices.Invoke(RuntimeServices.InvokeBinaryOperator("op_Multiply", repairPrice, maxRepair), "ToString", new object[1] { "C2" }, typeof(MonoBehaviour)) + "</color>", labelStyle);
 			GUI.Label(new Rect((float)0x1c2, (float)280, (float)300, (float)25), "<color='#FFFFFFff'>Current Repair Cost: </color><color='#66FF99ff'>$ " + UnityRuntimeServices.Invoke(RuntimeServices.InvokeBinaryOperator("op_Multiply", repairPrice, float.Parse(this.repairs_to_buy)), "ToString", new object[1] { "C2" }, typeof(MonoBehaviour)) + "</color>", labelStyle);
-			if (this.GLOBAL_VARS.GAME_auto_repair)
+			if (GLOBAL_VARS.GAME_auto_repair)
 			{
 				toggleState = "ON";
 			}
@@ -205,26 +205,26 @@ public partial class GLOBAL_GUI : UnityEngine.MonoBehaviour
 			}
 			if (GUI.Button(new Rect((float)640, (float)0x5a, (float)200, (float)40), RuntimeServices.op_Addition(RuntimeServices.op_Addition("<size='13'>Auto Repair: ", toggleState), "</size>")))
 			{
-				if (this.GLOBAL_MUSIC.sound_fx_state)
+				if (GLOBAL_MUSIC.sound_fx_state)
 				{
-					this.beep_click_sound.Play();
+					beep_click_sound.Play();
 				}
-				this.GLOBAL_VARS.GAME_auto_repair = !this.GLOBAL_VARS.GAME_auto_repair;
+				GLOBAL_VARS.GAME_auto_repair = !GLOBAL_VARS.GAME_auto_repair;
 			}
 			if (GUI.Button(new Rect((float)350, (float)0x1b8, (float)200, (float)40), "<color='#FF0000ff'>CANCEL</color>"))
 			{
-				if (this.GLOBAL_MUSIC.sound_fx_state)
+				if (GLOBAL_MUSIC.sound_fx_state)
 				{
-					this.beep_click_sound.Play();
+					beep_click_sound.Play();
 				}
 				this.buy_repair = false;
 			}
 			// Same credit check as refuel. With too few credits, Confirm does nothing.
-			if (GUI.Button(new Rect((float)640, (float)0x1b8, (float)200, (float)40), "<color='#66FF99ff'>CONFIRM</color>") && RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThanOrEqual", this.GLOBAL_VARS.PLAYER_credits, repairCost)))
+			if (GUI.Button(new Rect((float)640, (float)0x1b8, (float)200, (float)40), "<color='#66FF99ff'>CONFIRM</color>") && RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThanOrEqual", GLOBAL_VARS.PLAYER_credits, repairCost)))
 			{
-				this.GLOBAL_VARS.PLAYER_credits = RuntimeServices.UnboxSingle(RuntimeServices.InvokeBinaryOperator("op_Subtraction", this.GLOBAL_VARS.PLAYER_credits, repairCost));
-				this.GLOBAL_VARS.SHIP_hull += float.Parse(this.repairs_to_buy);
-				if (this.GLOBAL_MUSIC.sound_fx_state)
+				GLOBAL_VARS.PLAYER_credits = RuntimeServices.UnboxSingle(RuntimeServices.InvokeBinaryOperator("op_Subtraction", GLOBAL_VARS.PLAYER_credits, repairCost));
+				GLOBAL_VARS.SHIP_hull += float.Parse(this.repairs_to_buy);
+				if (GLOBAL_MUSIC.sound_fx_state)
 				{
 					this.credits_sound.Play();
 				}
@@ -247,174 +247,174 @@ public partial class GLOBAL_GUI : UnityEngine.MonoBehaviour
 			int installedCount = 0;
 			int gridColumn = 0;
 			int gridRow = 0;
-			GUI.Label(new Rect((float)0x154, (float)0x32, (float)270, (float)25), RuntimeServices.op_Addition(RuntimeServices.op_Addition("<size='12'><color='#999999ff'>Ship Static Modules: ", this.GLOBAL_VARS.SHIP_s_slot), "</color></size>"));
-			GUI.Label(new Rect((float)0x154, (float)0x91, (float)270, (float)25), RuntimeServices.op_Addition(RuntimeServices.op_Addition("<size='12'><color='#999999ff'>Ship Active Modules: ", this.GLOBAL_VARS.SHIP_slot), "</color></size>"));
-			GUI.Label(new Rect((float)0x154, (float)0xf0, (float)0x220, (float)25), RuntimeServices.op_Addition(RuntimeServices.op_Addition("<size='12'><color='#999999ff'>Ship Modulators: ", this.GLOBAL_VARS.SHIP_m_slot), "</color></size>"));
+			GUI.Label(new Rect((float)0x154, (float)0x32, (float)270, (float)25), RuntimeServices.op_Addition(RuntimeServices.op_Addition("<size='12'><color='#999999ff'>Ship Static Modules: ", GLOBAL_VARS.SHIP_s_slot), "</color></size>"));
+			GUI.Label(new Rect((float)0x154, (float)0x91, (float)270, (float)25), RuntimeServices.op_Addition(RuntimeServices.op_Addition("<size='12'><color='#999999ff'>Ship Active Modules: ", GLOBAL_VARS.SHIP_slot), "</color></size>"));
+			GUI.Label(new Rect((float)0x154, (float)0xf0, (float)0x220, (float)25), RuntimeServices.op_Addition(RuntimeServices.op_Addition("<size='12'><color='#999999ff'>Ship Modulators: ", GLOBAL_VARS.SHIP_m_slot), "</color></size>"));
 			GUI.DrawTexture(new Rect((float)0x14a, (float)0x50, (float)521, (float)410), this.ship_module_config);
 			// Empty slot frames are drawn first. Installed modules are then drawn over them from
 			// the left, in module-table order.
-			for (int i = 0; i < this.GLOBAL_VARS.SHIP_s_slot; i++)
+			for (int i = 0; i < GLOBAL_VARS.SHIP_s_slot; i++)
 			{
 				GUI.DrawTexture(new Rect((float)(335 + i * 70), (float)0x4b, (float)70, (float)70), this.blank_module);
 			}
-			for (int j = 0; j < this.GLOBAL_VARS.SHIP_slot; j++)
+			for (int j = 0; j < GLOBAL_VARS.SHIP_slot; j++)
 			{
 				GUI.DrawTexture(new Rect((float)(335 + j * 70), (float)0xaa, (float)70, (float)70), this.blank_module);
 			}
-			for (int k = 0; k < this.GLOBAL_VARS.SHIP_m_slot; k++)
+			for (int k = 0; k < GLOBAL_VARS.SHIP_m_slot; k++)
 			{
 				GUI.DrawTexture(new Rect((float)(335 + k * 50), (float)0x109, (float)50, (float)50), this.blank_module);
 			}
 			// A single pass over the module table places each installed module in its row and each
 			// unused module in the paged grid. Position depends on table order, so reordering the
 			// table moves modules on screen.
-			for (int index = 0; index < this.GLOBAL_VARS.MODULE_name.length; index++)
+			for (int index = 0; index < GLOBAL_VARS.MODULE_name.length; index++)
 			{
 				bool isRare = false;
-				this.GLOBAL_VARS.MODULE_last_stat[index] = 0;
-				if (RuntimeServices.ToBool(this.GLOBAL_VARS.MODULE_installed[index]))
+				GLOBAL_VARS.MODULE_last_stat[index] = 0;
+				if (RuntimeServices.ToBool(GLOBAL_VARS.MODULE_installed[index]))
 				{
-					if (RuntimeServices.EqualityOperator(this.GLOBAL_VARS.MODULE_class[index], "Static") && !RuntimeServices.EqualityOperator(this.GLOBAL_VARS.MODULE_type[index], "Modulator"))
+					if (RuntimeServices.EqualityOperator(GLOBAL_VARS.MODULE_class[index], "Static") && !RuntimeServices.EqualityOperator(GLOBAL_VARS.MODULE_type[index], "Modulator"))
 					{
 						tooltipId = index.ToString();
 						// A left click without the right-click key uninstalls the module. A right
 						// click, or a left click with the key held, moves it via moveModuleSlot.
-						if (RuntimeServices.ToBool(this.GLOBAL_VARS.MODULE_installed[index]) && GUI.Button(new Rect((float)(335 + staticCount * 70), (float)0x4b, (float)70, (float)70), new GUIContent(this.module_btn, tooltipId)))
+						if (RuntimeServices.ToBool(GLOBAL_VARS.MODULE_installed[index]) && GUI.Button(new Rect((float)(335 + staticCount * 70), (float)0x4b, (float)70, (float)70), new GUIContent(this.module_btn, tooltipId)))
 						{
-							if (Event.current.button == 0 && !this.GLOBAL_VARS.GAME_rightclick_key)
+							if (Event.current.button == 0 && !GLOBAL_VARS.GAME_rightclick_key)
 							{
 								// A hull module can be removed only when the hull is at least max
 								// minus 1. This stops players swapping hulls to shed damage.
-								if (RuntimeServices.EqualityOperator(this.GLOBAL_VARS.MODULE_type[index], "Hull") && !(this.GLOBAL_VARS.SHIP_hull < this.GLOBAL_VARS.SHIP_hull_max - 1f))
+								if (RuntimeServices.EqualityOperator(GLOBAL_VARS.MODULE_type[index], "Hull") && !(GLOBAL_VARS.SHIP_hull < GLOBAL_VARS.SHIP_hull_max - 1f))
 								{
-									this.GLOBAL_VARS.MODULE_installed[index] = false;
-									if (this.GLOBAL_MUSIC.sound_fx_state)
+									GLOBAL_VARS.MODULE_installed[index] = false;
+									if (GLOBAL_MUSIC.sound_fx_state)
 									{
 										this.uninstall_sound.Play();
 									}
 								}
-								else if (!RuntimeServices.EqualityOperator(this.GLOBAL_VARS.MODULE_type[index], "Hull") || this.GLOBAL_VARS.SHIP_hull >= this.GLOBAL_VARS.SHIP_hull_max)
+								else if (!RuntimeServices.EqualityOperator(GLOBAL_VARS.MODULE_type[index], "Hull") || GLOBAL_VARS.SHIP_hull >= GLOBAL_VARS.SHIP_hull_max)
 								{
-									this.GLOBAL_VARS.MODULE_installed[index] = false;
-									if (this.GLOBAL_MUSIC.sound_fx_state)
+									GLOBAL_VARS.MODULE_installed[index] = false;
+									if (GLOBAL_MUSIC.sound_fx_state)
 									{
 										this.uninstall_sound.Play();
 									}
 								}
-								this.GLOBAL_VARS.updateShipStats();
+								GLOBAL_VARS.updateShipStats();
 							}
-							else if (Event.current.button == 1 && staticCount < this.GLOBAL_VARS.SHIP_s_slot || Event.current.button == 0 && this.GLOBAL_VARS.GAME_rightclick_key && staticCount < this.GLOBAL_VARS.SHIP_s_slot)
+							else if (Event.current.button == 1 && staticCount < GLOBAL_VARS.SHIP_s_slot || Event.current.button == 0 && GLOBAL_VARS.GAME_rightclick_key && staticCount < GLOBAL_VARS.SHIP_s_slot)
 							{
-								object moduleClass = this.GLOBAL_VARS.MODULE_class[index];
+								object moduleClass = GLOBAL_VARS.MODULE_class[index];
 								if (!(moduleClass is string))
 								{
 									moduleClass = RuntimeServices.Coerce(moduleClass, typeof(string));
 								}
-								this.moveModuleSlot(index, staticCount, (string)moduleClass);
+								moveModuleSlot(index, staticCount, (string)moduleClass);
 							}
 						}
 						// Names starting "Rare", "Epic" or "Arti" get a tinted backing.
 						// Substring(0, 4) assumes every module name is at least four characters
 						// long.
-						if (RuntimeServices.EqualityOperator(UnityRuntimeServices.Invoke(this.GLOBAL_VARS.MODULE_name[index], "Substring", new object[2] { 0, 4 }, typeof(MonoBehaviour)), "Rare") || RuntimeServices.EqualityOperator(UnityRuntimeServices.Invoke(this.GLOBAL_VARS.MODULE_name[index], "Substring", new object[2] { 0, 4 }, typeof(MonoBehaviour)), "Epic") || RuntimeServices.EqualityOperator(UnityRuntimeServices.Invoke(this.GLOBAL_VARS.MODULE_name[index], "Substring", new object[2] { 0, 4 }, typeof(MonoBehaviour)), "Arti"))
+						if (RuntimeServices.EqualityOperator(UnityRuntimeServices.Invoke(GLOBAL_VARS.MODULE_name[index], "Substring", new object[2] { 0, 4 }, typeof(MonoBehaviour)), "Rare") || RuntimeServices.EqualityOperator(UnityRuntimeServices.Invoke(GLOBAL_VARS.MODULE_name[index], "Substring", new object[2] { 0, 4 }, typeof(MonoBehaviour)), "Epic") || RuntimeServices.EqualityOperator(UnityRuntimeServices.Invoke(GLOBAL_VARS.MODULE_name[index], "Substring", new object[2] { 0, 4 }, typeof(MonoBehaviour)), "Arti"))
 						{
 							GUI.color = new Color(0.6f, 0.62f, 0.9f, 1f);
 							GUI.DrawTexture(new Rect((float)(335 + staticCount * 70), (float)0x4b, (float)70, (float)70), this.module_btn);
-							GUI.DrawTexture(new Rect((float)(335 + staticCount * 70), (float)0x4b, (float)70, (float)70), this.sprites[RuntimeServices.UnboxInt32(this.GLOBAL_VARS.MODULE_sprite[index])]);
+							GUI.DrawTexture(new Rect((float)(335 + staticCount * 70), (float)0x4b, (float)70, (float)70), this.sprites[RuntimeServices.UnboxInt32(GLOBAL_VARS.MODULE_sprite[index])]);
 							GUI.color = new Color(1f, 1f, 1f, 1f);
 						}
 						else
 						{
 							GUI.color = new Color(1f, 1f, 1f, 1f);
-							GUI.DrawTexture(new Rect((float)(335 + staticCount * 70), (float)0x4b, (float)70, (float)70), this.sprites[RuntimeServices.UnboxInt32(this.GLOBAL_VARS.MODULE_sprite[index])]);
+							GUI.DrawTexture(new Rect((float)(335 + staticCount * 70), (float)0x4b, (float)70, (float)70), this.sprites[RuntimeServices.UnboxInt32(GLOBAL_VARS.MODULE_sprite[index])]);
 						}
 						// These counters give the next free slot position in each row. They grow
 						// only for modules drawn in that row.
 						staticCount++;
 						installedCount++;
 					}
-					if (RuntimeServices.EqualityOperator(this.GLOBAL_VARS.MODULE_class[index], "Active"))
+					if (RuntimeServices.EqualityOperator(GLOBAL_VARS.MODULE_class[index], "Active"))
 					{
 						tooltipId = index.ToString();
 						if (GUI.Button(new Rect((float)(335 + activeCount * 70), (float)0xaa, (float)70, (float)70), new GUIContent(this.module_btn, tooltipId)))
 						{
-							if (Event.current.button == 0 && !this.GLOBAL_VARS.GAME_rightclick_key)
+							if (Event.current.button == 0 && !GLOBAL_VARS.GAME_rightclick_key)
 							{
-								this.GLOBAL_VARS.MODULE_installed[index] = false;
-								if (this.GLOBAL_MUSIC.sound_fx_state)
+								GLOBAL_VARS.MODULE_installed[index] = false;
+								if (GLOBAL_MUSIC.sound_fx_state)
 								{
 									this.uninstall_sound.Play();
 								}
-								this.GLOBAL_VARS.updateShipStats();
+								GLOBAL_VARS.updateShipStats();
 							}
-							else if (Event.current.button == 1 && activeCount < this.GLOBAL_VARS.SHIP_slot || Event.current.button == 0 && this.GLOBAL_VARS.GAME_rightclick_key && activeCount < this.GLOBAL_VARS.SHIP_slot)
+							else if (Event.current.button == 1 && activeCount < GLOBAL_VARS.SHIP_slot || Event.current.button == 0 && GLOBAL_VARS.GAME_rightclick_key && activeCount < GLOBAL_VARS.SHIP_slot)
 							{
-								object moduleClass = this.GLOBAL_VARS.MODULE_class[index];
+								object moduleClass = GLOBAL_VARS.MODULE_class[index];
 								if (!(moduleClass is string))
 								{
 									moduleClass = RuntimeServices.Coerce(moduleClass, typeof(string));
 								}
-								this.moveModuleSlot(index, activeCount, (string)moduleClass);
+								moveModuleSlot(index, activeCount, (string)moduleClass);
 							}
 						}
-						if (RuntimeServices.EqualityOperator(UnityRuntimeServices.Invoke(this.GLOBAL_VARS.MODULE_name[index], "Substring", new object[2] { 0, 4 }, typeof(MonoBehaviour)), "Rare") || RuntimeServices.EqualityOperator(UnityRuntimeServices.Invoke(this.GLOBAL_VARS.MODULE_name[index], "Substring", new object[2] { 0, 4 }, typeof(MonoBehaviour)), "Epic") || RuntimeServices.EqualityOperator(UnityRuntimeServices.Invoke(this.GLOBAL_VARS.MODULE_name[index], "Substring", new object[2] { 0, 4 }, typeof(MonoBehaviour)), "Arti"))
+						if (RuntimeServices.EqualityOperator(UnityRuntimeServices.Invoke(GLOBAL_VARS.MODULE_name[index], "Substring", new object[2] { 0, 4 }, typeof(MonoBehaviour)), "Rare") || RuntimeServices.EqualityOperator(UnityRuntimeServices.Invoke(GLOBAL_VARS.MODULE_name[index], "Substring", new object[2] { 0, 4 }, typeof(MonoBehaviour)), "Epic") || RuntimeServices.EqualityOperator(UnityRuntimeServices.Invoke(GLOBAL_VARS.MODULE_name[index], "Substring", new object[2] { 0, 4 }, typeof(MonoBehaviour)), "Arti"))
 						{
 							GUI.color = new Color(0.6f, 0.62f, 0.9f, 1f);
 							GUI.DrawTexture(new Rect((float)(335 + activeCount * 70), (float)0xaa, (float)70, (float)70), this.module_btn);
-							GUI.DrawTexture(new Rect((float)(335 + activeCount * 70), (float)0xaa, (float)70, (float)70), this.sprites[RuntimeServices.UnboxInt32(this.GLOBAL_VARS.MODULE_sprite[index])]);
+							GUI.DrawTexture(new Rect((float)(335 + activeCount * 70), (float)0xaa, (float)70, (float)70), this.sprites[RuntimeServices.UnboxInt32(GLOBAL_VARS.MODULE_sprite[index])]);
 							GUI.color = new Color(1f, 1f, 1f, 1f);
 						}
 						else
 						{
 							GUI.color = new Color(1f, 1f, 1f, 1f);
-							GUI.DrawTexture(new Rect((float)(335 + activeCount * 70), (float)0xaa, (float)70, (float)70), this.sprites[RuntimeServices.UnboxInt32(this.GLOBAL_VARS.MODULE_sprite[index])]);
+							GUI.DrawTexture(new Rect((float)(335 + activeCount * 70), (float)0xaa, (float)70, (float)70), this.sprites[RuntimeServices.UnboxInt32(GLOBAL_VARS.MODULE_sprite[index])]);
 						}
 						activeCount++;
 						installedCount++;
 					}
 					// Modulators are static-class modules with type "Modulator". They get their
 					// own row of smaller 50-pixel slots.
-					if (RuntimeServices.EqualityOperator(this.GLOBAL_VARS.MODULE_class[index], "Static") && RuntimeServices.EqualityOperator(this.GLOBAL_VARS.MODULE_type[index], "Modulator"))
+					if (RuntimeServices.EqualityOperator(GLOBAL_VARS.MODULE_class[index], "Static") && RuntimeServices.EqualityOperator(GLOBAL_VARS.MODULE_type[index], "Modulator"))
 					{
 						Rect slotRect = new Rect((float)(335 + modulatorCount * 50), (float)0x109, (float)50, (float)50);
 						tooltipId = index.ToString();
 						if (GUI.Button(slotRect, new GUIContent(this.module_btn, tooltipId)))
 						{
-							if (Event.current.button == 0 && !this.GLOBAL_VARS.GAME_rightclick_key)
+							if (Event.current.button == 0 && !GLOBAL_VARS.GAME_rightclick_key)
 							{
 								// Removing a converter is refused while the static or active count
 								// it enables is full. Otherwise removal would leave more modules
 								// installed than the ship has slots.
-								if (!RuntimeServices.EqualityOperator(this.GLOBAL_VARS.MODULE_name[index], "Static Converter") && !RuntimeServices.EqualityOperator(this.GLOBAL_VARS.MODULE_name[index], "Active Converter"))
+								if (!RuntimeServices.EqualityOperator(GLOBAL_VARS.MODULE_name[index], "Static Converter") && !RuntimeServices.EqualityOperator(GLOBAL_VARS.MODULE_name[index], "Active Converter"))
 								{
-									this.GLOBAL_VARS.MODULE_installed[index] = false;
-									if (this.GLOBAL_MUSIC.sound_fx_state)
+									GLOBAL_VARS.MODULE_installed[index] = false;
+									if (GLOBAL_MUSIC.sound_fx_state)
 									{
 										this.uninstall_sound.Play();
 									}
-									this.GLOBAL_VARS.updateShipStats();
+									GLOBAL_VARS.updateShipStats();
 								}
-								else if (RuntimeServices.EqualityOperator(this.GLOBAL_VARS.MODULE_name[index], "Static Converter") && this.GLOBAL_VARS.SHIP_s_count < this.GLOBAL_VARS.SHIP_s_slot || RuntimeServices.EqualityOperator(this.GLOBAL_VARS.MODULE_name[index], "Active Converter") && this.GLOBAL_VARS.SHIP_a_count < this.GLOBAL_VARS.SHIP_slot)
+								else if (RuntimeServices.EqualityOperator(GLOBAL_VARS.MODULE_name[index], "Static Converter") && GLOBAL_VARS.SHIP_s_count < GLOBAL_VARS.SHIP_s_slot || RuntimeServices.EqualityOperator(GLOBAL_VARS.MODULE_name[index], "Active Converter") && GLOBAL_VARS.SHIP_a_count < GLOBAL_VARS.SHIP_slot)
 								{
-									this.GLOBAL_VARS.MODULE_installed[index] = false;
-									if (this.GLOBAL_MUSIC.sound_fx_state)
+									GLOBAL_VARS.MODULE_installed[index] = false;
+									if (GLOBAL_MUSIC.sound_fx_state)
 									{
 										this.uninstall_sound.Play();
 									}
-									this.GLOBAL_VARS.updateShipStats();
+									GLOBAL_VARS.updateShipStats();
 								}
 							}
-							else if (Event.current.button == 1 && modulatorCount < this.GLOBAL_VARS.SHIP_m_slot || Event.current.button == 0 && this.GLOBAL_VARS.GAME_rightclick_key && modulatorCount < this.GLOBAL_VARS.SHIP_m_slot)
+							else if (Event.current.button == 1 && modulatorCount < GLOBAL_VARS.SHIP_m_slot || Event.current.button == 0 && GLOBAL_VARS.GAME_rightclick_key && modulatorCount < GLOBAL_VARS.SHIP_m_slot)
 							{
-								object moduleClass = this.GLOBAL_VARS.MODULE_class[index];
+								object moduleClass = GLOBAL_VARS.MODULE_class[index];
 								if (!(moduleClass is string))
 								{
 									moduleClass = RuntimeServices.Coerce(moduleClass, typeof(string));
 								}
-								this.moveModuleSlot(index, modulatorCount, (string)moduleClass);
+								moveModuleSlot(index, modulatorCount, (string)moduleClass);
 							}
 						}
-						if (RuntimeServices.EqualityOperator(UnityRuntimeServices.Invoke(this.GLOBAL_VARS.MODULE_name[index], "Substring", new object[2] { 0, 4 }, typeof(MonoBehaviour)), "Rare") || RuntimeServices.EqualityOperator(UnityRuntimeServices.Invoke(this.GLOBAL_VARS.MODULE_name[index], "Substring", new object[2] { 0, 4 }, typeof(MonoBehaviour)), "Epic") || RuntimeServices.EqualityOperator(UnityRuntimeServices.Invoke(this.GLOBAL_VARS.MODULE_name[index], "Substring", new object[2] { 0, 4 }, typeof(MonoBehaviour)), "Arti"))
+						if (RuntimeServices.EqualityOperator(UnityRuntimeServices.Invoke(GLOBAL_VARS.MODULE_name[index], "Substring", new object[2] { 0, 4 }, typeof(MonoBehaviour)), "Rare") || RuntimeServices.EqualityOperator(UnityRuntimeServices.Invoke(GLOBAL_VARS.MODULE_name[index], "Substring", new object[2] { 0, 4 }, typeof(MonoBehaviour)), "Epic") || RuntimeServices.EqualityOperator(UnityRuntimeServices.Invoke(GLOBAL_VARS.MODULE_name[index], "Substring", new object[2] { 0, 4 }, typeof(MonoBehaviour)), "Arti"))
 						{
 							GUI.color = new Color(0.6f, 0.62f, 0.9f, 1f);
 						}
@@ -423,7 +423,7 @@ public partial class GLOBAL_GUI : UnityEngine.MonoBehaviour
 							GUI.color = new Color(1f, 1f, 1f, 1f);
 						}
 						GUI.DrawTexture(slotRect, this.module_btn);
-						GUI.DrawTexture(slotRect, this.sprites[RuntimeServices.UnboxInt32(this.GLOBAL_VARS.MODULE_sprite[index])]);
+						GUI.DrawTexture(slotRect, this.sprites[RuntimeServices.UnboxInt32(GLOBAL_VARS.MODULE_sprite[index])]);
 						GUI.color = new Color(1f, 1f, 1f, 1f);
 						modulatorCount++;
 						installedCount++;
@@ -431,7 +431,7 @@ public partial class GLOBAL_GUI : UnityEngine.MonoBehaviour
 				}
 				// An unused module is placed only while the visible grid holds fewer than 30
 				// entries, which is 3 rows of 10.
-				if (!RuntimeServices.ToBool(this.GLOBAL_VARS.MODULE_installed[index]) && gridRow * 10 + gridColumn < 30)
+				if (!RuntimeServices.ToBool(GLOBAL_VARS.MODULE_installed[index]) && gridRow * 10 + gridColumn < 30)
 				{
 					Rect gridRect = new Rect((float)(335 + gridColumn * 50), (float)(340 + gridRow * 50), (float)50, (float)50);
 					tooltipId = index.ToString();
@@ -443,70 +443,70 @@ public partial class GLOBAL_GUI : UnityEngine.MonoBehaviour
 						{
 							// A static module installs only when a static slot is free. Otherwise
 							// the click does nothing.
-							if (this.GLOBAL_VARS.SHIP_s_count < this.GLOBAL_VARS.SHIP_s_slot && RuntimeServices.EqualityOperator(this.GLOBAL_VARS.MODULE_class[index], "Static") && !RuntimeServices.EqualityOperator(this.GLOBAL_VARS.MODULE_type[index], "Modulator"))
+							if (GLOBAL_VARS.SHIP_s_count < GLOBAL_VARS.SHIP_s_slot && RuntimeServices.EqualityOperator(GLOBAL_VARS.MODULE_class[index], "Static") && !RuntimeServices.EqualityOperator(GLOBAL_VARS.MODULE_type[index], "Modulator"))
 							{
-								this.GLOBAL_VARS.MODULE_installed[index] = true;
-								if (this.GLOBAL_MUSIC.sound_fx_state)
+								GLOBAL_VARS.MODULE_installed[index] = true;
+								if (GLOBAL_MUSIC.sound_fx_state)
 								{
 									this.install_sound.Play();
 								}
 								// Stats are updated before the hull is set, so a new hull module
 								// starts at its own new maximum.
-								if (RuntimeServices.EqualityOperator(this.GLOBAL_VARS.MODULE_type[index], "Hull"))
+								if (RuntimeServices.EqualityOperator(GLOBAL_VARS.MODULE_type[index], "Hull"))
 								{
-									this.GLOBAL_VARS.updateShipStats();
-									this.GLOBAL_VARS.SHIP_hull = this.GLOBAL_VARS.SHIP_hull_max;
+									GLOBAL_VARS.updateShipStats();
+									GLOBAL_VARS.SHIP_hull = GLOBAL_VARS.SHIP_hull_max;
 								}
 								else
 								{
-									this.GLOBAL_VARS.updateShipStats();
+									GLOBAL_VARS.updateShipStats();
 								}
 							}
 							// A converter is refused once the slot count it raises has reached 7.
-							if (this.GLOBAL_VARS.SHIP_m_count < this.GLOBAL_VARS.SHIP_m_slot && RuntimeServices.EqualityOperator(this.GLOBAL_VARS.MODULE_class[index], "Static") && RuntimeServices.EqualityOperator(this.GLOBAL_VARS.MODULE_type[index], "Modulator") && !(RuntimeServices.EqualityOperator(this.GLOBAL_VARS.MODULE_name[index], "Active Converter") && this.GLOBAL_VARS.SHIP_slot >= 7 || RuntimeServices.EqualityOperator(this.GLOBAL_VARS.MODULE_name[index], "Static Converter") && this.GLOBAL_VARS.SHIP_s_slot >= 7))
+							if (GLOBAL_VARS.SHIP_m_count < GLOBAL_VARS.SHIP_m_slot && RuntimeServices.EqualityOperator(GLOBAL_VARS.MODULE_class[index], "Static") && RuntimeServices.EqualityOperator(GLOBAL_VARS.MODULE_type[index], "Modulator") && !(RuntimeServices.EqualityOperator(GLOBAL_VARS.MODULE_name[index], "Active Converter") && GLOBAL_VARS.SHIP_slot >= 7 || RuntimeServices.EqualityOperator(GLOBAL_VARS.MODULE_name[index], "Static Converter") && GLOBAL_VARS.SHIP_s_slot >= 7))
 							{
-								this.GLOBAL_VARS.MODULE_installed[index] = true;
-								if (this.GLOBAL_MUSIC.sound_fx_state)
+								GLOBAL_VARS.MODULE_installed[index] = true;
+								if (GLOBAL_MUSIC.sound_fx_state)
 								{
 									this.install_sound.Play();
 								}
-								this.GLOBAL_VARS.updateShipStats();
+								GLOBAL_VARS.updateShipStats();
 							}
-							if (RuntimeServices.EqualityOperator(this.GLOBAL_VARS.MODULE_class[index], "Active"))
+							if (RuntimeServices.EqualityOperator(GLOBAL_VARS.MODULE_class[index], "Active"))
 							{
 								// Active modules are recounted directly from the table here
 								// instead of using a cached count.
 								int activeInstalled = 0;
-								for (int m = 0; m < this.GLOBAL_VARS.MODULE_name.length; m++)
+								for (int m = 0; m < GLOBAL_VARS.MODULE_name.length; m++)
 								{
-									if (RuntimeServices.EqualityOperator(this.GLOBAL_VARS.MODULE_installed[m], true) && RuntimeServices.EqualityOperator(this.GLOBAL_VARS.MODULE_class[m], "Active"))
+									if (RuntimeServices.EqualityOperator(GLOBAL_VARS.MODULE_installed[m], true) && RuntimeServices.EqualityOperator(GLOBAL_VARS.MODULE_class[m], "Active"))
 									{
 										activeInstalled++;
 									}
 								}
-								if (activeInstalled < this.GLOBAL_VARS.SHIP_slot)
+								if (activeInstalled < GLOBAL_VARS.SHIP_slot)
 								{
-									this.GLOBAL_VARS.MODULE_installed[index] = true;
-									if (this.GLOBAL_MUSIC.sound_fx_state)
+									GLOBAL_VARS.MODULE_installed[index] = true;
+									if (GLOBAL_MUSIC.sound_fx_state)
 									{
 										this.install_sound.Play();
 									}
-									this.GLOBAL_VARS.updateShipStats();
+									GLOBAL_VARS.updateShipStats();
 								}
 							}
 						}
-						if (RuntimeServices.EqualityOperator(UnityRuntimeServices.Invoke(this.GLOBAL_VARS.MODULE_name[index], "Substring", new object[2] { 0, 4 }, typeof(MonoBehaviour)), "Rare") || RuntimeServices.EqualityOperator(UnityRuntimeServices.Invoke(this.GLOBAL_VARS.MODULE_name[index], "Substring", new object[2] { 0, 4 }, typeof(MonoBehaviour)), "Epic") || RuntimeServices.EqualityOperator(UnityRuntimeServices.Invoke(this.GLOBAL_VARS.MODULE_name[index], "Substring", new object[2] { 0, 4 }, typeof(MonoBehaviour)), "Arti"))
+						if (RuntimeServices.EqualityOperator(UnityRuntimeServices.Invoke(GLOBAL_VARS.MODULE_name[index], "Substring", new object[2] { 0, 4 }, typeof(MonoBehaviour)), "Rare") || RuntimeServices.EqualityOperator(UnityRuntimeServices.Invoke(GLOBAL_VARS.MODULE_name[index], "Substring", new object[2] { 0, 4 }, typeof(MonoBehaviour)), "Epic") || RuntimeServices.EqualityOperator(UnityRuntimeServices.Invoke(GLOBAL_VARS.MODULE_name[index], "Substring", new object[2] { 0, 4 }, typeof(MonoBehaviour)), "Arti"))
 						{
 							GUI.color = new Color(0.6f, 0.62f, 0.9f, 1f);
 							GUI.DrawTexture(gridRect, this.module_btn);
-							GUI.DrawTexture(gridRect, this.sprites[RuntimeServices.UnboxInt32(this.GLOBAL_VARS.MODULE_sprite[index])]);
+							GUI.DrawTexture(gridRect, this.sprites[RuntimeServices.UnboxInt32(GLOBAL_VARS.MODULE_sprite[index])]);
 							GUI.color = new Color(1f, 1f, 1f, 1f);
 							isRare = true;
 						}
 						else
 						{
 							GUI.color = new Color(1f, 1f, 1f, 1f);
-							GUI.DrawTexture(gridRect, this.sprites[RuntimeServices.UnboxInt32(this.GLOBAL_VARS.MODULE_sprite[index])]);
+							GUI.DrawTexture(gridRect, this.sprites[RuntimeServices.UnboxInt32(GLOBAL_VARS.MODULE_sprite[index])]);
 						}
 						gridColumn++;
 						if (gridColumn == 10)

@@ -97,7 +97,7 @@ public partial class GLOBAL_GUI : UnityEngine.MonoBehaviour
                 // The first two entries of the result are read through parseInt, so any value that
                 // parseInt turns into a number will do. If there are fewer than two entries, the
                 // indexing fails.
-                info_array = (UnityScript.Lang.Array)(System.Array)GLOBAL_VARS.isJobComplete(GLOBAL_VARS.JOB_type[i], GLOBAL_VARS.JOB_value_1[i], GLOBAL_VARS.JOB_value_2[i], GLOBAL_VARS.JOB_value_3[i]);
+                info_array = GLOBAL_VARS.isJobComplete(GLOBAL_VARS.JOB_type[i], GLOBAL_VARS.JOB_value_1[i], GLOBAL_VARS.JOB_value_2[i], GLOBAL_VARS.JOB_value_3[i]);
                 qty = System.Convert.ToInt32(UnityScript.Lang.UnityRuntimeServices.Invoke(typeof(UnityScript.Lang.UnityBuiltins), "parseInt", new object[]
                 {info_array[0]}, typeof(UnityEngine.MonoBehaviour)));
                 qty_max = System.Convert.ToInt32(UnityScript.Lang.UnityRuntimeServices.Invoke(typeof(UnityScript.Lang.UnityBuiltins), "parseInt", new object[]

@@ -4,6 +4,27 @@ using Boo.Lang;
 
 public partial class GLOBAL_GUI : MonoBehaviour
 {
+	//#####  SHARED (other classes read these as GLOBAL_GUI.X)  ####
+	public static AudioSource beep_click_sound, mouse_click_sound, mouse_over_sound, txtreadout_sound;
+	public static float GUI_alpha = 1;
+	public static Vector2 scrollpositionA;
+	public static int cargo_move_qty, cargo_move_item_id = -1;
+	public static string gomode;
+
+	//#####  ART AND SOUNDS (set in the inspector)  ####
+	public Texture2D[] sprites;
+	public Texture2D black_box, close_btn, installed_module, market_item_box, mo_icons, mo_module2_box, mo_module_box, module_btn, blank_module, pilot_bg, ship_buysell_box, ship_config_bg, ship_hud_popup, ship_hud_tooltip, ship_icons, ship_item_box, ship_module_config, warp_route_btn_off, warp_route_btn_on;
+	public AudioSource credits_sound, install_sound, uninstall_sound;
+
+	//#####  WINDOWS' STATE  ####
+	public int module_id, ship_id, new_id, eject_item_id = -1, eject_qty, hangar_move_item_id = -1, hangar_move_qty, lab_slot_1 = -1, lab_slot_2 = -1, lab_slot_3 = -1, scrollbar_length, tmp_numtb, pop_up_box_slide, screen_width;
+	public bool buy_mode, sell_mode, cargo_mode, config_mode, shipbuy_mode, skillbuy_mode, pop_up_box, buy_fuel, buy_repair, config;
+	public string hangar_show = "All", job_show = "All", lab_show = "All", lab_slot_type_1 = "", lab_slot_type_2 = "", lab_slot_type_3 = "", show_mode, show_mode_txt, number_to_buy = "1", number_to_sell = "1", fuel_to_buy = "0", repairs_to_buy = "0", refinery_show = "Asteroid", refinery_show2 = "";
+	public float number_owned, total_price, total_pay;
+	public object showpage = 0;
+	public Vector2 scrollpositionC, scrollpositionH, scrollpositionJ;
+	public GameObject warpgate_target;
+
 	/**************************************************
 	SHIP WINDOW
 	**************************************************/
@@ -175,7 +196,7 @@ public partial class GLOBAL_GUI : MonoBehaviour
 					GUI.DrawTexture(new Rect(10,n * 55,50,50),sprites[System.Convert.ToInt32(GLOBAL_VARS.CARGO_sprite[n])]);
 					GUI.Label(new Rect(70,n * 55 - 2,544,25),"<color='#00FFFFff'>" + GLOBAL_VARS.CARGO_name[n] + "</color>", infoText);
 					GUI.Label(new Rect(70,n * 55 + 13,414,25),"<color='#FFFFFFff'>Type: " + GLOBAL_VARS.CARGO_type[n] + "</color>", tinyText);
-					GUI.Label(new Rect(70,n * 55 + 26,544,25),"<size='13'><color='white'>" + this.roundDecimal(System.Convert.ToSingle(GLOBAL_VARS.CARGO_qty[n])) + "</color><color='#66FF99ff'>  " + string.Format("{0:C0}", GLOBAL_VARS.CARGO_price[n]) + " / " + (UnityBuiltins.parseInt(System.Convert.ToSingle(GLOBAL_VARS.CARGO_price[n])) * UnityBuiltins.parseInt(System.Convert.ToSingle(GLOBAL_VARS.CARGO_qty[n]))).ToString("C0") + "</color></size>");
+					GUI.Label(new Rect(70,n * 55 + 26,544,25),"<size='13'><color='white'>" + roundDecimal(System.Convert.ToSingle(GLOBAL_VARS.CARGO_qty[n])) + "</color><color='#66FF99ff'>  " + string.Format("{0:C0}", GLOBAL_VARS.CARGO_price[n]) + " / " + (UnityBuiltins.parseInt(System.Convert.ToSingle(GLOBAL_VARS.CARGO_price[n])) * UnityBuiltins.parseInt(System.Convert.ToSingle(GLOBAL_VARS.CARGO_qty[n]))).ToString("C0") + "</color></size>");
 					
 					// While docked, each row offers Unload into the station hangar; in space it
 					// offers Eject. The station description is parsed for every drawn row.

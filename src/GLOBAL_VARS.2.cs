@@ -175,7 +175,7 @@ public partial class GLOBAL_VARS : MonoBehaviour
             // Achievements are never checked for a player named "cheater".
             if (PLAYER_name != "cheater")
             {
-                this.checkAchievements();
+                checkAchievements();
             }
             if (SHIP_status_log != null)
             {
@@ -184,7 +184,7 @@ public partial class GLOBAL_VARS : MonoBehaviour
                 // the last entry, so a status held over many frames is logged once.
                 if (index > 0 && !string.IsNullOrEmpty(SHIP_status) && !RuntimeServices.EqualityOperator(SHIP_status, SHIP_status_log[index]))
                 {
-                    this.AddShipStatusLog(SHIP_status);
+                    AddShipStatusLog(SHIP_status);
                 }
             }
         }

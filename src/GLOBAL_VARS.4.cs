@@ -362,6 +362,41 @@ public partial class GLOBAL_VARS : MonoBehaviour
     }
 
     /// <summary>
+    /// True when a module row of that DB module id is installed on the ship.
+    /// </summary>
+    public static bool isInstalledModule(int id)
+    {
+        for (var i = 0; i < MODULE_id.length; i++)
+        {
+            if (RuntimeServices.EqualityOperator(MODULE_id[i], id) && RuntimeServices.ToBool(MODULE_installed[i]))
+            {
+                return true;
+            }
+        }
+
+        return false;
+    }
+
+    /// <summary>
+    /// True when a module row of that DB module id is installed and switched on.
+    /// </summary>
+    public static bool isInstalledActiveModule(int id)
+    {
+        for (var i = 0; i < MODULE_id.length; i++)
+        {
+            if (RuntimeServices.EqualityOperator(MODULE_id[i], id) && RuntimeServices.ToBool(MODULE_installed[i]) && RuntimeServices.ToBool(MODULE_state[i]))
+            {
+                return true;
+            }
+        }
+
+        return false;
+    }
+
+    public static UnityScript.Lang.Array isJobComplete(object type, object value_1, object value_2, object value_3) { throw new System.NotImplementedException(); }
+    public static void completeJob(int job_id, object type, int qty) { throw new System.NotImplementedException(); }
+
+    /// <summary>
     /// Returns the quantity of the first cargo row with that module's name, or 0 if none.
     /// </summary>
     public static float hasCargo(int id)

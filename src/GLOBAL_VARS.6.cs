@@ -88,9 +88,7 @@ public partial class GLOBAL_VARS : MonoBehaviour {
         // branch would still run and increment tours more than once.
         if (achieve[ 16 ] == "0" && GENERATOR.genopt_game_win == "Earn")
            {
-            // genopt_game_win_a is parsed on every call while this branch is live. A non-numeric
-            // target throws FormatException from int.Parse.
-            if (GENERATOR.genopt_game_win_b == "Credits" &&STATS_Total_credits_earned >= int.Parse(GENERATOR.genopt_game_win_a) )
+            if (GENERATOR.genopt_game_win_b == "Credits" &&STATS_Total_credits_earned >= GENERATOR.genopt_game_win_a )
                 {
                   aw = true;
                   achieve[16] =  "1";
@@ -102,7 +100,7 @@ public partial class GLOBAL_VARS : MonoBehaviour {
                   KONG_API.send("ACHIEVEMENT_16_final_wingame", 1);
                   }
 
-           if (GENERATOR.genopt_game_win_b == "Kills" && STATS_Total_pirates_killed >= int.Parse(GENERATOR.genopt_game_win_a) )
+           if (GENERATOR.genopt_game_win_b == "Kills" && STATS_Total_pirates_killed >= GENERATOR.genopt_game_win_a )
                 {
                   aw = true;
                   achieve[16] =  "1";
@@ -114,7 +112,7 @@ public partial class GLOBAL_VARS : MonoBehaviour {
                   KONG_API.send("ACHIEVEMENT_16_final_wingame", 1);
                   }
 
-           if (GENERATOR.genopt_game_win_b == "Boss Kills" && STATS_Total_commanders_destroyed >= int.Parse(GENERATOR.genopt_game_win_a) )
+           if (GENERATOR.genopt_game_win_b == "Boss Kills" && STATS_Total_commanders_destroyed >= GENERATOR.genopt_game_win_a )
                 {
                   aw = true;
                   achieve[16] =  "1";
@@ -126,7 +124,7 @@ public partial class GLOBAL_VARS : MonoBehaviour {
                   KONG_API.send("ACHIEVEMENT_16_final_wingame", 1);
                   }
 
-           if (GENERATOR.genopt_game_win_b == "Rocks Mined" && STATS_Total_rocks_mined >= int.Parse(GENERATOR.genopt_game_win_a) )
+           if (GENERATOR.genopt_game_win_b == "Rocks Mined" && STATS_Total_rocks_mined >= GENERATOR.genopt_game_win_a )
                 {
                   aw = true;
                   achieve[16] =  "1";
@@ -253,6 +251,8 @@ public partial class GLOBAL_VARS : MonoBehaviour {
         STATS_Highscore = (int)mt;
         return (int)mt;
     }
+
+    public static void getBounty(string name, int level) { throw new System.NotImplementedException(); }
 
     /// <summary>
     /// Handles at most one level per call. A large XP gain that spans several levels needs repeated

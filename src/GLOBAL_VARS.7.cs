@@ -341,6 +341,26 @@ public partial class GLOBAL_VARS : MonoBehaviour
         return str;
     }
     /// <summary>
+    /// Destroys the space objects that outlive level loads (DontDestroyOnLoad) and forgets the
+    /// targets, so that a new or loaded game starts from an empty galaxy.
+    /// </summary>
+    public static void wipeAllObjects()
+    {
+        foreach (string tag in new string[] { "PLAYER", "ASTEROID", "PLANET", "STATION", "WARPGATE", "NPC", "PIRATE", "CRATE", "DRONE", "DUST", "MAP" })
+        {
+            foreach (GameObject obj in GameObject.FindGameObjectsWithTag(tag))
+            {
+                Destroy(obj);
+            }
+        }
+        ALL_TARGETS.Clear();
+        ALL_TARGETS_name.Clear();
+        TARGET = null;
+    }
+
+    public static void targetAll(string tag, string name) { throw new NotImplementedException(); }
+
+    /// <summary>
     /// True if any listed window flag is set. A new window must be added here or it will not count
     /// as open.
     /// </summary>

@@ -3,10 +3,8 @@ public partial class GLOBAL_VARS : UnityEngine.MonoBehaviour
     /// <summary>
     /// Fills every catalogue table in one pass. Each table is a set of parallel arrays: the same
     /// index in DB_SHIP_name, DB_SHIP_price, DB_SHIP_bonus and the rest describes one entry, so an
-    /// entry added or moved must be written to every array of its table at the same index. No array
-    /// is created here, so each must already be long enough for the highest index written below. A
-    /// C# array write past its length throws IndexOutOfRangeException and stops the rest of this
-    /// method. The sizes needed are 3 jobs, 7 asteroids, 33 ships, 27 bonus stats, 17 pirates, 6
+    /// entry added or moved must be written to every array of its table at the same index. Each
+    /// table grows as its indexes are written. The sizes are 3 jobs, 7 asteroids, 33 ships, 27 bonus stats, 17 pirates, 6
     /// NPC ships, 144 modules, 25 skills, 25 lab recipes and 2 log lines. Running this again only
     /// rewrites the same values.
     /// </summary>

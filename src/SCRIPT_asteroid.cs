@@ -73,7 +73,7 @@ public class SCRIPT_asteroid : MonoBehaviour
 
    public virtual void  OnMouseDown ()
    {
-      if (!GLOBAL_GUI.isWindowOpen()) {
+      if (!GLOBAL_VARS.isWindowOpen()) {
          // Check if all_targets array contains this asteroid.
          bool match_found = false;
          // Select the asteroid for control.

@@ -74,7 +74,7 @@ Destroy(gameObject);
 public virtual void OnMouseDown() 
 {
 
-if(!GLOBAL_GUI.isWindowOpen())
+if(!GLOBAL_VARS.isWindowOpen())
 {
 bool isSelected = false;
 

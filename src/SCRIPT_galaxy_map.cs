@@ -196,7 +196,7 @@ if(overview)
 
   int station_id = int.Parse(station_data[1]);
 
-  GUI.Label(new Rect(point.x,Screen.height-point.y+p*20+37,230,30), "<size='11'><color=cyan>- "+GLOBAL_VARS.DB_STATION_name[station_id]+" ("+GLOBAL_VARS.roundDecimal(System.Convert.ToSingle(GLOBAL_VARS.DB_STATION_price_modifier[station_id]))+")</color></size>");
+  GUI.Label(new Rect(point.x,Screen.height-point.y+p*20+37,230,30), "<size='11'><color=cyan>- "+GLOBAL_VARS.DB_STATION_name[station_id]+" ("+GLOBAL_GUI.roundDecimal(System.Convert.ToSingle(GLOBAL_VARS.DB_STATION_price_modifier[station_id]))+")</color></size>");
 
   // Ignored while a station overview window is already open.
   if(GUI.Button (new Rect(point.x-20,Screen.height-point.y+p*20+40,20,20), station_icon) && GLOBAL_VARS.WINDOW_station_overview == false)

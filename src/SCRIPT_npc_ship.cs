@@ -364,7 +364,7 @@ public class SCRIPT_npc_ship : MonoBehaviour {
 		}
 	}
 	public virtual void OnMouseDown() {
-		if (!(GLOBAL_GUI.isWindowOpen())) {
+		if (!(GLOBAL_VARS.isWindowOpen())) {
 			bool exists = false;
 			if (Input.GetKey(KeyCode.LeftShift) || Input.GetKey(KeyCode.RightShift)) {
 				if (mouse_click_sound_state == false && GLOBAL_GUI.mouse_click_sound && GLOBAL_MUSIC.sound_fx_state == true) {

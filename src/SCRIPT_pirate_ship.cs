@@ -25,6 +25,7 @@ public class SCRIPT_pirate_ship : MonoBehaviour {
 	public GameObject target;
 	public int SHIP_id;
 	public string SHIP_name;
+	public string SHIP_Message;
 	public string SHIP_type;
 	public float SHIP_speed;
 	public float SHIP_set_speed;
@@ -164,7 +165,6 @@ public class SCRIPT_pirate_ship : MonoBehaviour {
 		SHIP_number_of_magweb = (Random.Range (60,120) - 	GENERATOR.genopt_pirate_strength);
 		SHIP_magweb_reload = (Random.Range (60,120) - GENERATOR.genopt_pirate_strength);
 		gun_fire_rate = 0.5f;
-		string SHIP_Message;
 		SHIP_Message = "";
 		if (SHIP_isboss == false && SHIP_id >= 0){
 			SHIP_name = (string) GLOBAL_VARS.DB_SHIP_pirate_name[SHIP_id];		
@@ -421,7 +421,7 @@ public class SCRIPT_pirate_ship : MonoBehaviour {
 	}
 	
 	public virtual void  OnMouseDown (){
-		if (GLOBAL_GUI.isWindowOpen() == false) {
+		if (GLOBAL_VARS.isWindowOpen() == false) {
 			bool targ_check = false;
 			if (Input.GetKey("left shift") || Input.GetKey("right shift")){
 				if (mouse_click_sound_state == false && GLOBAL_GUI.mouse_click_sound) {

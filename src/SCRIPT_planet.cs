@@ -31,7 +31,7 @@ public class SCRIPT_planet : MonoBehaviour
     public virtual void OnMouseDown()
     {
         // Clicks made while a GUI window is open must not change the target.
-        if (GLOBAL_GUI.isWindowOpen() == false)
+        if (GLOBAL_VARS.isWindowOpen() == false)
         {
             GLOBAL_VARS.TARGET = gameObject;
             GLOBAL_VARS.TARGET_name = PLANET_name;

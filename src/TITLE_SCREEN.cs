@@ -231,7 +231,7 @@ public class TITLE_SCREEN : MonoBehaviour
             GUI.Label(new Rect(Screen.width / 2 - 220, Screen.height / 2 - 55, 460, 150), "<size='20'><color='#FF0000ff'>WARNING:</color></size><size='15'>" + "<color='#FFFFFFff'>" + "\n\n" + "ASTROX is having trouble saving cookies in your browser. Make sure cookies are enabled, and not being blocked. Clicking the RESET button and refreshing the browser may solve your problem. Be sure to test your save game before you get too far and lose your progress." + "</color>" + "</size>");
             if (GUI.Button(new Rect(Screen.width / 2 - 120, Screen.height / 2 + 125, 230, 32), "Reset ASTROX Cookies"))
             {
-                if (GLOBAL_MUSIC.sound_fx_state == 1)
+                if (GLOBAL_MUSIC.sound_fx_state)
                 {
                     click_sound.Play();
                 }
@@ -241,7 +241,7 @@ public class TITLE_SCREEN : MonoBehaviour
             }
             if (GUI.Button(new Rect(Screen.width / 2 - 120, Screen.height / 2 + 170, 230, 32), "I understand, Let me Play."))
             {
-                if (GLOBAL_MUSIC.sound_fx_state == 1)
+                if (GLOBAL_MUSIC.sound_fx_state)
                 {
                     click_sound.Play();
                 }
@@ -255,15 +255,15 @@ public class TITLE_SCREEN : MonoBehaviour
                 // The state test comes before GUI.Button, so only one of the two overlapping
                 // buttons is created per pass. Either button flips both music and sound effects
                 // together.
-                if (GLOBAL_MUSIC.music_state == 1 && GUI.Button(new Rect(Screen.width / 2 + 215, Screen.height / 2 - 53, 32, 32), music_btn_on))
+                if (GLOBAL_MUSIC.music_state && GUI.Button(new Rect(Screen.width / 2 + 215, Screen.height / 2 - 53, 32, 32), music_btn_on))
                 {
-                    GLOBAL_MUSIC.music_state = ((GLOBAL_MUSIC.music_state == 0) ? 1 : 0);
-                    GLOBAL_MUSIC.sound_fx_state = ((GLOBAL_MUSIC.sound_fx_state == 0) ? 1 : 0);
+                    GLOBAL_MUSIC.music_state = !GLOBAL_MUSIC.music_state;
+                    GLOBAL_MUSIC.sound_fx_state = !GLOBAL_MUSIC.sound_fx_state;
                 }       
-                if (GLOBAL_MUSIC.music_state == 0 && GUI.Button(new Rect(Screen.width / 2 + 215, Screen.height / 2 - 53, 32, 32), music_btn_off))
+                if (!GLOBAL_MUSIC.music_state && GUI.Button(new Rect(Screen.width / 2 + 215, Screen.height / 2 - 53, 32, 32), music_btn_off))
                 {
-                    GLOBAL_MUSIC.music_state = ((GLOBAL_MUSIC.music_state == 0) ? 1 : 0);
-                    GLOBAL_MUSIC.sound_fx_state = ((GLOBAL_MUSIC.sound_fx_state == 0) ? 1 : 0);
+                    GLOBAL_MUSIC.music_state = !GLOBAL_MUSIC.music_state;
+                    GLOBAL_MUSIC.sound_fx_state = !GLOBAL_MUSIC.sound_fx_state;
                 }
                 if (GUI.Button(new Rect(Screen.width / 2 + 178, Screen.height / 2 - 53, 32, 32), fs_btn))
                 {
@@ -279,7 +279,7 @@ public class TITLE_SCREEN : MonoBehaviour
                 if (string.IsNullOrEmpty(gomode) && GUI.Button(new Rect(Screen.width / 2 + 141, Screen.height / 2 - 53, 32, 32), buy_astrox))
                 {
                     gomode = "Buy";
-                    if (GLOBAL_MUSIC.sound_fx_state == 1)
+                    if (GLOBAL_MUSIC.sound_fx_state)
                     {
                         click_sound.Play();
                     }
@@ -290,7 +290,7 @@ public class TITLE_SCREEN : MonoBehaviour
             GUI.color = new Color(1, 1, 1, 1);
             if (string.IsNullOrEmpty(gomode) && GUI.Button(new Rect(Screen.width / 2 - 100, Screen.height / 2 + 45, 200, 40), "New Game"))
             {
-                if (GLOBAL_MUSIC.sound_fx_state == 1)
+                if (GLOBAL_MUSIC.sound_fx_state)
                 {
                     click_sound.Play();
                 }
@@ -307,7 +307,7 @@ public class TITLE_SCREEN : MonoBehaviour
             }
             if (string.IsNullOrEmpty(gomode) && GUI.Button(new Rect(Screen.width / 2 - 100, Screen.height / 2 + 90, 200, 40), "Load Game"))
             {
-                if (GLOBAL_MUSIC.sound_fx_state == 1)
+                if (GLOBAL_MUSIC.sound_fx_state)
                 {
                     click_sound.Play();
                 }
@@ -317,7 +317,7 @@ public class TITLE_SCREEN : MonoBehaviour
             if (string.IsNullOrEmpty(gomode) && GUI.Button(new Rect(Screen.width / 2 - 100, Screen.height / 2 + 135, 200, 40), "Credits"))
             {
                 gomode = "Credits";
-                if (GLOBAL_MUSIC.sound_fx_state == 1)
+                if (GLOBAL_MUSIC.sound_fx_state)
                 {
                     click_sound.Play();
                 }
@@ -339,7 +339,7 @@ public class TITLE_SCREEN : MonoBehaviour
             GUI.color = new Color(1, 0.5f, 0.5f, 1);
             if (GUI.Button(new Rect(Screen.width - 150, Screen.height - 32, 150, 32), "Clear All"))
             {
-                if (GLOBAL_MUSIC.sound_fx_state == 1)
+                if (GLOBAL_MUSIC.sound_fx_state)
                 {
                     click_sound.Play();
                 }
@@ -360,7 +360,7 @@ public class TITLE_SCREEN : MonoBehaviour
             if (GUI.Button(new Rect(Screen.width / 2, Screen.height / 2 + 100, 200, 40), "Create"))
             {
                 gomode = "Intro 1";
-                if (GLOBAL_MUSIC.sound_fx_state == 1)
+                if (GLOBAL_MUSIC.sound_fx_state)
                 {
                     click_sound.Play();
                 }
@@ -368,7 +368,7 @@ public class TITLE_SCREEN : MonoBehaviour
             if (GUI.Button(new Rect(Screen.width / 2 + 215, Screen.height / 2 - 53, 32, 32), back_btn))
             {
                 gomode = string.Empty;
-                if (GLOBAL_MUSIC.sound_fx_state == 1)
+                if (GLOBAL_MUSIC.sound_fx_state)
                 {
                     click_sound.Play();
                 }
@@ -381,7 +381,7 @@ public class TITLE_SCREEN : MonoBehaviour
             if (GUI.Button(new Rect(Screen.width / 2 + 405, Screen.height / 2 - 245, 32, 32), back_btn))
             {
                 gomode = "New Player";
-                if (GLOBAL_MUSIC.sound_fx_state == 1)
+                if (GLOBAL_MUSIC.sound_fx_state)
                 {
                     click_sound.Play();
                 }
@@ -392,7 +392,7 @@ public class TITLE_SCREEN : MonoBehaviour
             GUI.DrawTexture(new Rect(Screen.width / 2 - 390, Screen.height / 2 - 136, 288, 288), sprites_characters[pilot_face]);
             if (GUI.Button(new Rect(Screen.width / 2 - 420, Screen.height / 2 + 152, 343, 51), "Select Inmate Photo"))
             {
-                if (GLOBAL_MUSIC.sound_fx_state == 1)
+                if (GLOBAL_MUSIC.sound_fx_state)
                 {
                     click_sound.Play();
                 }
@@ -420,7 +420,7 @@ public class TITLE_SCREEN : MonoBehaviour
             if (GUI.Button(new Rect(Screen.width / 2 - 40, Screen.height / 2 + 152, 200, 50), "Customize"))
             {
                 gomode = "Intro 2";
-                if (GLOBAL_MUSIC.sound_fx_state == 1)
+                if (GLOBAL_MUSIC.sound_fx_state)
                 {
                     click_sound.Play();
                 }
@@ -433,7 +433,7 @@ public class TITLE_SCREEN : MonoBehaviour
                 // fader block once alpha passes 1.
                 fader = true;
                 alphaFadeValue = 0;
-                if (GLOBAL_MUSIC.sound_fx_state == 1)
+                if (GLOBAL_MUSIC.sound_fx_state)
                 {
                     click_sound.Play();
                 }
@@ -446,7 +446,7 @@ public class TITLE_SCREEN : MonoBehaviour
             if (GUI.Button(new Rect(Screen.width / 2 + 405, Screen.height / 2 - 245, 32, 32), back_btn))
             {
                 gomode = "Intro 1";
-                if (GLOBAL_MUSIC.sound_fx_state == 1)
+                if (GLOBAL_MUSIC.sound_fx_state)
                 {
                     click_sound.Play();
                 }
@@ -468,7 +468,7 @@ public class TITLE_SCREEN : MonoBehaviour
             if (GUI.Button(new Rect(Screen.width / 2 + 215, Screen.height / 2 - 53, 32, 32), back_btn))
             {
                 gomode = string.Empty;
-                if (GLOBAL_MUSIC.sound_fx_state == 1)
+                if (GLOBAL_MUSIC.sound_fx_state)
                 {
                     click_sound.Play();
                 }
@@ -481,7 +481,7 @@ public class TITLE_SCREEN : MonoBehaviour
             if (GUI.Button(new Rect(Screen.width / 2 + 215, Screen.height / 2 - 53, 32, 32), back_btn))
             {
                 gomode = string.Empty;
-                if (GLOBAL_MUSIC.sound_fx_state == 1)
+                if (GLOBAL_MUSIC.sound_fx_state)
                 {
                     click_sound.Play();
                 }
@@ -614,7 +614,7 @@ public class TITLE_SCREEN : MonoBehaviour
                         fader = true;
                         alphaFadeValue = 0;
                         gomode = "Load Game";
-                        if (GLOBAL_MUSIC.sound_fx_state == 1)
+                        if (GLOBAL_MUSIC.sound_fx_state)
                         {
                             click_sound.Play();
                         }
@@ -624,7 +624,7 @@ public class TITLE_SCREEN : MonoBehaviour
                     if (GUI.Button(new Rect(Screen.width / 2 + 180, Screen.height / 2 + 10, 16, 16), close_btn))
                     {
                         wipeplayer = 1;
-                        if (GLOBAL_MUSIC.sound_fx_state == 1)
+                        if (GLOBAL_MUSIC.sound_fx_state)
                         {
                             click_sound.Play();
                         }
@@ -635,7 +635,7 @@ public class TITLE_SCREEN : MonoBehaviour
                     // A damaged record can only be selected for deletion, never loaded.
                     if (GUI.Button(new Rect(Screen.width / 2 - 200, Screen.height / 2 + 10, 200, 40), empty_box))
                     {
-                        if (GLOBAL_MUSIC.sound_fx_state == 1)
+                        if (GLOBAL_MUSIC.sound_fx_state)
                         {
                             click_sound.Play();
                         }
@@ -651,7 +651,7 @@ public class TITLE_SCREEN : MonoBehaviour
                 if (GUI.Button(new Rect(Screen.width / 2 - 200, Screen.height / 2 + 10, 200, 40), empty_box))
                 {
                     gomode = "New Player";
-                    if (GLOBAL_MUSIC.sound_fx_state == 1)
+                    if (GLOBAL_MUSIC.sound_fx_state)
                     {
                         click_sound.Play();
                     }
@@ -683,7 +683,7 @@ public class TITLE_SCREEN : MonoBehaviour
                         fader = true;
                         alphaFadeValue = 0;
                         gomode = "Load Game";
-                        if (GLOBAL_MUSIC.sound_fx_state == 1)
+                        if (GLOBAL_MUSIC.sound_fx_state)
                         {
                             click_sound.Play();
                         }
@@ -693,7 +693,7 @@ public class TITLE_SCREEN : MonoBehaviour
                     if (GUI.Button(new Rect(Screen.width / 2 + 180, Screen.height / 2 + 55, 16, 16), close_btn))
                     {
                         wipeplayer = 2;
-                        if (GLOBAL_MUSIC.sound_fx_state == 1)
+                        if (GLOBAL_MUSIC.sound_fx_state)
                         {
                             click_sound.Play();
                         }
@@ -703,7 +703,7 @@ public class TITLE_SCREEN : MonoBehaviour
                 {
                     if (GUI.Button(new Rect(Screen.width / 2 - 200, Screen.height / 2 + 55, 200, 40), empty_box))
                     {
-                        if (GLOBAL_MUSIC.sound_fx_state == 1)
+                        if (GLOBAL_MUSIC.sound_fx_state)
                         {
                             click_sound.Play();
                         }
@@ -718,7 +718,7 @@ public class TITLE_SCREEN : MonoBehaviour
                 if (GUI.Button(new Rect(Screen.width / 2 - 200, Screen.height / 2 + 55, 200, 40), empty_box))
                 {
                     gomode = "New Player";
-                    if (GLOBAL_MUSIC.sound_fx_state == 1)
+                    if (GLOBAL_MUSIC.sound_fx_state)
                     {
                         click_sound.Play();
                     }
@@ -750,7 +750,7 @@ public class TITLE_SCREEN : MonoBehaviour
                         fader = true;
                         alphaFadeValue = 0;
                         gomode = "Load Game";                
-                        if (GLOBAL_MUSIC.sound_fx_state == 1)
+                        if (GLOBAL_MUSIC.sound_fx_state)
                         {
                             click_sound.Play();
                         }
@@ -760,7 +760,7 @@ public class TITLE_SCREEN : MonoBehaviour
                     if (GUI.Button(new Rect(Screen.width / 2 + 180, Screen.height / 2 + 100, 16, 16), close_btn))
                     {
                         wipeplayer = 3;
-                        if (GLOBAL_MUSIC.sound_fx_state == 1)
+                        if (GLOBAL_MUSIC.sound_fx_state)
                         {
                             click_sound.Play();
                         }
@@ -770,7 +770,7 @@ public class TITLE_SCREEN : MonoBehaviour
                 {
                     if (GUI.Button(new Rect(Screen.width / 2 - 200, Screen.height / 2 + 100, 200, 40), empty_box))
                     {
-                        if (GLOBAL_MUSIC.sound_fx_state == 1)
+                        if (GLOBAL_MUSIC.sound_fx_state)
                         {
                             click_sound.Play();
                         }
@@ -784,7 +784,7 @@ public class TITLE_SCREEN : MonoBehaviour
                 if (GUI.Button(new Rect(Screen.width / 2 - 200, Screen.height / 2 + 100, 200, 40), empty_box))
                 {
                     gomode = "New Player";
-                    if (GLOBAL_MUSIC.sound_fx_state == 1)
+                    if (GLOBAL_MUSIC.sound_fx_state)
                     {
                         click_sound.Play();
                     }
@@ -798,7 +798,7 @@ public class TITLE_SCREEN : MonoBehaviour
                 // starts empty.
                 save_slot = 4;
                 GLOBAL_VARS.GAME_save_data = string.Empty;
-                if (GLOBAL_MUSIC.sound_fx_state == 1)
+                if (GLOBAL_MUSIC.sound_fx_state)
                 {
                     click_sound.Play();
                 }
@@ -817,7 +817,7 @@ public class TITLE_SCREEN : MonoBehaviour
             // or fewer is ignored when the button is clicked.
             if (GUI.Button(new Rect(Screen.width / 2 - 100, Screen.height / 2 + 165, 200, 40), "Import") && GLOBAL_VARS.GAME_save_data.Length > 250)
             {
-                if (GLOBAL_MUSIC.sound_fx_state == 1)
+                if (GLOBAL_MUSIC.sound_fx_state)
                 {
                     click_sound.Play();
                 }
@@ -837,7 +837,7 @@ public class TITLE_SCREEN : MonoBehaviour
         // wipeplayer to 0.
         if (wipeplayer != 0 && GUI.Button(new Rect(Screen.width / 2 - 100, Screen.height / 2 + 215, 200, 40), "CONFIRM DELETE"))
         {
-            if (GLOBAL_MUSIC.sound_fx_state == 1)
+            if (GLOBAL_MUSIC.sound_fx_state)
             {
                 click_sound.Play();
             }
@@ -906,7 +906,7 @@ public class TITLE_SCREEN : MonoBehaviour
 
     public virtual void toggleFullscreen()
     {
-        if (GLOBAL_MUSIC.sound_fx_state == 1)
+        if (GLOBAL_MUSIC.sound_fx_state)
         {
             click_sound.Play();
         }

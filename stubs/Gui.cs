@@ -1,0 +1,153 @@
+// Stand-in for the Unity engine's immediate-mode GUI, input and screen. Draws nothing: each OnGUI pass
+// records the text of labels, boxes and buttons (rich-text tags stripped), textures by name, text
+// fields and sliders; clicks, typed text, slider values, keys and the mouse come from the host.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.RegularExpressions;
+
+namespace UnityEngine
+{
+    public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+    public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
+    public enum KeyCode { LeftShift, RightShift, LeftControl, RightControl, LeftAlt, RightAlt }
+
+    public class GUIStyle
+    {
+        public TextAnchor alignment;
+        public int fontSize;
+        public FontStyle fontStyle;
+        public bool wordWrap, richText = true;
+        public GUIStyle() { }
+        public GUIStyle(GUIStyle other) { if (other != null) { alignment = other.alignment; fontSize = other.fontSize; fontStyle = other.fontStyle; wordWrap = other.wordWrap; } }
+    }
+
+    public class GUISkin : Object
+    {
+        public GUIStyle label = new GUIStyle(), button = new GUIStyle(), box = new GUIStyle(), textField = new GUIStyle();
+    }
+
+    public class GUIContent
+    {
+        public string text = "", tooltip = "";
+        public Texture image;
+        public GUIContent(string text, string tooltip = "") { this.text = text ?? ""; this.tooltip = tooltip ?? ""; }
+        public GUIContent(Texture image, string tooltip = "") { this.image = image; this.tooltip = tooltip ?? ""; }
+        internal string Shown => image != null ? "[" + image.name + "]" : GUI.Strip(text);
+    }
+
+    public class Event
+    {
+        public int button;
+        public static Event current = new Event();
+    }
+
+    public static class GUI
+    {
+        public static GUISkin skin = new GUISkin();
+        public static Color color = Color.white;
+        public static string tooltip = "";
+        /// <summary>What the last finished pass drew, one entry a control.</summary>
+        public static List<string> drawn = new List<string>();
+        static List<string> pass = new List<string>();
+        /// <summary>Host input for the next pass: a button's text or texture name, a point, typed text, slider values.</summary>
+        public static string clickText;
+        public static Vector2? clickPoint;
+        public static string typed;
+        public static Dictionary<int, float> sliders = new Dictionary<int, float>();
+        public static bool clicked;
+        static int sliderIndex;
+        static Vector2 offset;
+        static Stack<Vector2> offsets = new Stack<Vector2>();
+        static string focusName, nextName;
+
+        internal static void Reset() { drawn.Clear(); pass.Clear(); clickText = null; clickPoint = null; typed = null; sliders.Clear(); skin = new GUISkin(); color = Color.white; tooltip = ""; }
+        internal static void BeginPass() { pass = new List<string>(); sliderIndex = 0; offset = Vector2.zero; offsets.Clear(); clicked = false; }
+        internal static void EndPass() { drawn = pass; clickText = null; clickPoint = null; typed = null; sliders.Clear(); }
+        internal static string Strip(string s) => Regex.Replace(s ?? "", "<[^>]*>", "");
+
+        static bool Under(Rect r, Vector2 p) => new Rect(r.x + offset.x, r.y + offset.y, r.width, r.height).Contains(p);
+        static void Record(string kind, Rect r, GUIContent c)
+        {
+            pass.Add(kind + " " + c.Shown);
+            Vector3 m = Input.mousePosition;
+            if (c.tooltip != "" && Under(r, new Vector2(m.x, Screen.height - m.y))) tooltip = c.tooltip;
+        }
+        static GUIContent Of(Texture t) => new GUIContent(t);
+        static GUIContent Of(string s) => new GUIContent(s);
+
+        public static void Label(Rect r, string text) => Record("label", r, Of(text));
+        public static void Label(Rect r, string text, GUIStyle style) => Label(r, text);
+        public static void Label(Rect r, Texture image) => Record("label", r, Of(image));
+        public static void Label(Rect r, GUIContent content) => Record("label", r, content);
+        public static void Label(Rect r, GUIContent content, GUIStyle style) => Label(r, content);
+        public static void Box(Rect r, string text) => Record("box", r, Of(text));
+        public static void Box(Rect r, Texture image) => Record("box", r, Of(image));
+        public static void Box(Rect r, GUIContent content) => Record("box", r, content);
+        public static void DrawTexture(Rect r, Texture image) => pass.Add("texture [" + (image == null ? "" : image.name) + "]");
+        public static void DrawTexture(Rect r, Texture image, ScaleMode mode, bool alphaBlend) => DrawTexture(r, image);
+
+        public static bool Button(Rect r, string text) => Button(r, Of(text));
+        public static bool Button(Rect r, string text, GUIStyle style) => Button(r, Of(text));
+        public static bool Button(Rect r, Texture image) => Button(r, Of(image));
+        public static bool Button(Rect r, Texture image, GUIStyle style) => Button(r, Of(image));
+        public static bool Button(Rect r, GUIContent content, GUIStyle style) => Button(r, content);
+        public static bool Button(Rect r, GUIContent content)
+        {
+            Record("button", r, content);
+            bool hit = clickText != null && (Strip(content.text) == clickText || content.image != null && content.image.name == clickText)
+                    || clickPoint.HasValue && Under(r, clickPoint.Value);
+            if (!hit) return false;
+            clickText = null; clickPoint = null; clicked = true;
+            return true;
+        }
+
+        public static string TextField(Rect r, string text) => TextField(r, text, int.MaxValue);
+        public static string TextField(Rect r, string text, int maxLength)
+        {
+            if (typed != null) { text = typed.Length > maxLength ? typed.Substring(0, maxLength) : typed; typed = null; }
+            pass.Add("field " + text);
+            return text;
+        }
+        public static string TextArea(Rect r, string text) => TextField(r, text);
+
+        public static float HorizontalSlider(Rect r, float value, float left, float right)
+        {
+            int k = sliderIndex++;
+            if (sliders.TryGetValue(k, out float v)) value = Mathf.Clamp(v, Math.Min(left, right), Math.Max(left, right));
+            pass.Add("slider " + k + " " + value);
+            return value;
+        }
+
+        public static Vector2 BeginScrollView(Rect position, Vector2 scroll, Rect view)
+        {
+            offsets.Push(offset);
+            offset = new Vector2(offset.x + position.x - scroll.x, offset.y + position.y - scroll.y);
+            return scroll;
+        }
+        public static void EndScrollView() => offset = offsets.Count > 0 ? offsets.Pop() : Vector2.zero;
+        public static void SetNextControlName(string name) => nextName = name;
+        public static void FocusControl(string name) => focusName = name;
+    }
+
+    public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
+
+    public static class Input
+    {
+        public static HashSet<string> keys = new HashSet<string>();
+        public static Vector3 mousePosition;
+        internal static void Reset() { keys.Clear(); mousePosition = Vector3.zero; Event.current.button = 0; }
+        public static bool GetKey(string name) => keys.Contains(name);
+        public static bool GetKey(KeyCode key) => keys.Contains(Regex.Replace(key.ToString(), "(Left|Right)(.*)", m => m.Groups[1].Value.ToLower() + " " + (m.Groups[2].Value == "Control" ? "ctrl" : m.Groups[2].Value.ToLower())));
+    }
+
+    public struct Resolution { public int width, height; }
+
+    public static class Screen
+    {
+        public static int width = 900, height = 650;
+        public static bool fullScreen;
+        public static Resolution currentResolution => new Resolution { width = 1920, height = 1080 };
+        public static void SetResolution(int w, int h, bool full) { width = w; height = h; fullScreen = full; }
+    }
+}
