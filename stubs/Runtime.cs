@@ -140,16 +140,49 @@ namespace UnityScript.Lang
         {
             bool isStatic = target is Type;
             Type t = isStatic ? (Type)target : target.GetType();
-            var flags = BindingFlags.Public | (isStatic ? BindingFlags.Static : BindingFlags.Instance);
-            var candidates = t.GetMethods(flags).Where(m => m.Name == name && m.GetParameters().Length == args.Length).ToList();
-            MethodInfo best = candidates.FirstOrDefault(m => m.GetParameters().Select((p, i) => args[i] == null ? !p.ParameterType.IsValueType : p.ParameterType.IsInstanceOfType(args[i])).All(x => x))
-                ?? candidates.FirstOrDefault(m => m.GetParameters().Select((p, i) => args[i] == null || p.ParameterType == typeof(object) || args[i] is IConvertible && p.ParameterType.IsPrimitive).All(x => x))
-                ?? throw new MissingMethodException(t.Name, name);
-            var converted = best.GetParameters().Select((p, i) => Boo.Lang.Runtime.RuntimeServices.Coerce(args[i], p.ParameterType)).ToArray();
-            return best.Invoke(isStatic ? null : target, converted);
+            var methods = t.GetMethods(BindingFlags.Public | (isStatic ? BindingFlags.Static : BindingFlags.Instance)).Where(m => m.Name == name).ToList();
+            foreach (bool exact in new[] { true, false })
+                foreach (MethodInfo m in methods)
+                {
+                    object[] call = Fit(m.GetParameters(), args, exact);
+                    if (call != null) return m.Invoke(isStatic ? null : target, call);
+                }
+            throw new MissingMethodException(t.Name, name);
         }
+
+        /// <summary>The arguments laid out for these parameters (optional ones filled, a params array packed), or null when they don't fit.</summary>
+        static object[] Fit(ParameterInfo[] ps, object[] args, bool exact)
+        {
+            var call = new object[ps.Length];
+            for (int i = 0; i < ps.Length; i++)
+            {
+                Type pt = ps[i].ParameterType;
+                if (i == ps.Length - 1 && ps[i].IsDefined(typeof(ParamArrayAttribute)) && !(args.Length == ps.Length && pt.IsInstanceOfType(args[i])))
+                {
+                    var rest = System.Array.CreateInstance(pt.GetElementType(), Math.Max(0, args.Length - i));
+                    for (int j = i; j < args.Length; j++)
+                    {
+                        if (!Fits(pt.GetElementType(), args[j], exact)) return null;
+                        rest.SetValue(Boo.Lang.Runtime.RuntimeServices.Coerce(args[j], pt.GetElementType()), j - i);
+                    }
+                    call[i] = rest;
+                    return call;
+                }
+                if (i >= args.Length)
+                {
+                    if (!ps[i].IsOptional) return null;
+                    call[i] = ps[i].DefaultValue;
+                    continue;
+                }
+                if (!Fits(pt, args[i], exact)) return null;
+                call[i] = Boo.Lang.Runtime.RuntimeServices.Coerce(args[i], pt);
+            }
+            return args.Length <= ps.Length ? call : null;
+        }
+
+        static bool Fits(Type pt, object arg, bool exact) =>
+            arg == null ? !pt.IsValueType : pt.IsInstanceOfType(arg) || !exact && (pt == typeof(object) || arg is IConvertible && (pt.IsPrimitive || pt == typeof(string)));
     }
 }
 
-// GLOBAL_VARS.4.cs imports this namespace and calls nothing in it.
 namespace Boo.Lang.Runtime.DynamicDispatching { internal static class Dispatcher { } }

@@ -1,0 +1,47 @@
+// Test helper: starts the program as run/ does, on a fresh world and fresh game statics, and
+// drives it with the start's own commands.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public static class Host
+{
+    static Dictionary<FieldInfo, object> initial;
+
+    /// <summary>Resets every static of the game's classes to the value it had before any test ran, as a new process has them.</summary>
+    static void ResetStatics()
+    {
+        initial ??= typeof(GLOBAL_VARS).Assembly.GetTypes().Where(t => !t.IsGenericTypeDefinition)
+            .SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+            .Where(f => !f.IsLiteral && !f.IsInitOnly).ToDictionary(f => f, f => f.GetValue(null));
+        foreach (var pair in initial)
+            pair.Key.SetValue(null, pair.Value is UnityScript.Lang.Array ? new UnityScript.Lang.Array() : pair.Value);
+    }
+
+    /// <summary>Starts at the title with its own prefs file (or the one given).</summary>
+    public static string Start(string prefs = null)
+    {
+        ResetStatics();
+        prefs ??= Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid() + ".txt");
+        Program.Start(1, prefs);
+        Program.Command("frames 2");
+        return prefs;
+    }
+
+    public static void Do(params string[] commands)
+    {
+        foreach (string c in commands) Program.Command(c);
+    }
+
+    /// <summary>What the last OnGUI pass drew, one control a line.</summary>
+    public static string Drawn => string.Join("\n", GUI.drawn);
+
+    public static T Script<T>() where T : Component =>
+        Engine.objects.Where(g => g && g.activeInHierarchy).Select(g => g.GetComponent<T>()).FirstOrDefault(c => c != null);
+}
