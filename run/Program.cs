@@ -36,6 +36,10 @@ public static class Program
     /// <summary>A new world: the seed, the prefs file, the levels, and the title level loaded.</summary>
     public static void Start(int seed, string prefsFile)
     {
+        // The scripts format credits with the player's culture: a plain one with the dollar sign.
+        var culture = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+        culture.NumberFormat.CurrencySymbol = "$";
+        CultureInfo.DefaultThreadCurrentCulture = CultureInfo.CurrentCulture = culture;
         Engine.Reset(seed);
         PlayerPrefs.Open(prefsFile);
         Levels.Register();

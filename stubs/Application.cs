@@ -51,7 +51,7 @@ namespace UnityEngine
             }
             catch (Exception) { writable = false; values.Clear(); }
         }
-        public static void SetString(string key, string value) { if (writable) values[key] = value; }
+        public static void SetString(string key, string value) { if (writable) values[key] = value ?? ""; }
         public static string GetString(string key) => values.TryGetValue(key, out string v) ? v : "";
         public static bool HasKey(string key) => values.ContainsKey(key);
         public static void DeleteKey(string key) => values.Remove(key);

@@ -26,7 +26,7 @@ namespace UnityEngine
         {
             objects.Clear(); destroyQueue.Clear(); timers.Clear(); routines.Clear(); touching.Clear();
             pendingLevel = null; quit = false; Time.time = 0; Random.InitState(seed);
-            Input.Reset(); GUI.Reset(); Screen.width = 900; Screen.height = 650; Screen.fullScreen = false;
+            Input.Reset(); GUI.Reset(); Screen.Reset();
         }
 
         /// <summary>A template object: kept off the live list, so it is neither updated nor found nor unloaded.</summary>
@@ -187,6 +187,7 @@ namespace UnityEngine
                 if (r.wait > Time.time) continue;
                 if (Step(ref r)) routines[i] = r; else routines.RemoveAt(i--);
             }
+            Screen.Apply();
             foreach (var o in destroyQueue.ToList()) Kill(o);
             destroyQueue.Clear();
             objects.RemoveAll(g => g.destroyed);

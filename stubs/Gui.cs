@@ -95,7 +95,7 @@ namespace UnityEngine
         public static bool Button(Rect r, GUIContent content)
         {
             Record("button", r, content);
-            bool hit = clickText != null && (Strip(content.text) == clickText || content.image != null && content.image.name == clickText)
+            bool hit = clickText != null && (Strip(content.text) == clickText || content.image != null && (content.image.name == clickText || content.Shown == clickText))
                     || clickPoint.HasValue && Under(r, clickPoint.Value);
             if (!hit) return false;
             clickText = null; clickPoint = null; clicked = true;
@@ -143,11 +143,16 @@ namespace UnityEngine
 
     public struct Resolution { public int width, height; }
 
+    /// <summary>The screen: a resolution or fullscreen change takes effect at the end of the frame.</summary>
     public static class Screen
     {
         public static int width = 900, height = 650;
-        public static bool fullScreen;
+        static bool full;
+        static (int w, int h, bool f)? pending;
+        public static bool fullScreen { get => full; set => pending = (pending?.w ?? width, pending?.h ?? height, value); }
         public static Resolution currentResolution => new Resolution { width = 1920, height = 1080 };
-        public static void SetResolution(int w, int h, bool full) { width = w; height = h; fullScreen = full; }
+        public static void SetResolution(int w, int h, bool f) => pending = (w, h, f);
+        internal static void Apply() { if (pending is (int w, int h, bool f)) { width = w; height = h; full = f; } pending = null; }
+        internal static void Reset() { width = 900; height = 650; full = false; pending = null; }
     }
 }
