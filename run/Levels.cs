@@ -1,6 +1,7 @@
 // The host's part of the levels: which objects, scripts, prefabs and blank placeholder art each
 // level has, built from code as the engine would load it from a scene.
 using System;
+using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 
@@ -10,6 +11,9 @@ public static class Levels
     public static void Register()
     {
         Engine.levels["title"] = Title;
+        Engine.levels["game"] = Game;
+        Engine.levels["station"] = Station;
+        Engine.levels["grave"] = Grave;
     }
 
     /// <summary>Gives every unset art, sound and skin field of a script a blank placeholder named after the field.</summary>
@@ -53,5 +57,159 @@ public static class Levels
         music.AddComponent<GLOBAL_MUSIC>().song = new[] { new AudioClip("song_0", 120), new AudioClip("song_1", 150), new AudioClip("song_2", 90) };
 
         new GameObject("KONG_API").AddComponent<KONG_API>();
+    }
+
+    /// <summary>The objects of every playing level: the game's data, its HUD and the tutorial.</summary>
+    static void Globals()
+    {
+        MainCamera().gameObject.AddComponent<SCRIPT_camera>();
+        new GameObject("GLOBAL_VARS").AddComponent<GLOBAL_VARS>();
+        var gui = new GameObject("GLOBAL_GUI").AddComponent<GLOBAL_GUI>();
+        gui.sprites = Textures("sprites", 220);
+        Art(gui);
+        Art(new GameObject("GLOBAL_PLOT").AddComponent<GLOBAL_PLOT>());
+    }
+
+    static void Game()
+    {
+        Globals();
+        var prefabs = new Prefabs();
+        var gen = new GameObject("GENERATOR").AddComponent<GENERATOR>();
+        gen.ship_prefabs = prefabs.Many("player_ship", 33, prefabs.PlayerShip);
+        gen.npc_prefabs = prefabs.Many("npc_ship", 6, prefabs.NpcShip);
+        gen.pirate_prefabs = prefabs.Many("pirate_ship", 17, prefabs.PirateShip);
+        gen.station_prefabs = prefabs.Many("station", 3, n => prefabs.Body(n, "STATION", 6));
+        gen.planet_prefab = prefabs.Body("planet", "PLANET", 10);
+        gen.asteroid_prefab = prefabs.Make("asteroid", "ASTEROID", 2, typeof(SCRIPT_asteroid));
+        gen.warpgate_prefab = prefabs.Make("warpgate", "WARPGATE", 6, typeof(SCRIPT_warpgate));
+        gen.dust_prefab = prefabs.Make("dust_cloud", "DUST", 0, typeof(SCRIPT_dust_cloud));
+        gen.crate_prefab = prefabs.Get("crate_0");
+        gen.lvl_up_prefab = prefabs.Make("lvl_up_fx", "Untagged", 0, typeof(SCRIPT_lvl_up_fx));
+        gen.galaxy_star_prefab = prefabs.Make("galaxy_star", "MAP", 0, typeof(SCRIPT_galaxy_map));
+    }
+
+    static void Station()
+    {
+        Globals();
+    }
+
+    static void Grave()
+    {
+        Camera cam = MainCamera();
+        cam.gameObject.AddComponent<SCRIPT_GRAVE_CAM>();
+        Art(cam.gameObject.AddComponent<GRAVE_SCREEN>()).maincam = cam;
+    }
+
+    /// <summary>
+    /// The prefabs: inactive templates with their scripts, tags, colliders, child parts (lasers,
+    /// shields, engine effects) and the other prefabs that their fields name.
+    /// </summary>
+    class Prefabs
+    {
+        readonly Dictionary<string, GameObject> made = new Dictionary<string, GameObject>();
+        static readonly HashSet<string> Runtime = new HashSet<string> { "target", "homeship", "PLAYER_ship", "asteroid", "warpgate_target" };
+
+        public GameObject[] Many(string name, int count, Func<string, GameObject> make)
+        {
+            var list = new GameObject[count];
+            for (int i = 0; i < count; i++) list[i] = make(name + "_" + i);
+            return list;
+        }
+
+        /// <summary>A prefab with its scripts; its fields get placeholder art, child parts and prefabs.</summary>
+        public GameObject Make(string name, string tag, float radius, params Type[] scripts)
+        {
+            return Engine.Prefab(name, g =>
+            {
+                g.tag = tag;
+                g.AddComponent<Renderer>();
+                g.AddComponent<AudioSource>();
+                if (radius > 0) g.AddComponent<Collider>().radius = radius;
+                foreach (Type t in scripts) Fill(g, g.AddComponent(t));
+            });
+        }
+
+        /// <summary>A prefab by the name that scripts' fields give it (explosions, crates, bullets, missiles, bombs).</summary>
+        public GameObject Get(string field)
+        {
+            if (made.TryGetValue(field, out GameObject prefab)) return prefab;
+            switch (field)
+            {
+                case "crate_0": prefab = Make(field, "CRATE", 1, typeof(SCRIPT_crate)); break;
+                case "small_explosion_0": case "small_explosion_1": case "small_explosion_2": prefab = Make(field, "Untagged", 0, typeof(SCRIPT_explosion)); break;
+                case "missile_0": case "missile_1": prefab = Mover(Make(field, "MISSILE", 1, typeof(SCRIPT_missile_0))); break;
+                case "bullet_0": case "bullet_1": prefab = Mover(Make(field, "BULLET", 1, typeof(SCRIPT_bullet_0))); break;
+                case "emp_bomb": prefab = Make(field, "EMP", 20, typeof(SCRIPT_emp_bomb)); break;
+                case "magweb_bomb": prefab = Make(field, "MAGWEB", 20, typeof(SCRIPT_magweb)); break;
+                case "nuke": prefab = Make(field, "NUKE", 30, typeof(SCRIPT_nuke)); break;
+                case "cloak": prefab = Make(field, "Untagged", 0, typeof(SCRIPT_cloak)); break;
+                case "map_line": prefab = Engine.Prefab(field, g => { g.tag = "MAP"; var line = g.AddComponent<LineRenderer>(); g.AddComponent<SCRIPT_galaxy_lines>().lineRenderer = line; }); break;
+                case "player_mining_laser_0": prefab = Make(field, "Untagged", 0, typeof(SCRIPT_player_mining_laser_0)); break;
+                case "player_laser_0": prefab = Make(field, "Untagged", 0, typeof(SCRIPT_player_laser_0)); break;
+                case "projectile_0": prefab = Make(field, "Untagged", 0, typeof(SCRIPT_projectile_0)); break;
+                case "launcher_0": prefab = Make(field, "Untagged", 0, typeof(SCRIPT_launcher_0)); break;
+                case "autogun_drone": prefab = Drone(field, typeof(SCRIPT_autogun), typeof(SCRIPT_autogun_laser)); break;
+                case "heavy_drone": prefab = Drone(field, typeof(SCRIPT_heavy_drone), typeof(SCRIPT_heavy_drone_laser)); break;
+                case "mining_drone": prefab = Drone(field, typeof(SCRIPT_mining_drone), typeof(SCRIPT_mining_drone_laser)); break;
+                default: prefab = Effect(field); break; // sparks, smoke, burning ship
+            }
+            return made[field] = prefab;
+        }
+
+        /// <summary>A short-lived effect: its particles end it after a second.</summary>
+        static GameObject Effect(string name) =>
+            Engine.Prefab(name, g => { g.AddComponent<Renderer>(); var p = g.AddComponent<ParticleSystem>(); p.autodestruct = true; p.duration = 1; });
+
+        static GameObject Mover(GameObject prefab) { prefab.AddComponent<Rigidbody>(); return prefab; }
+
+        /// <summary>Fills a script's fields: placeholder art, a child object a part, the prefabs its fields name.</summary>
+        T Fill<T>(GameObject g, T script) where T : Component
+        {
+            Art(script);
+            foreach (FieldInfo f in script.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+            {
+                if (f.GetValue(script) != null || Runtime.Contains(f.Name)) continue;
+                Type t = f.FieldType;
+                if (t == typeof(ParticleSystem) || t == typeof(LensFlare) || t == typeof(TrailRenderer) || t == typeof(LineRenderer) || t == typeof(Light))
+                    f.SetValue(script, Part(g, f.Name, t));
+                else if (t == typeof(GameObject))
+                    f.SetValue(script, f.Name == "shield_sphere" ? Part(g, f.Name, typeof(Renderer)).gameObject : Get(f.Name));
+            }
+            return script;
+        }
+
+        static Component Part(GameObject parent, string name, Type type)
+        {
+            var part = new GameObject(name);
+            part.transform.parent = parent.transform;
+            if (type != typeof(Renderer) && !typeof(Renderer).IsAssignableFrom(type)) part.AddComponent<Renderer>();
+            return part.AddComponent(type);
+        }
+
+        GameObject Ship(string name, string tag, Type script) => Mover(Make(name, tag, 2, script));
+        public GameObject PlayerShip(string name) => Ship(name, "PLAYER", typeof(SCRIPT_ship));
+        public GameObject NpcShip(string name) => Ship(name, "NPC", typeof(SCRIPT_npc_ship));
+        public GameObject PirateShip(string name) => Ship(name, "PIRATE", typeof(SCRIPT_pirate_ship));
+
+        /// <summary>An orbiting, clickable body: planets, and stations (their PLANET_type is "Station").</summary>
+        public GameObject Body(string name, string tag, float radius) => Make(name, tag, radius, typeof(SCRIPT_planet));
+
+        /// <summary>A drone with its laser as a child object.</summary>
+        GameObject Drone(string name, Type drone, Type laser)
+        {
+            return Engine.Prefab(name, g =>
+            {
+                g.tag = "DRONE";
+                g.AddComponent<Renderer>();
+                g.AddComponent<AudioSource>();
+                g.AddComponent<Rigidbody>();
+                g.AddComponent<Collider>().radius = 1;
+                Fill(g, g.AddComponent(drone));
+                var beam = new GameObject(name + "_laser");
+                beam.transform.parent = g.transform;
+                beam.AddComponent<Renderer>();
+                Fill(beam, beam.AddComponent(laser));
+            });
+        }
     }
 }

@@ -79,7 +79,7 @@ public static class Program
                 break;
             case "send": Find(w[1]).SendMessage(w[2], string.Join(" ", w.Skip(3))); Frames(1); break;
             case "objects":
-                foreach (GameObject g in Engine.objects.Where(g => g && g.activeInHierarchy))
+                foreach (GameObject g in Engine.objects.Where(g => g && g.activeInHierarchy && g.transform.parent == null))
                     Console.WriteLine("object " + g.name + " [" + g.tag + "] " + g.transform.position);
                 break;
             case "quit": Application.Quit(); break;
@@ -100,6 +100,8 @@ public static class Program
 
     static void Print()
     {
+        foreach (string error in Engine.errors.Distinct()) Console.WriteLine("error: " + error);
+        Engine.errors.Clear();
         foreach (string request in Application.pageRequests) Console.WriteLine("page: " + request);
         Application.pageRequests.Clear();
         Console.WriteLine("== " + Application.loadedLevelName);

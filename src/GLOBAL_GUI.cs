@@ -25,6 +25,226 @@ public partial class GLOBAL_GUI : MonoBehaviour
 	public Vector2 scrollpositionC, scrollpositionH, scrollpositionJ;
 	public GameObject warpgate_target;
 
+	public AudioClip beep_click_clip, mouse_click_clip, mouse_over_clip, txtreadout_clip, credits_clip, install_clip, uninstall_clip;
+	public float fade_alpha;
+
+	/**************************************************
+	HUD: the ship's panels in space, the station's menu when docked, the open windows, the pop-ups
+	and the fade of a level change (gomode "Load Station", "Load Space", "Load Warp").
+	**************************************************/
+
+	public virtual AudioSource AddAudio(AudioClip clip, bool loop, bool playAwake, float vol)
+	{
+		AudioSource newAudio = (AudioSource)gameObject.AddComponent(typeof(AudioSource));
+		newAudio.clip = clip;
+		newAudio.loop = loop;
+		newAudio.playOnAwake = playAwake;
+		newAudio.volume = vol;
+		return newAudio;
+	}
+
+	public virtual void Awake()
+	{
+		beep_click_sound = AddAudio(beep_click_clip, false, false, 1);
+		mouse_click_sound = AddAudio(mouse_click_clip, false, false, 1);
+		mouse_over_sound = AddAudio(mouse_over_clip, false, false, 1);
+		txtreadout_sound = AddAudio(txtreadout_clip, true, false, 1);
+		credits_sound = AddAudio(credits_clip, false, false, 1);
+		install_sound = AddAudio(install_clip, false, false, 1);
+		uninstall_sound = AddAudio(uninstall_clip, false, false, 1);
+		pop_up_box_slide = Screen.height;
+		gomode = string.Empty;
+	}
+
+	public virtual void OnGUI()
+	{
+		screen_width = Screen.width;
+		if (Application.loadedLevelName == "station") stationMenu(); else if (GLOBAL_VARS.PLAYER_alive && GLOBAL_VARS.PLAYER_ship) shipHud();
+		windows();
+		int last = GLOBAL_VARS.PU_pop_up_box_title.length - 1;
+		if (last >= 0) popUpBox((string)GLOBAL_VARS.PU_pop_up_box_title[last], (string)GLOBAL_VARS.PU_pop_up_box_desc[last], Boo.Lang.Runtime.RuntimeServices.UnboxInt32(GLOBAL_VARS.PU_pop_up_box_sprite[last]));
+		if (!string.IsNullOrEmpty(GUI.tooltip))
+		{
+			string[] tip = GUI.tooltip.Split(':');
+			if (tip[0] == "module") shipHudModuleToolTip(tip[1]);
+			if (tip[0] == "cargo") shipHudCargoToolTip(tip[1]);
+		}
+		levelChange();
+	}
+
+	/// <summary>Fades to black, then loads the level that gomode names.</summary>
+	public virtual void levelChange()
+	{
+		if (string.IsNullOrEmpty(gomode)) return;
+		fade_alpha += 0.05f;
+		GUI.color = new Color(1, 1, 1, fade_alpha);
+		GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), black_box);
+		GUI.color = new Color(1, 1, 1, 1);
+		if (fade_alpha < 1) return;
+		string level = gomode == "Load Station" ? "station" : "game";
+		gomode = string.Empty;
+		fade_alpha = 0;
+		Application.LoadLevel(level);
+	}
+
+	/// <summary>The ship's status, target box and lists, module and cargo slots.</summary>
+	public virtual void shipHud()
+	{
+		int top = Screen.height - 110;
+		GUI.Label(new Rect(10, 10, 300, 20), "<b>" + GLOBAL_VARS.PLAYER_name + "</b>  " + GLOBAL_VARS.PLAYER_credits.ToString("C0") + "  Level " + GLOBAL_VARS.PLAYER_level);
+		GUI.Label(new Rect(10, 30, 300, 20), "System " + GLOBAL_VARS.PLAYER_map_id + ": " + GLOBAL_VARS.PLAYER_map_name + (GLOBAL_VARS.GAME_player_in_deadspace ? " (Deadspace)" : ""));
+		GUI.Label(new Rect(10, top - 40, 600, 20), "Fuel " + (int)GLOBAL_VARS.SHIP_fuel + "/" + (int)GLOBAL_VARS.SHIP_fuel_max + "  Energy " + (int)GLOBAL_VARS.SHIP_energy + "/" + (int)GLOBAL_VARS.SHIP_energy_max + "  Shield " + (int)GLOBAL_VARS.SHIP_shield + "/" + (int)GLOBAL_VARS.SHIP_shield_max + "  Hull " + (int)GLOBAL_VARS.SHIP_hull + "/" + (int)GLOBAL_VARS.SHIP_hull_max);
+		GUI.Label(new Rect(10, top - 20, 600, 20), "Cargo " + roundDecimal(GLOBAL_VARS.SHIP_cargo_space_used) + "/" + GLOBAL_VARS.SHIP_cargo_space_max + "  Speed " + roundDecimal(GLOBAL_VARS.SHIP_speed) + "/" + GLOBAL_VARS.SHIP_speed_max + "  " + GLOBAL_VARS.SHIP_status);
+		if (GLOBAL_VARS.MO_TARGET) GUI.Label(new Rect(Screen.width / 2 - 100, Screen.height / 2 - 40, 200, 20), GLOBAL_VARS.MO_TARGET_name);
+
+		// The target box; stations in range get the dock button under it.
+		if (GLOBAL_VARS.TARGET)
+		{
+			GUI.Label(new Rect(Screen.width - 210, 10, 200, 40), "Target: " + GLOBAL_VARS.TARGET_name + " (" + GLOBAL_VARS.TARGET_type + ")\nDistance " + (int)GLOBAL_VARS.SHIP_target_distance);
+			if (GLOBAL_VARS.TARGET_type == "Station" && GLOBAL_VARS.SHIP_target_distance <= GLOBAL_VARS.SHIP_lock_range && GUI.Button(new Rect(Screen.width - 210, 50, 100, 24), "Dock"))
+			{
+				GLOBAL_VARS.PLAYER_ship.GetComponent<SCRIPT_ship>().dock();
+			}
+		}
+		int row = 0;
+		foreach (string list in new string[] { "PIRATE", "ASTEROID", "NPC", "CRATE", "WARPGATE" })
+		{
+			if (GUI.Button(new Rect(Screen.width - 210 + row++ * 40, 80, 38, 24), new GUIContent(list.Substring(0, 1) + list.Substring(1).ToLower(), "List " + list)))
+			{
+				GLOBAL_VARS.targetAll(list, string.Empty);
+			}
+		}
+		for (int i = 0; i < GLOBAL_VARS.ALL_TARGETS.length; i++)
+		{
+			GameObject listed = GLOBAL_VARS.ALL_TARGETS[i] as GameObject;
+			if (listed && GUI.Button(new Rect(Screen.width - 210, 110 + i * 22, 200, 20), ((string)GLOBAL_VARS.ALL_TARGETS_name[i]).Split(',')[0] + " " + (int)Vector3.Distance(listed.transform.position, GLOBAL_VARS.PLAYER_ship.transform.position)))
+			{
+				listed.SendMessage("OnMouseDown");
+			}
+		}
+
+		// Active modules switch on and off; the cargo slots show what is carried.
+		row = 0;
+		for (int i = 0; i < GLOBAL_VARS.MODULE_name.length; i++)
+		{
+			if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(GLOBAL_VARS.MODULE_class[i], "Active") || !Boo.Lang.Runtime.RuntimeServices.ToBool(GLOBAL_VARS.MODULE_installed[i])) continue;
+			bool on = Boo.Lang.Runtime.RuntimeServices.ToBool(GLOBAL_VARS.MODULE_state[i]);
+			GUI.Label(new Rect(10 + row * 55, top + 52, 55, 20), GLOBAL_VARS.MODULE_name[i] + (on ? " ON" : " OFF"));
+			if (GUI.Button(new Rect(10 + row++ * 55, top, 50, 50), new GUIContent(sprites[Boo.Lang.Runtime.RuntimeServices.UnboxInt32(GLOBAL_VARS.MODULE_sprite[i])], "module:" + i)))
+			{
+				GLOBAL_VARS.MODULE_state[i] = !on;
+				if (GLOBAL_MUSIC.sound_fx_state) mouse_click_sound.Play();
+			}
+		}
+		for (int i = 0; i < GLOBAL_VARS.CARGO_name.length; i++)
+		{
+			if (GUI.Button(new Rect(Screen.width - 60 - i % 8 * 52, top - (i / 8) * 52, 50, 50), new GUIContent(sprites[Boo.Lang.Runtime.RuntimeServices.UnboxInt32(GLOBAL_VARS.CARGO_sprite[i])], "cargo:" + i)))
+			{
+				useCargo(i);
+			}
+		}
+		if (GUI.Button(new Rect(10, 50, 60, 24), "Ship"))
+		{
+			GLOBAL_VARS.WINDOW_ship = !GLOBAL_VARS.WINDOW_ship;
+		}
+		if (GLOBAL_VARS.PLAYER_tutorial) GUI.Label(new Rect(10, 80, 300, 80), GLOBAL_VARS.PLAYER_plot_objective);
+		if (GLOBAL_VARS.PLAYER_warp_chain != string.Empty) warpList();
+	}
+
+	/// <summary>A cargo slot clicked: drones deploy on a right click (or the left-click option).</summary>
+	public virtual void useCargo(int id)
+	{
+		string name = (string)GLOBAL_VARS.CARGO_name[id];
+		int item = -1;
+		for (int i = 0; i < GLOBAL_VARS.DB_MODULE_name.length; i++)
+		{
+			if ((string)GLOBAL_VARS.DB_MODULE_name[i] == name && Boo.Lang.Runtime.RuntimeServices.EqualityOperator(GLOBAL_VARS.DB_MODULE_class[i], "Utility")) item = i;
+		}
+		if (item < 0) return;
+		float strength = System.Convert.ToSingle(GLOBAL_VARS.DB_MODULE_strength[item]);
+		SCRIPT_ship ship = GLOBAL_VARS.PLAYER_ship.GetComponent<SCRIPT_ship>();
+		if (name.EndsWith("Drone") && !name.EndsWith("Repair Drone"))
+		{
+			bool rightClick = Event.current.button == 1 || GLOBAL_VARS.GAME_rightclick_key;
+			if (!rightClick || !ship.deployDrone(name)) return;
+		}
+		else if (name == "Nuke Pod") ship.release(ship.nuke);
+		else if (name == "Cloak Field Generator") { ship.release(ship.cloak); GLOBAL_VARS.SHIP_cloaked = true; GLOBAL_VARS.SHIP_status = "The cloak field is up."; }
+		else if (name.EndsWith("Battery Charge")) GLOBAL_VARS.SHIP_energy = Mathf.Min(GLOBAL_VARS.SHIP_energy_max, GLOBAL_VARS.SHIP_energy + strength);
+		else if (name.EndsWith("Fuel Cell")) GLOBAL_VARS.SHIP_fuel = Mathf.Min(GLOBAL_VARS.SHIP_fuel_max, GLOBAL_VARS.SHIP_fuel + strength);
+		else if (name.EndsWith("Shield Charge")) GLOBAL_VARS.SHIP_shield = Mathf.Min(GLOBAL_VARS.SHIP_shield_max, GLOBAL_VARS.SHIP_shield + strength);
+		else if (name.EndsWith("Repair Drone")) GLOBAL_VARS.SHIP_hull = Mathf.Min(GLOBAL_VARS.SHIP_hull_max, GLOBAL_VARS.SHIP_hull + strength);
+		else return;
+		if (GLOBAL_MUSIC.sound_fx_state) mouse_click_sound.Play();
+		GLOBAL_VARS.reduceCargo(item, "Utility", 1);
+		GLOBAL_VARS.updateShipStats();
+	}
+
+	/// <summary>The station's menu: a button a window, and undock.</summary>
+	public virtual void stationMenu()
+	{
+		GUI.Label(new Rect(10, 10, 400, 20), "<b>" + GLOBAL_VARS.SHIP_docked_with_name + "</b>  " + GLOBAL_VARS.PLAYER_credits.ToString("C0"));
+		GUI.Label(new Rect(10, 30, 600, 20), GLOBAL_VARS.SHIP_status);
+		string[] names = { "Refinery", "Market", "Shipyard", "Garage", "News", "Library", "Lounge", "Hangar", "Jobs", "Laboratory", "Ship" };
+		for (int i = 0; i < names.Length; i++)
+		{
+			if (GUI.Button(new Rect(10 + i * 80, Screen.height - 40, 78, 30), names[i]))
+			{
+				if (GLOBAL_MUSIC.sound_fx_state) beep_click_sound.Play();
+				closeWindows();
+				if (i == 0) GLOBAL_VARS.WINDOW_refinery = true;
+				if (i == 1) GLOBAL_VARS.WINDOW_shop = true;
+				if (i == 2) GLOBAL_VARS.WINDOW_shipyard = true;
+				if (i == 3) GLOBAL_VARS.WINDOW_garage = true;
+				if (i == 4) GLOBAL_VARS.WINDOW_news = true;
+				if (i == 5) GLOBAL_VARS.WINDOW_library = true;
+				if (i == 6) GLOBAL_VARS.WINDOW_lounge = true;
+				if (i == 7) GLOBAL_VARS.WINDOW_hangar = true;
+				if (i == 8) GLOBAL_VARS.WINDOW_jobs = true;
+				if (i == 9) GLOBAL_VARS.WINDOW_laboratory = true;
+				if (i == 10) GLOBAL_VARS.WINDOW_ship = true;
+			}
+		}
+		if (string.IsNullOrEmpty(gomode) && GUI.Button(new Rect(Screen.width - 110, 10, 100, 30), "Undock"))
+		{
+			if (GLOBAL_MUSIC.sound_fx_state) beep_click_sound.Play();
+			closeWindows();
+			GLOBAL_VARS.SHIP_docked = false;
+			gomode = "Load Space";
+		}
+	}
+
+	public virtual void closeWindows()
+	{
+		GLOBAL_VARS.WINDOW_refinery = GLOBAL_VARS.WINDOW_shop = GLOBAL_VARS.WINDOW_shipyard = GLOBAL_VARS.WINDOW_garage = GLOBAL_VARS.WINDOW_news = GLOBAL_VARS.WINDOW_library = false;
+		GLOBAL_VARS.WINDOW_lounge = GLOBAL_VARS.WINDOW_hangar = GLOBAL_VARS.WINDOW_jobs = GLOBAL_VARS.WINDOW_laboratory = GLOBAL_VARS.WINDOW_ship = false;
+	}
+
+	/// <summary>Each open window, drawn by its function in a 900 x 512 frame at the screen's centre.</summary>
+	public virtual void windows()
+	{
+		Rect frame = new Rect(Screen.width / 2 - 450, Screen.height / 2 - 256, 900, 512);
+		if (GLOBAL_VARS.WINDOW_ship) GUI.Window(1, frame, shipWindow, "");
+		if (GLOBAL_VARS.SHIP_docked)
+		{
+			if (GLOBAL_VARS.WINDOW_refinery) GUI.Window(2, frame, refineryWindow, "");
+			if (GLOBAL_VARS.WINDOW_shop) GUI.Window(3, frame, shopWindow, "");
+			if (GLOBAL_VARS.WINDOW_shipyard) GUI.Window(4, frame, shipyardWindow, "");
+			if (GLOBAL_VARS.WINDOW_garage) GUI.Window(5, frame, garageWindow, "");
+			if (GLOBAL_VARS.WINDOW_news) GUI.Window(6, frame, newsWindow, "");
+			if (GLOBAL_VARS.WINDOW_library) GUI.Window(7, frame, libraryWindow, "");
+			if (GLOBAL_VARS.WINDOW_lounge) GUI.Window(8, frame, loungeWindow, "");
+			if (GLOBAL_VARS.WINDOW_hangar) GUI.Window(9, frame, hangarWindow, "");
+			if (GLOBAL_VARS.WINDOW_jobs) GUI.Window(10, frame, jobsWindow, "");
+			if (GLOBAL_VARS.WINDOW_laboratory) GUI.Window(11, frame, laboratoryWindow, "");
+		}
+		if (GLOBAL_VARS.WINDOW_station_overview)
+		{
+			GUI.Label(new Rect(Screen.width / 2 - 300, 60, 600, 400), GLOBAL_VARS.WINDOW_shop_array_data);
+			if (GUI.Button(new Rect(Screen.width / 2 + 300, 60, 25, 24), close_btn)) GLOBAL_VARS.WINDOW_station_overview = false;
+		}
+	}
+
 	/**************************************************
 	SHIP WINDOW
 	**************************************************/

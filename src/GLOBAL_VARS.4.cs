@@ -393,8 +393,51 @@ public partial class GLOBAL_VARS : MonoBehaviour
         return false;
     }
 
-    public static UnityScript.Lang.Array isJobComplete(object type, object value_1, object value_2, object value_3) { throw new System.NotImplementedException(); }
-    public static void completeJob(int job_id, object type, int qty) { throw new System.NotImplementedException(); }
+    /// <summary>
+    /// What a job asks against what the player has, docked at its station: [quantity to hand in
+    /// (0 until all of it is there), quantity held up to what is asked]. Ore and trade goods are
+    /// counted in cargo by name, pirate kills by the dog tags that bounties give.
+    /// </summary>
+    public static UnityScript.Lang.Array isJobComplete(object type, object value_1, object value_2, object value_3)
+    {
+        int asked = UnityBuiltins.parseInt(value_2);
+        float held = 0;
+        if (SHIP_docked && RuntimeServices.EqualityOperator(SHIP_docked_with_name, value_3))
+        {
+            if (RuntimeServices.EqualityOperator(type, "Hunt"))
+            {
+                held = STATS_ship_kill_dogtags;
+            }
+            else
+            {
+                for (var i = 0; i < CARGO_name.length; i++)
+                {
+                    if (RuntimeServices.EqualityOperator(value_1, CARGO_name[i])) held += RuntimeServices.UnboxSingle(CARGO_qty[i]);
+                }
+            }
+        }
+        int have = UnityBuiltins.parseInt(Mathf.Min(held, asked));
+        return new UnityScript.Lang.Array(have >= asked ? asked : 0, have);
+    }
+
+    /// <summary>Hands in what job job_id asks, pays it and takes it off the board.</summary>
+    public static void completeJob(int job_id, object type, int qty)
+    {
+        int item = UnityBuiltins.parseInt(JOB_value_0[job_id]);
+        if (RuntimeServices.EqualityOperator(type, "Mine")) reduceCargo(item, "Asteroid", qty);
+        if (RuntimeServices.EqualityOperator(type, "Trade")) reduceCargo(item, "Module", qty);
+        if (RuntimeServices.EqualityOperator(type, "Hunt")) STATS_ship_kill_dogtags -= qty;
+        float pay = RuntimeServices.UnboxSingle(JOB_price[job_id]);
+        PLAYER_credits += pay;
+        STATS_Total_credits_earned += UnityBuiltins.parseInt(pay);
+        STATS_Total_jobs_completed++;
+        SHIP_status = "Job Completed: " + JOB_name[job_id] + " pays " + pay.ToString("C0");
+        foreach (UnityScript.Lang.Array table in new UnityScript.Lang.Array[] { JOB_name, JOB_type, JOB_price, JOB_sprite, JOB_desc, JOB_value_0, JOB_value_1, JOB_value_2, JOB_value_3 })
+        {
+            table.RemoveAt(job_id);
+        }
+        updateShipStats();
+    }
 
     /// <summary>
     /// Returns the quantity of the first cargo row with that module's name, or 0 if none.

@@ -252,7 +252,18 @@ public partial class GLOBAL_VARS : MonoBehaviour {
         return (int)mt;
     }
 
-    public static void getBounty(string name, int level) { throw new System.NotImplementedException(); }
+    /// <summary>
+    /// Pays the bounty for a destroyed pirate or den: 100 credits and 50 more a level, and a dog
+    /// tag that the hunting jobs ask for.
+    /// </summary>
+    public static void getBounty(string name, int level)
+    {
+        int bounty = Mathf.Max(100, 100 + level * 50);
+        PLAYER_credits += bounty;
+        STATS_Total_credits_earned += bounty;
+        STATS_ship_kill_dogtags++;
+        SHIP_status = name + " destroyed. Bounty: " + bounty.ToString("C0");
+    }
 
     /// <summary>
     /// Handles at most one level per call. A large XP gain that spans several levels needs repeated

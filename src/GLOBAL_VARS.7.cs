@@ -358,7 +358,32 @@ public partial class GLOBAL_VARS : MonoBehaviour
         TARGET = null;
     }
 
-    public static void targetAll(string tag, string name) { throw new NotImplementedException(); }
+    /// <summary>
+    /// Lists every live object of a tag (of that name only, when one is given) as the targets,
+    /// with their "name,type,id,sprite" labels, as the objects' own shift-click adds them.
+    /// </summary>
+    public static void targetAll(string tag, string name)
+    {
+        ALL_TARGETS.Clear();
+        ALL_TARGETS_name.Clear();
+        foreach (GameObject obj in GameObject.FindGameObjectsWithTag(tag))
+        {
+            string label = null;
+            SCRIPT_asteroid asteroid = obj.GetComponent<SCRIPT_asteroid>();
+            SCRIPT_crate crate = obj.GetComponent<SCRIPT_crate>();
+            SCRIPT_npc_ship npc = obj.GetComponent<SCRIPT_npc_ship>();
+            SCRIPT_pirate_ship pirate = obj.GetComponent<SCRIPT_pirate_ship>();
+            SCRIPT_warpgate gate = obj.GetComponent<SCRIPT_warpgate>();
+            if (asteroid) label = asteroid.ASTEROID_name + "," + asteroid.ASTEROID_type + "," + asteroid.ASTEROID_id + "," + asteroid.ASTEROID_sprite;
+            if (crate) label = crate.CRATE_name + "," + crate.CRATE_type + "," + crate.CRATE_id + "," + crate.CRATE_sprite;
+            if (npc) label = npc.SHIP_name + "," + npc.SHIP_type + "," + npc.SHIP_id + "," + DB_SHIP_npc_sprite[npc.SHIP_id];
+            if (pirate) label = pirate.SHIP_name + "," + pirate.SHIP_type + "," + pirate.SHIP_id + "," + pirate.SHIP_sprite;
+            if (gate) label = gate.WARPGATE_name + ",Warp Gate," + gate.WARPGATE_id + "," + gate.WARPGATE_sprite;
+            if (label == null || (!string.IsNullOrEmpty(name) && label.Split(',')[0] != name)) continue;
+            ALL_TARGETS.Push(obj);
+            ALL_TARGETS_name.Push(label);
+        }
+    }
 
     /// <summary>
     /// True if any listed window flag is set. A new window must be added here or it will not count

@@ -12,6 +12,8 @@ namespace UnityEngine
     public static class Engine
     {
         public static List<GameObject> objects = new List<GameObject>();
+        /// <summary>The exceptions that scripts threw, as the engine's log shows them; the host prints and clears it.</summary>
+        public static List<string> errors = new List<string>();
         public static Dictionary<string, Action> levels = new Dictionary<string, Action>();
         public static bool quit, building, buildingPrefab;
         internal static List<Object> destroyQueue = new List<Object>();
@@ -24,19 +26,22 @@ namespace UnityEngine
         /// <summary>Empties the world and the engine's clocks, for a new run or test.</summary>
         public static void Reset(int seed)
         {
-            objects.Clear(); destroyQueue.Clear(); timers.Clear(); routines.Clear(); touching.Clear();
+            objects.Clear(); errors.Clear(); destroyQueue.Clear(); timers.Clear(); routines.Clear(); touching.Clear();
             pendingLevel = null; quit = false; Time.time = 0; Random.InitState(seed);
             Input.Reset(); GUI.Reset(); Screen.Reset();
         }
 
-        /// <summary>A template object: kept off the live list, so it is neither updated nor found nor unloaded.</summary>
+        /// <summary>A template object (with its children): kept off the live list, so it is neither updated nor found nor unloaded.</summary>
         public static GameObject Prefab(string name, Action<GameObject> build)
         {
             buildingPrefab = true;
-            var g = new GameObject(name) { prefab = true };
-            buildingPrefab = false;
-            build(g);
-            return g;
+            try
+            {
+                var g = new GameObject(name);
+                build(g);
+                return g;
+            }
+            finally { buildingPrefab = false; }
         }
 
         public static void LoadLevel(string name)
@@ -95,6 +100,7 @@ namespace UnityEngine
                         foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                             if (f.Name != "awoken" && f.Name != "started") f.SetValue(copy, f.GetValue(c));
                     copy.gameObject = g; copy.destroyed = false;
+                    if (copy is ParticleSystem particles) particles.born = Time.time;
                     g.components.Add(copy);
                     map[c] = copy;
                 }
@@ -127,8 +133,9 @@ namespace UnityEngine
             var m = Method(c.GetType(), name);
             if (m == null) return;
             object r;
+            // As the engine does, a script's exception is logged and the frame goes on.
             try { r = m.Invoke(c, m.GetParameters().Length == 1 ? new[] { arg } : null); }
-            catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); throw; }
+            catch (TargetInvocationException e) { errors.Add(c.GetType().Name + "." + name + ": " + e.InnerException.GetType().Name + ": " + e.InnerException.Message); return; }
             if (r is IEnumerator e2 && c is MonoBehaviour mb) StartCoroutine(mb, e2);
         }
 
@@ -147,7 +154,10 @@ namespace UnityEngine
             while (r.stack.Count > 0)
             {
                 var top = r.stack.Peek();
-                if (!top.MoveNext()) { r.stack.Pop(); continue; }
+                bool more;
+                try { more = top.MoveNext(); }
+                catch (Exception e) { errors.Add(r.owner.GetType().Name + " coroutine: " + e.GetType().Name + ": " + e.Message); return false; }
+                if (!more) { r.stack.Pop(); continue; }
                 object y = top.Current;
                 if (y is IEnumerator nested) { r.stack.Push(nested); continue; }
                 r.wait = y is WaitForSeconds w ? Time.time + w.seconds : 0;
@@ -188,6 +198,7 @@ namespace UnityEngine
                 if (Step(ref r)) routines[i] = r; else routines.RemoveAt(i--);
             }
             Screen.Apply();
+            foreach (var g in objects) if (g && g.GetComponent<ParticleSystem>() is ParticleSystem p && p.autodestruct && Time.time - p.born >= p.duration) destroyQueue.Add(g);
             foreach (var o in destroyQueue.ToList()) Kill(o);
             destroyQueue.Clear();
             objects.RemoveAll(g => g.destroyed);

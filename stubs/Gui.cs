@@ -126,6 +126,16 @@ namespace UnityEngine
             return scroll;
         }
         public static void EndScrollView() => offset = offsets.Count > 0 ? offsets.Pop() : Vector2.zero;
+        public delegate void WindowFunction(int id);
+        /// <summary>Calls the window's function in place, its controls placed from the window's corner.</summary>
+        public static Rect Window(int id, Rect r, WindowFunction func, string title)
+        {
+            offsets.Push(offset);
+            offset = new Vector2(offset.x + r.x, offset.y + r.y);
+            func(id);
+            offset = offsets.Pop();
+            return r;
+        }
         public static void SetNextControlName(string name) => nextName = name;
         public static void FocusControl(string name) => focusName = name;
     }
@@ -138,6 +148,7 @@ namespace UnityEngine
         public static Vector3 mousePosition;
         internal static void Reset() { keys.Clear(); mousePosition = Vector3.zero; Event.current.button = 0; }
         public static bool GetKey(string name) => keys.Contains(name);
+        public static bool GetMouseButton(int button) => keys.Contains("mouse " + button);
         public static bool GetKey(KeyCode key) => keys.Contains(Regex.Replace(key.ToString(), "(Left|Right)(.*)", m => m.Groups[1].Value.ToLower() + " " + (m.Groups[2].Value == "Control" ? "ctrl" : m.Groups[2].Value.ToLower())));
     }
 

@@ -33,6 +33,10 @@ namespace UnityEngine
     {
         public bool isPlaying, enableEmission = true;
         public float time;
+        /// <summary>Like a one-shot effect: the object ends once its particles have run for duration seconds.</summary>
+        public bool autodestruct;
+        public float duration;
+        internal float born;
         public void Play() => isPlaying = true;
         public void Stop() => isPlaying = false;
         public void Clear() { }

@@ -60,7 +60,8 @@ namespace UnityEngine
             transform = new Transform();
             transform.gameObject = this;
             components.Add(transform);
-            if (!Engine.buildingPrefab) Engine.objects.Add(this);
+            prefab = Engine.buildingPrefab;
+            if (!prefab) Engine.objects.Add(this);
         }
         public GameObject gameObject => this;
         public Renderer renderer => GetComponent<Renderer>();
