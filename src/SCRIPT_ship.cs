@@ -15,6 +15,7 @@ public partial class SCRIPT_ship : MonoBehaviour
 	public GameObject player_mining_laser_0, player_laser_0, projectile_0, launcher_0;
 	public GameObject autogun_drone, heavy_drone, mining_drone, nuke, cloak;
 	public float died_at = -1;
+	GameObject last_target;
 
 	public virtual AudioSource AddAudio(AudioClip clip, bool loop, bool playAwake, float vol)
 	{
@@ -71,6 +72,9 @@ public partial class SCRIPT_ship : MonoBehaviour
 	public virtual void steer()
 	{
 		GameObject target = GLOBAL_VARS.TARGET;
+		// A new target is flown to at full speed while the autopilot (auto-range) is on.
+		if (target != last_target && target && GLOBAL_VARS.SHIP_autorange) GLOBAL_VARS.SHIP_set_speed = GLOBAL_VARS.SHIP_speed_max;
+		last_target = target;
 		if (target)
 		{
 			GLOBAL_VARS.SHIP_target_distance = Vector3.Distance(transform.position, target.transform.position);

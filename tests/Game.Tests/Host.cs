@@ -39,6 +39,25 @@ public static class Host
         foreach (string c in commands) Program.Command(c);
     }
 
+    /// <summary>From the title to the game level through "New Game", a name, "Create" and "Launch".</summary>
+    public static void NewGame(string name = "Ripley", string prefs = null)
+    {
+        Start(prefs);
+        Do("click New Game", "type " + name, "click Create", "click Launch", "frames 150");
+    }
+
+    /// <summary>Runs frames until the condition holds (at most the given number).</summary>
+    public static bool Until(Func<bool> condition, int frames = 20000)
+    {
+        for (int i = 0; i < frames && !condition(); i++) Engine.Frame();
+        return condition();
+    }
+
+    public static GameObject Named(string nameOrTag) =>
+        Engine.objects.FirstOrDefault(g => g && g.activeInHierarchy && (g.name == nameOrTag || g.tag == nameOrTag));
+
+    public static GameObject[] Tagged(string tag) => GameObject.FindGameObjectsWithTag(tag);
+
     /// <summary>What the last OnGUI pass drew, one control a line.</summary>
     public static string Drawn => string.Join("\n", GUI.drawn);
 
