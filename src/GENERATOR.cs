@@ -88,10 +88,19 @@ public partial class GENERATOR : MonoBehaviour
 		GLOBAL_VARS.SHIP_docked = false;
 		if (!GLOBAL_VARS.PLAYER_ship)
 		{
-			newGame();
-			GLOBAL_VARS.SHIP_last_vector = xyz((string)MAP_start[GLOBAL_VARS.PLAYER_map_id]);
-			makeShip("", 0, 0, 0);
-			enterSystem(GLOBAL_VARS.PLAYER_map_id);
+			if (TITLE_SCREEN.PLAYER_gamemode == "Load")
+			{
+				// Slot 4 is the title's import: the pasted save, kept in slot 3 as its label says.
+				GLOBAL_VARS.PLAYER_save_slot = TITLE_SCREEN.save_slot == 4 ? 3 : TITLE_SCREEN.save_slot;
+				GLOBAL_VARS.loadGame(TITLE_SCREEN.save_slot == 4 ? GLOBAL_VARS.GAME_save_data : PlayerPrefs.GetString("main_data_" + TITLE_SCREEN.save_slot));
+			}
+			else
+			{
+				newGame();
+				GLOBAL_VARS.SHIP_last_vector = xyz((string)MAP_start[GLOBAL_VARS.PLAYER_map_id]);
+				makeShip("", 0, 0, 0);
+				enterSystem(GLOBAL_VARS.PLAYER_map_id);
+			}
 			GLOBAL_VARS.saveGame();
 		}
 	}

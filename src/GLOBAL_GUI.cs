@@ -148,7 +148,7 @@ public partial class GLOBAL_GUI : MonoBehaviour
 			GLOBAL_VARS.WINDOW_ship = !GLOBAL_VARS.WINDOW_ship;
 		}
 		if (GLOBAL_VARS.PLAYER_tutorial) GUI.Label(new Rect(10, 80, 300, 80), GLOBAL_VARS.PLAYER_plot_objective);
-		if (GLOBAL_VARS.PLAYER_warp_chain != string.Empty) warpList();
+		if (!string.IsNullOrEmpty(GLOBAL_VARS.PLAYER_warp_chain)) warpList();
 	}
 
 	/// <summary>A cargo slot clicked: drones deploy on a right click (or the left-click option).</summary>

@@ -135,8 +135,15 @@ namespace UnityEngine
             object r;
             // As the engine does, a script's exception is logged and the frame goes on.
             try { r = m.Invoke(c, m.GetParameters().Length == 1 ? new[] { arg } : null); }
-            catch (TargetInvocationException e) { errors.Add(c.GetType().Name + "." + name + ": " + e.InnerException.GetType().Name + ": " + e.InnerException.Message); return; }
+            catch (TargetInvocationException e) { errors.Add(c.GetType().Name + "." + name + ": " + Describe(e.InnerException)); return; }
             if (r is IEnumerator e2 && c is MonoBehaviour mb) StartCoroutine(mb, e2);
+        }
+
+        /// <summary>An exception as the log shows it: type, message and the script line that threw.</summary>
+        static string Describe(Exception e)
+        {
+            string at = (e.StackTrace ?? "").Split('\n').FirstOrDefault(l => l.Contains(".cs:line")) ?? "";
+            return e.GetType().Name + ": " + e.Message + " " + at.Trim();
         }
 
         internal static void Later(float delay, Action act) => timers.Add((Time.time + delay, act));
@@ -156,7 +163,7 @@ namespace UnityEngine
                 var top = r.stack.Peek();
                 bool more;
                 try { more = top.MoveNext(); }
-                catch (Exception e) { errors.Add(r.owner.GetType().Name + " coroutine: " + e.GetType().Name + ": " + e.Message); return false; }
+                catch (Exception e) { errors.Add(r.owner.GetType().Name + " coroutine: " + Describe(e)); return false; }
                 if (!more) { r.stack.Pop(); continue; }
                 object y = top.Current;
                 if (y is IEnumerator nested) { r.stack.Push(nested); continue; }
