@@ -55,7 +55,9 @@ public static class Program
         {
             case "frames": Frames(w.Length > 1 ? int.Parse(w[1]) : 1); break;
             case "click":
+            case "rclick":
                 GUI.clickText = rest;
+                GUI.clickButton = w[0] == "rclick" ? 1 : 0;
                 Frames(1);
                 if (!GUI.clicked) Console.WriteLine("no button: " + rest);
                 break;

@@ -154,14 +154,9 @@ public partial class GLOBAL_GUI : MonoBehaviour
 			GUI.Label(new Rect(140f, 90f, 170f, 40f), "<size='12'><color='#999999ff'>Type: </color>Asteroid</size>", gUIStyle);
 			GUI.Label(new Rect(140f, 110f, 170f, 40f), "<size='12'><color='#999999ff'>Class: Mineral</color></size>", gUIStyle);
 			GUI.Label(new Rect(80f, 199f, 250f, 40f), (string)RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", "<size='12'><color='#999999ff'>Market Price: </color>", UnityRuntimeServices.Invoke(GLOBAL_VARS.DB_ASTEROID_price[num], "ToString", new object[1] { "C0" }, typeof(MonoBehaviour))), "</size>"), gUIStyle);
-			// The string on the left makes each addition a concatenation, not arithmetic. With num
-			// = 2 this shows "1" then "1.5", giving "11.5".
-			GUI.Label(new Rect(80f, 234f, 250f, 40f), RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("<size='12'><color='#999999ff'>Rarity Value: </color>", (object)1), (object)(num * 0.75f)), "</size>"), gUIStyle);
-			// Built by the same concatenation. With num = 2 this shows "1" then "0.35", giving
-			// "10.35".
-			GUI.Label(new Rect(80f, 269f, 250f, 40f), RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("<size='12'><color='#999999ff'>Harvest Rate: </color> ", (object)1), (object)(num * 0.175f)), "</size>"), gUIStyle);
-			// With num = 2 this shows "12", so the shown id is "1" placed before the index.
-			GUI.Label(new Rect(80f, 304f, 250f, 40f), RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("<size='12'><color='#999999ff'>Mineral Id: </color> ", (object)1), (object)num), "</size>"), gUIStyle);
+			GUI.Label(new Rect(80f, 234f, 250f, 40f), RuntimeServices.op_Addition(RuntimeServices.op_Addition("<size='12'><color='#999999ff'>Rarity Value: </color>", (object)(1 + num * 0.75f)), "</size>"), gUIStyle);
+			GUI.Label(new Rect(80f, 269f, 250f, 40f), RuntimeServices.op_Addition(RuntimeServices.op_Addition("<size='12'><color='#999999ff'>Harvest Rate: </color> ", (object)(1 + num * 0.175f)), "</size>"), gUIStyle);
+			GUI.Label(new Rect(80f, 304f, 250f, 40f), RuntimeServices.op_Addition(RuntimeServices.op_Addition("<size='12'><color='#999999ff'>Mineral Id: </color> ", (object)(1 + num)), "</size>"), gUIStyle);
 			GUI.Label(new Rect(40f, 354f, 250f, 200f), (string)RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", "<size='12'><color='#999999ff'> </color> \n", GLOBAL_VARS.DB_ASTEROID_desc[num]), "</size>"), gUIStyle);
 		}
 	}

@@ -83,7 +83,7 @@ public class SCRIPT_bullet_0 : MonoBehaviour
 		public virtual void OnTriggerEnter (Collider collide_object)
 	{
 		// The pirate flag picks the side: player bullets hit only PIRATE colliders, pirate bullets
-		// only SHIP colliders.
+		// only the PLAYER's ship.
 		if (target != null && pirate == false) {
 			if (collide_object.gameObject.tag == "PIRATE") {
 				transform.position = collide_object.transform.position;
@@ -91,7 +91,7 @@ public class SCRIPT_bullet_0 : MonoBehaviour
 			}
 		}
 		if (target != null && pirate == true) {
-			if (collide_object.gameObject.tag == "SHIP") {
+			if (collide_object.gameObject.tag == "PLAYER") {
 				transform.position = collide_object.transform.position;
 				bulletHits();
 			}

@@ -56,14 +56,16 @@ namespace UnityEngine
         public static string typed;
         public static Dictionary<int, float> sliders = new Dictionary<int, float>();
         public static bool clicked;
+        /// <summary>The mouse button of the queued click: 0 left, 1 right (Event.current.button in that pass).</summary>
+        public static int clickButton;
         static int sliderIndex;
         static Vector2 offset;
         static Stack<Vector2> offsets = new Stack<Vector2>();
         static string focusName, nextName;
 
         internal static void Reset() { drawn.Clear(); pass.Clear(); clickText = null; clickPoint = null; typed = null; sliders.Clear(); skin = new GUISkin(); color = Color.white; tooltip = ""; }
-        internal static void BeginPass() { pass = new List<string>(); sliderIndex = 0; offset = Vector2.zero; offsets.Clear(); clicked = false; }
-        internal static void EndPass() { drawn = pass; clickText = null; clickPoint = null; typed = null; sliders.Clear(); }
+        internal static void BeginPass() { pass = new List<string>(); sliderIndex = 0; offset = Vector2.zero; offsets.Clear(); clicked = false; Event.current.button = clickButton; }
+        internal static void EndPass() { drawn = pass; clickText = null; clickPoint = null; typed = null; sliders.Clear(); clickButton = 0; Event.current.button = 0; }
         internal static string Strip(string s) => Regex.Replace(s ?? "", "<[^>]*>", "");
 
         static bool Under(Rect r, Vector2 p) => new Rect(r.x + offset.x, r.y + offset.y, r.width, r.height).Contains(p);
