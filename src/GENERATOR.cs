@@ -127,8 +127,9 @@ public partial class GENERATOR : MonoBehaviour
 		GLOBAL_VARS.PLAYER_last_level = 0;
 		GLOBAL_VARS.PLAYER_next_level = 100;
 		GLOBAL_VARS.PLAYER_skill_points = 0;
-		GLOBAL_VARS.PLAYER_skills = String.Join("-", System.Linq.Enumerable.Repeat("0", 25));
-		GLOBAL_VARS.PLAYER_recipes = GLOBAL_VARS.PLAYER_skills;
+		// The library rebuilds the skill list from 40 levels; the stats read the first 25.
+		GLOBAL_VARS.PLAYER_skills = String.Join("-", System.Linq.Enumerable.Repeat("0", 40));
+		GLOBAL_VARS.PLAYER_recipes = String.Join("-", System.Linq.Enumerable.Repeat("0", 25));
 		GLOBAL_VARS.STATS_achievements = String.Join("-", System.Linq.Enumerable.Repeat("0", 26));
 		GLOBAL_VARS.PLAYER_warp_chain = string.Empty;
 		GLOBAL_VARS.GAME_time = 0;

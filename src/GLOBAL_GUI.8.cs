@@ -32,7 +32,7 @@ public partial class GLOBAL_GUI : UnityEngine.MonoBehaviour
         label_style_grey.fontSize = 12;
         UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(10, 40, 299, 464), mo_module_box);
         // Each filter button shows its label in cyan when its value equals job_show and in white
-        // otherwise. The button labeled Transport sets the value "Trade".
+        // otherwise. The button labeled Transport sets the value "Trade", and Kill sets "Hunt".
         string ccolor = "white";
         if (job_show == "All")
             ccolor = "cyan";
@@ -58,13 +58,13 @@ public partial class GLOBAL_GUI : UnityEngine.MonoBehaviour
         if (UnityEngine.GUI.Button(new UnityEngine.Rect(594, 50, 142, 40), "<size\x3d\'14\'>" + "<color\x3d" + ccolor + ">Transport</color></size>"))
             job_show = "Trade";
 
-        if (job_show == "Kill")
+        if (job_show == "Hunt")
             ccolor = "cyan";
         else
             ccolor = "white";
 
         if (UnityEngine.GUI.Button(new UnityEngine.Rect(736, 50, 142, 40), "<size\x3d\'14\'>" + "<color\x3d" + ccolor + ">Kill</color></size>"))
-            job_show = "Kill";
+            job_show = "Hunt";
 
         GLOBAL_GUI.scrollpositionA = UnityEngine.GUI.BeginScrollView(new UnityEngine.Rect(320, 100, 564, 390), GLOBAL_GUI.scrollpositionA, new UnityEngine.Rect(0, 0, 400, scrollbar_length * 105));
         UnityScript.Lang.Array info_array = new UnityScript.Lang.Array();
@@ -77,7 +77,7 @@ public partial class GLOBAL_GUI : UnityEngine.MonoBehaviour
         {
             if (job_show == "All" || object.Equals(job_show, GLOBAL_VARS.JOB_type[i]))
             {
-                // patch keeps its last value when the job type is none of Mine, Trade or Kill.
+                // patch keeps its last value when the job type is none of Mine, Trade or Hunt.
                 // Such a row then shows the overlay of the previous row, or sprite 0 on the first
                 // row.
                 if (object.Equals(GLOBAL_VARS.JOB_type[i], "Mine"))
@@ -86,7 +86,7 @@ public partial class GLOBAL_GUI : UnityEngine.MonoBehaviour
                 if (object.Equals(GLOBAL_VARS.JOB_type[i], "Trade"))
                     patch = System.Convert.ToInt32(GLOBAL_VARS.DB_MODULE_sprite[System.Convert.ToInt32(GLOBAL_VARS.JOB_value_0[i])]);
 
-                if (object.Equals(GLOBAL_VARS.JOB_type[i], "Kill"))
+                if (object.Equals(GLOBAL_VARS.JOB_type[i], "Hunt"))
                     patch = System.Convert.ToInt32(GLOBAL_VARS.DB_SHIP_pirate_sprite[System.Convert.ToInt32(GLOBAL_VARS.JOB_value_0[i])]);
 
                 UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(10, j * 105, 100, 100), sprites[System.Convert.ToInt32(GLOBAL_VARS.JOB_sprite[i])]);

@@ -80,29 +80,25 @@ namespace Boo.Lang.Runtime
 
 namespace UnityScript.Lang
 {
-    /// <summary>UnityScript's dynamic array: a list of objects whose setter grows it.</summary>
-    public class Array : IEnumerable
+    /// <summary>UnityScript's dynamic array: a list of objects (an IList) whose setter grows it.</summary>
+    public class Array : CollectionBase
     {
-        readonly List<object> items = new List<object>();
         public Array() { }
-        public Array(params object[] values) { items.AddRange(values); }
+        public Array(params object[] values) { InnerList.AddRange(values); }
         public object this[int i]
         {
-            get => items[i];
-            set { while (items.Count <= i) items.Add(null); items[i] = value; }
+            get => InnerList[i];
+            set { while (InnerList.Count <= i) InnerList.Add(null); InnerList[i] = value; }
         }
         public int length
         {
-            get => items.Count;
-            set { while (items.Count < value) items.Add(null); if (items.Count > value) items.RemoveRange(value, items.Count - value); }
+            get => InnerList.Count;
+            set { while (InnerList.Count < value) InnerList.Add(null); if (InnerList.Count > value) InnerList.RemoveRange(value, InnerList.Count - value); }
         }
-        public int Push(object value) { items.Add(value); return items.Count; }
+        public int Push(object value) => InnerList.Add(value) + 1;
         public int push(object value) => Push(value);
-        public void Add(object value) => items.Add(value);
-        public void RemoveAt(int i) => items.RemoveAt(i);
-        public void Clear() => items.Clear();
-        public IEnumerator GetEnumerator() => items.GetEnumerator();
-        public static implicit operator object[](Array a) => a.items.ToArray();
+        public void Add(object value) => InnerList.Add(value);
+        public static implicit operator object[](Array a) => a.InnerList.ToArray();
     }
 
     public static class Extensions
