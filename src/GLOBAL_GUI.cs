@@ -105,6 +105,10 @@ public partial class GLOBAL_GUI : MonoBehaviour
 			{
 				GLOBAL_VARS.PLAYER_ship.GetComponent<SCRIPT_ship>().dock();
 			}
+			if (GLOBAL_VARS.TARGET_type == "Crate" && GLOBAL_VARS.SHIP_target_distance <= GLOBAL_VARS.SHIP_lock_range && GUI.Button(new Rect(Screen.width - 210, 50, 100, 24), "Open Crate"))
+			{
+				GLOBAL_VARS.TARGET.GetComponent<SCRIPT_crate>().CRATE_open = true;
+			}
 		}
 		int row = 0;
 		foreach (string list in new string[] { "PIRATE", "ASTEROID", "NPC", "CRATE", "WARPGATE" })
@@ -161,6 +165,17 @@ public partial class GLOBAL_GUI : MonoBehaviour
 			if ((string)GLOBAL_VARS.DB_MODULE_name[i] == name && Boo.Lang.Runtime.RuntimeServices.EqualityOperator(GLOBAL_VARS.DB_MODULE_class[i], "Utility")) item = i;
 		}
 		if (item < 0) return;
+		// Ammo is loaded into the installed weapons that fire it: missiles into launchers, the rest into projectile weapons.
+		if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(GLOBAL_VARS.DB_MODULE_type[item], "Ammo"))
+		{
+			string weapon = name.Contains("Missile") ? "Missile Launcher" : "Projectile Weapon";
+			for (int i = 0; i < GLOBAL_VARS.MODULE_name.length; i++)
+			{
+				if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(GLOBAL_VARS.MODULE_type[i], weapon)) GLOBAL_VARS.MODULE_ammo[i] = item;
+			}
+			GLOBAL_VARS.SHIP_status = name + " loaded.";
+			return;
+		}
 		float strength = System.Convert.ToSingle(GLOBAL_VARS.DB_MODULE_strength[item]);
 		SCRIPT_ship ship = GLOBAL_VARS.PLAYER_ship.GetComponent<SCRIPT_ship>();
 		if (name.EndsWith("Drone") && !name.EndsWith("Repair Drone"))
