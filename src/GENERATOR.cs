@@ -103,6 +103,37 @@ public partial class GENERATOR : MonoBehaviour
 			}
 			GLOBAL_VARS.saveGame();
 		}
+		else if (GLOBAL_VARS.PLAYER_warpgate_to != GLOBAL_VARS.PLAYER_map_id)
+		{
+			// A warp: the ship comes out at the new system's gate back to the old one.
+			int from = GLOBAL_VARS.PLAYER_map_id;
+			enterSystem(GLOBAL_VARS.PLAYER_warpgate_to);
+			foreach (GameObject gate in GameObject.FindGameObjectsWithTag("WARPGATE"))
+			{
+				if (gate.GetComponent<SCRIPT_warpgate>().WARPGATE_map_id == from) GLOBAL_VARS.PLAYER_ship.transform.position = gate.transform.position * 0.95f;
+			}
+			GLOBAL_VARS.SHIP_set_speed = 0;
+			GLOBAL_VARS.SHIP_speed = 0;
+			GLOBAL_VARS.PU_pop_up_box_title.Push("Welcome to " + GLOBAL_VARS.PLAYER_map_name);
+			GLOBAL_VARS.PU_pop_up_box_desc.Push("<color='#FFFFFFff'><size='13'>Your ship has warped into system " + GLOBAL_VARS.PLAYER_map_id + ", " + GLOBAL_VARS.PLAYER_map_name + ".</size></color>");
+			GLOBAL_VARS.PU_pop_up_box_sprite.Push(104);
+		}
+	}
+
+	/// <summary>Removes the current system's objects (a warp leaves them behind); the ship and its drones stay.</summary>
+	public static void clearSystem()
+	{
+		foreach (string tag in new string[] { "ASTEROID", "PLANET", "STATION", "WARPGATE", "NPC", "PIRATE", "CRATE", "DUST", "MAP" })
+		{
+			foreach (GameObject obj in GameObject.FindGameObjectsWithTag(tag))
+			{
+				Destroy(obj);
+			}
+		}
+		GLOBAL_VARS.ALL_TARGETS.Clear();
+		GLOBAL_VARS.ALL_TARGETS_name.Clear();
+		GLOBAL_VARS.TARGET = null;
+		GLOBAL_VARS.GAME_boss_on_map = false;
 	}
 
 	/// <summary>The title's hand-over and a new galaxy: player, start ship and modules, stats.</summary>
@@ -295,6 +326,7 @@ public partial class GENERATOR : MonoBehaviour
 	public static void enterSystem(int map_id)
 	{
 		GLOBAL_VARS.PLAYER_map_id = map_id;
+		GLOBAL_VARS.PLAYER_warpgate_to = map_id;
 		GLOBAL_VARS.PLAYER_map_name = (string)MAP_name[map_id];
 		foreach (string entry in ((string)MAP_stations[map_id]).Split(','))
 		{

@@ -82,6 +82,7 @@ public partial class GLOBAL_GUI : MonoBehaviour
 		GUI.color = new Color(1, 1, 1, 1);
 		if (fade_alpha < 1) return;
 		string level = gomode == "Load Station" ? "station" : "game";
+		if (gomode == "Load Warp") GENERATOR.clearSystem();
 		gomode = string.Empty;
 		fade_alpha = 0;
 		Application.LoadLevel(level);

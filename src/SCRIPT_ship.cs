@@ -66,6 +66,7 @@ public partial class SCRIPT_ship : MonoBehaviour
 		GLOBAL_VARS.SHIP_hull = Mathf.Min(GLOBAL_VARS.SHIP_hull_max, GLOBAL_VARS.SHIP_hull + GLOBAL_VARS.SHIP_buff_hull_repair * 0.0001f);
 		modules();
 		if (GLOBAL_VARS.TARGET && GLOBAL_VARS.TARGET_type == "Station" && GLOBAL_VARS.SHIP_target_distance <= 2) dock();
+		if (GLOBAL_VARS.TARGET && GLOBAL_VARS.TARGET_type == "Warp Gate" && GLOBAL_VARS.SHIP_target_distance <= 2 && string.IsNullOrEmpty(GLOBAL_GUI.gomode)) warp();
 	}
 
 	/// <summary>Turns toward the target and flies to it, stopping in range; by hand without one.</summary>
@@ -142,6 +143,15 @@ public partial class SCRIPT_ship : MonoBehaviour
 		GameObject weapon = (GameObject)Instantiate(prefab, transform.position, transform.rotation);
 		DontDestroyOnLoad(weapon);
 		return weapon;
+	}
+
+	/// <summary>Warps through the targeted gate: the level reloads with the system it leads to.</summary>
+	public virtual void warp()
+	{
+		GLOBAL_VARS.PLAYER_warpgate_to = GLOBAL_VARS.TARGET.GetComponent<SCRIPT_warpgate>().WARPGATE_map_id;
+		GLOBAL_VARS.SHIP_set_speed = 0;
+		GLOBAL_VARS.SHIP_status = "Warping to " + GENERATOR.MAP_name[GLOBAL_VARS.PLAYER_warpgate_to];
+		GLOBAL_GUI.gomode = "Load Warp";
 	}
 
 	/// <summary>Docks at the targeted station: the station level loads and the game is saved.</summary>
