@@ -28,7 +28,7 @@ namespace UnityEngine
         {
             objects.Clear(); errors.Clear(); destroyQueue.Clear(); timers.Clear(); routines.Clear(); touching.Clear();
             pendingLevel = null; quit = false; Time.time = 0; Random.InitState(seed);
-            Input.Reset(); GUI.Reset(); Screen.Reset();
+            Input.Reset(); GUI.Reset(); Screen.Reset(); Application.pageRequests.Clear(); Application.loadedLevelName = "";
         }
 
         /// <summary>A template object (with its children): kept off the live list, so it is neither updated nor found nor unloaded.</summary>

@@ -63,7 +63,7 @@ namespace UnityEngine
         static Stack<Vector2> offsets = new Stack<Vector2>();
         static string focusName, nextName;
 
-        internal static void Reset() { drawn.Clear(); pass.Clear(); clickText = null; clickPoint = null; typed = null; sliders.Clear(); skin = new GUISkin(); color = Color.white; tooltip = ""; }
+        internal static void Reset() { drawn.Clear(); pass.Clear(); clickText = null; clickButton = 0; clickPoint = null; typed = null; sliders.Clear(); skin = new GUISkin(); color = Color.white; tooltip = ""; }
         internal static void BeginPass() { pass = new List<string>(); sliderIndex = 0; offset = Vector2.zero; offsets.Clear(); clicked = false; Event.current.button = clickButton; }
         internal static void EndPass() { drawn = pass; clickText = null; clickPoint = null; typed = null; sliders.Clear(); clickButton = 0; Event.current.button = 0; }
         internal static string Strip(string s) => Regex.Replace(s ?? "", "<[^>]*>", "");
