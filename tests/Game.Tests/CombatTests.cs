@@ -148,4 +148,20 @@ public class CombatTests
         Host.Do("frames");
         Assert.False(GLOBAL_VARS.PLAYER_peace);
     }
+
+    [Fact]
+    public void AnOfficerComesOnceTheSectorIsClearOfPirates()
+    {
+        Host.NewGame();
+        Host.Until(() => Host.Tagged("PIRATE").Length > 0, 100);
+        foreach (GameObject pirate in Host.Tagged("PIRATE")) UnityEngine.Object.Destroy(pirate);
+        GLOBAL_VARS.GAME_time = 21;
+        GLOBAL_VARS.GAME_pirate_timer = 1e6f;
+        Host.Do("frames 2");
+        Assert.True(GLOBAL_VARS.GAME_boss_on_map);
+        Assert.Equal("Pirate Officer has entered this sector.", GLOBAL_VARS.SHIP_status);
+        Assert.True(Host.Until(() => Host.Tagged("PIRATE").Any(p => p.GetComponent<SCRIPT_pirate_ship>().SHIP_isboss), 120));
+        SCRIPT_pirate_ship boss = Host.Tagged("PIRATE").Select(p => p.GetComponent<SCRIPT_pirate_ship>()).Single(p => p.SHIP_isboss);
+        Assert.EndsWith(" Officer", boss.SHIP_name);
+    }
 }

@@ -72,7 +72,12 @@ public class FlightTests
         GLOBAL_VARS.targetAll("ASTEROID", ore);
         Assert.Equal(Host.Tagged("ASTEROID").Count(a => a.GetComponent<SCRIPT_asteroid>().ASTEROID_name == ore), GLOBAL_VARS.ALL_TARGETS.length);
 
-        // Picking from the list targets that object, as clicking it does; alt-click lists its kind.
+        // Hovering shows the object's label.
+        Host.Do("hover ASTEROID", "frames");
+        SCRIPT_asteroid hovered = Host.Named("ASTEROID").GetComponent<SCRIPT_asteroid>();
+        Assert.Contains("label " + hovered.ASTEROID_name + " " + (int)hovered.ASTEROID_RUvalue + " / " + (int)hovered.ASTEROID_RUvalue_max, Host.Drawn);
+
+        // Alt-click lists the asteroids of the picked one's kind.
         Host.Do("key left alt", "pick ASTEROID", "release left alt");
         Assert.True(GLOBAL_VARS.ALL_TARGETS.length > 0);
     }

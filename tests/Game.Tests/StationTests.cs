@@ -159,4 +159,30 @@ public class StationTests
         GLOBAL_VARS.moveHangarToCargo(0, 6);
         Assert.Equal("Adamyte", GLOBAL_VARS.CARGO_name[0]);
     }
+
+    [Fact]
+    public void TheLaboratoryUpgradesAModuleWithTwoMaterials()
+    {
+        Docked(credits: 100000);
+        foreach (int sprite in new[] { 193, 196 })
+            foreach (var (table, value) in new (UnityScript.Lang.Array, object)[] { (GLOBAL_VARS.CARGO_class, "Cargo"), (GLOBAL_VARS.CARGO_name, "Material " + sprite), (GLOBAL_VARS.CARGO_type, "Trade Good"),
+                (GLOBAL_VARS.CARGO_price, 10), (GLOBAL_VARS.CARGO_qty, 50), (GLOBAL_VARS.CARGO_desc, ""), (GLOBAL_VARS.CARGO_sprite, sprite) })
+                table.Push(value);
+        GLOBAL_GUI gui = Host.Script<GLOBAL_GUI>();
+        gui.lab_slot_1 = 0; gui.lab_slot_type_1 = "Module";
+        gui.lab_slot_2 = 0; gui.lab_slot_type_2 = "Cargo";
+        Host.Do("click Laboratory", "frames");
+        Assert.Contains("Invalid Configuration.", Host.Drawn); // the second material's slot is empty
+        Assert.DoesNotContain("Complete Research", Host.Drawn);
+
+        gui.lab_slot_3 = 1; gui.lab_slot_type_3 = "Cargo";
+        float special = Convert.ToSingle(GLOBAL_VARS.MODULE_special[0]);
+        Host.Do("frames");
+        string research = GUI.drawn.First(l => l.StartsWith("button Complete Research")).Substring("button ".Length);
+        Host.Do("click " + research, "frames");
+        Assert.Equal("Basic Miner B12*1", GLOBAL_VARS.MODULE_name[0]);
+        Assert.Equal(special * 0.98f, Convert.ToSingle(GLOBAL_VARS.MODULE_special[0]), 3);
+        Assert.True(GLOBAL_VARS.PLAYER_credits < 100000);
+        Assert.True(GLOBAL_VARS.CARGO_name.length < 2 || Convert.ToSingle(GLOBAL_VARS.CARGO_qty[0]) < 50);
+    }
 }
