@@ -14,6 +14,11 @@ public static class Host
 {
     static Dictionary<FieldInfo, object> initial;
 
+    /// <summary>This run's prefs files, in a folder emptied when the run starts.</summary>
+    static readonly string Folder = Directory.CreateDirectory(Clean(Path.Combine(Path.GetTempPath(), "game-tests"))).FullName;
+    static string Clean(string folder) { if (Directory.Exists(folder)) Directory.Delete(folder, true); return folder; }
+    public static string NewPrefsFile() => Path.Combine(Folder, Guid.NewGuid() + ".txt");
+
     /// <summary>Resets every static of the game's classes to the value it had before any test ran, as a new process has them.</summary>
     static void ResetStatics()
     {
@@ -28,7 +33,7 @@ public static class Host
     public static string Start(string prefs = null)
     {
         ResetStatics();
-        prefs ??= Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid() + ".txt");
+        prefs ??= NewPrefsFile();
         Program.Start(1, prefs);
         Program.Command("frames 2");
         return prefs;

@@ -33,7 +33,7 @@ public class SaveLoadTests
     [Fact]
     public void ALoadedGameSavesBackTheSameRecord()
     {
-        string prefs = System.IO.Path.GetTempFileName();
+        string prefs = Host.NewPrefsFile();
         string saved = PlayAndSave(prefs);
         Assert.Equal(9, saved.Split('^').Length);
         Program.Command("quit");
@@ -57,7 +57,7 @@ public class SaveLoadTests
     [Fact]
     public void AnImportLoadsAndIsKeptInSlot3()
     {
-        string saved = PlayAndSave(System.IO.Path.GetTempFileName());
+        string saved = PlayAndSave(Host.NewPrefsFile());
         Host.Start();
         Host.Do("click Load Game", "click Import to 3", "type " + saved, "click Import", "frames 200");
         Assert.Equal("game", Application.loadedLevelName);
@@ -69,7 +69,7 @@ public class SaveLoadTests
     [Fact]
     public void DockingSavesTheGame()
     {
-        string prefs = System.IO.Path.GetTempFileName();
+        string prefs = Host.NewPrefsFile();
         Host.NewGame("Ripley", prefs);
         PlayerPrefs.DeleteKey("main_data_1");
         GLOBAL_VARS.PLAYER_credits = 777;

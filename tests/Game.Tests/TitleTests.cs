@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -10,7 +11,7 @@ public class TitleTests
 
     static string Prefs(string slot1 = null, string slot2 = null)
     {
-        string file = Path.GetTempFileName();
+        string file = Host.NewPrefsFile();
         File.WriteAllLines(file, new[] { "main_data_1=" + System.Uri.EscapeDataString(slot1 ?? ""), "main_data_2=" + System.Uri.EscapeDataString(slot2 ?? "") });
         return file;
     }
@@ -30,12 +31,9 @@ public class TitleTests
         Host.Do("click I understand, Let me Play.", "frames");
         Assert.Contains("button New Game", Host.Drawn);
 
-        string prefs = Prefs(Record("Ripley", 10, 0));
-        File.SetUnixFileMode(prefs, UnixFileMode.UserRead);
-        Host.Start(prefs);
-        if (PlayerPrefs.GetString("test_data") == "COOKIESAVED") return; // root writes read-only files
+        Host.Start(Unwritable);
         Host.Do("click Reset ASTROX Cookies", "frames");
-        Assert.Equal("", PlayerPrefs.GetString("main_data_1"));
+        Assert.Equal("", PlayerPrefs.GetString("test_data"));
         Assert.Contains("button New Game", Host.Drawn);
     }
 
