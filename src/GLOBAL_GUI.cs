@@ -69,6 +69,7 @@ public partial class GLOBAL_GUI : MonoBehaviour
 			if (tip[0] == "module") shipHudModuleToolTip(tip[1]);
 			if (tip[0] == "cargo") shipHudCargoToolTip(tip[1]);
 		}
+		if (GUI.Button(new Rect(Screen.width - 110, Screen.height - 75, 100, 24), "Fullscreen")) toggleFullscreen();
 		levelChange();
 	}
 

@@ -28,6 +28,8 @@ public class NewGameTests
         Assert.NotEmpty(Host.Tagged("PLANET"));
         Assert.Equal(GENERATOR.number_of_systems, Host.Tagged("MAP").Count(g => g.GetComponent<SCRIPT_galaxy_map>() != null));
         Assert.Contains("label Ripley  $2,500  Level 1", Host.Drawn);
+        Host.Do("click Fullscreen", "frames");
+        Assert.True(Screen.fullScreen);
     }
 
     [Fact]
