@@ -75,7 +75,7 @@ namespace UnityEngine
             var map = new Dictionary<object, object>();
             GameObject copy = CloneTree(src, parent, map);
             foreach (var pair in map)
-                if (pair.Value is MonoBehaviour || pair.Value is Component && !(pair.Value is Transform))
+                if (pair.Value is Component && !(pair.Value is Transform))
                     for (Type t = pair.Value.GetType(); t != typeof(Component); t = t.BaseType)
                         foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                         {
@@ -101,6 +101,7 @@ namespace UnityEngine
                             if (f.Name != "awoken" && f.Name != "started") f.SetValue(copy, f.GetValue(c));
                     copy.gameObject = g; copy.destroyed = false;
                     if (copy is ParticleSystem particles) particles.born = Time.time;
+                    if (copy is Renderer r) r.material = new Material(r.material.name) { color = r.material.color }; // a renderer's own material, as the engine gives each
                     g.components.Add(copy);
                     map[c] = copy;
                 }
