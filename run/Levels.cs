@@ -117,16 +117,15 @@ public static class Levels
         }
 
         /// <summary>A prefab with its scripts; its fields get placeholder art, child parts and prefabs.</summary>
-        public GameObject Make(string name, string tag, float radius, params Type[] scripts)
+        public GameObject Make(string name, string tag, float radius, params Type[] scripts) => Engine.Prefab(name, g => Setup(g, tag, radius, scripts));
+
+        void Setup(GameObject g, string tag, float radius, params Type[] scripts)
         {
-            return Engine.Prefab(name, g =>
-            {
-                g.tag = tag;
-                g.AddComponent<Renderer>();
-                g.AddComponent<AudioSource>();
-                if (radius > 0) g.AddComponent<Collider>().radius = radius;
-                foreach (Type t in scripts) Fill(g, g.AddComponent(t));
-            });
+            g.tag = tag;
+            g.AddComponent<Renderer>();
+            g.AddComponent<AudioSource>();
+            if (radius > 0) g.AddComponent<Collider>().radius = radius;
+            foreach (Type t in scripts) Fill(g, g.AddComponent(t));
         }
 
         /// <summary>A prefab by the name that scripts' fields give it (explosions, crates, bullets, missiles, bombs).</summary>
@@ -189,27 +188,23 @@ public static class Levels
         GameObject Ship(string name, string tag, Type script) => Mover(Make(name, tag, 2, script));
         public GameObject PlayerShip(string name) => Ship(name, "PLAYER", typeof(SCRIPT_ship));
         public GameObject NpcShip(string name) => Ship(name, "NPC", typeof(SCRIPT_npc_ship));
-        public GameObject PirateShip(string name) => Ship(name, "PIRATE", typeof(SCRIPT_pirate_ship));
+        public GameObject PirateShip(string name) =>
+            Mover(Engine.Prefab(name, g => { Setup(g, "PIRATE", 2, typeof(SCRIPT_pirate_ship)); Child(g, name + "_laser", typeof(SCRIPT_pirate_laser_0)); }));
+
+        /// <summary>A child object with its script, as a laser under its ship or drone.</summary>
+        void Child(GameObject parent, string name, Type script)
+        {
+            var child = new GameObject(name);
+            child.transform.parent = parent.transform;
+            child.AddComponent<Renderer>();
+            Fill(child, child.AddComponent(script));
+        }
 
         /// <summary>An orbiting, clickable body: planets, and stations (their PLANET_type is "Station").</summary>
         public GameObject Body(string name, string tag, float radius) => Make(name, tag, radius, typeof(SCRIPT_planet));
 
         /// <summary>A drone with its laser as a child object.</summary>
-        GameObject Drone(string name, Type drone, Type laser)
-        {
-            return Engine.Prefab(name, g =>
-            {
-                g.tag = "DRONE";
-                g.AddComponent<Renderer>();
-                g.AddComponent<AudioSource>();
-                g.AddComponent<Rigidbody>();
-                g.AddComponent<Collider>().radius = 1;
-                Fill(g, g.AddComponent(drone));
-                var beam = new GameObject(name + "_laser");
-                beam.transform.parent = g.transform;
-                beam.AddComponent<Renderer>();
-                Fill(beam, beam.AddComponent(laser));
-            });
-        }
+        GameObject Drone(string name, Type drone, Type laser) =>
+            Mover(Engine.Prefab(name, g => { Setup(g, "DRONE", 1, drone); Child(g, name + "_laser", laser); }));
     }
 }

@@ -164,4 +164,17 @@ public class CombatTests
         SCRIPT_pirate_ship boss = Host.Tagged("PIRATE").Select(p => p.GetComponent<SCRIPT_pirate_ship>()).Single(p => p.SHIP_isboss);
         Assert.EndsWith(" Officer", boss.SHIP_name);
     }
+
+    [Fact]
+    public void APiratesLaserTakesTheShieldThenTheHull()
+    {
+        Host.NewGame();
+        GLOBAL_VARS.PLAYER_tutorial = false; // no newcomer's peace
+        SCRIPT_pirate_ship pirate = Pirate();
+        bool Close() { pirate.transform.position = GLOBAL_VARS.PLAYER_ship.transform.position + new Vector3(4, 0, 0); return true; }
+        Assert.True(Host.Until(() => Close() && GLOBAL_VARS.SHIP_shield < GLOBAL_VARS.SHIP_shield_max, 5000));
+        Assert.Equal(GLOBAL_VARS.SHIP_hull_max, GLOBAL_VARS.SHIP_hull);
+        Assert.True(Host.Until(() => Close() && GLOBAL_VARS.SHIP_hull < GLOBAL_VARS.SHIP_hull_max, 20000));
+        Assert.True(GLOBAL_VARS.SHIP_shield < 1);
+    }
 }
