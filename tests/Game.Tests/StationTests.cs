@@ -82,6 +82,31 @@ public class StationTests
         Assert.Equal(2500 - Convert.ToSingle(GLOBAL_VARS.DB_MODULE_price[item]) * Modifier, GLOBAL_VARS.PLAYER_credits, 0);
         Assert.True(GLOBAL_VARS.isInstalledModule(1));
         Assert.False(GLOBAL_VARS.isInstalledModule(item));
+
+        // The garage fits it from the unused modules' grid, and the ship's stats take it in.
+        Assert.Equal("Static", GLOBAL_VARS.DB_MODULE_class[item]);
+        float[] Stats() => new[] { GLOBAL_VARS.SHIP_speed_max, GLOBAL_VARS.SHIP_cargo_space_max, GLOBAL_VARS.SHIP_fuel_max, GLOBAL_VARS.SHIP_lock_range, GLOBAL_VARS.SHIP_shield_max, GLOBAL_VARS.SHIP_hull_max, GLOBAL_VARS.SHIP_energy_max };
+        float[] before = Stats();
+        Host.Do("clickat 870 95", "click Garage", "frames", "click Module Configuration", "frames", "clickat 350 420", "frames");
+        Assert.True(GLOBAL_VARS.isInstalledModule(item));
+        Assert.NotEqual(before, Stats());
+    }
+
+    [Fact]
+    public void TheMarketBuysBackNoMoreThanIsHeld()
+    {
+        Docked();
+        GLOBAL_VARS.DB_STATION_market[GLOBAL_VARS.SHIP_docked_with_id] = "60";
+        foreach (var (table, value) in new (UnityScript.Lang.Array, object)[] { (GLOBAL_VARS.CARGO_class, "Cargo"), (GLOBAL_VARS.CARGO_name, GLOBAL_VARS.DB_MODULE_name[60]), (GLOBAL_VARS.CARGO_type, "Trade Good"),
+            (GLOBAL_VARS.CARGO_price, GLOBAL_VARS.DB_MODULE_price[60]), (GLOBAL_VARS.CARGO_qty, 5), (GLOBAL_VARS.CARGO_desc, ""), (GLOBAL_VARS.CARGO_sprite, GLOBAL_VARS.DB_MODULE_sprite[60]) })
+            table.Push(value);
+        GLOBAL_VARS.updateShipStats();
+        Host.Do("click Market", "frames", "click SELL", "frames", "type 9", "click SELL", "frames");
+        Assert.Equal(5, GLOBAL_VARS.hasCargo(60));
+        Assert.Equal(2500, GLOBAL_VARS.PLAYER_credits);
+        Host.Do("type 3", "click SELL", "frames");
+        Assert.Equal(2, GLOBAL_VARS.hasCargo(60));
+        Assert.True(GLOBAL_VARS.PLAYER_credits > 2500);
     }
 
     [Fact]
