@@ -177,4 +177,21 @@ public class CombatTests
         Assert.True(Host.Until(() => Close() && GLOBAL_VARS.SHIP_hull < GLOBAL_VARS.SHIP_hull_max, 20000));
         Assert.True(GLOBAL_VARS.SHIP_shield < 1);
     }
+
+    [Fact]
+    public void NpcTrafficDocksAndMines()
+    {
+        Host.NewGame();
+        SCRIPT_npc_ship[] npcs = Host.Tagged("NPC").Select(n => n.GetComponent<SCRIPT_npc_ship>()).ToArray();
+        Assert.NotEmpty(npcs);
+        SCRIPT_npc_ship docking = npcs[0];
+        docking.npc_mode = 2; docking.npc_timer = 0; // off to a station, where it leaves the system
+        Assert.True(Host.Until(() => !docking, 30000));
+
+        GENERATOR.makeNpc(1);
+        Host.Do("frames");
+        SCRIPT_npc_ship miner = Host.Tagged("NPC").Select(n => n.GetComponent<SCRIPT_npc_ship>()).Last();
+        miner.npc_mode = 1; miner.npc_timer = 0; // off to mine a rock
+        Assert.True(Host.Until(() => Host.Tagged("ASTEROID").Any(a => { var r = a.GetComponent<SCRIPT_asteroid>(); return r.ASTEROID_RUvalue < r.ASTEROID_RUvalue_max; }), 30000));
+    }
 }
