@@ -34,13 +34,13 @@ public class LifeTests
     [Fact]
     public void TheScoreIsTheWeightedStatsAtTheDifficulty()
     {
+        Host.Start();
         GLOBAL_VARS.STATS_Total_rocks_mined = 10;
         GLOBAL_VARS.STATS_Total_pirates_killed = 2;
         GLOBAL_VARS.STATS_Total_credits_earned = 1000;
         GLOBAL_VARS.STATS_Total_dens_destroyed = 1;
         GLOBAL_VARS.GAME_difficulty = 80;
         Assert.Equal((int)((100 + 50 + 100 + 1000) * (80 * 0.01f)), GLOBAL_VARS.calculateScore());
-        GLOBAL_VARS.STATS_Total_rocks_mined = GLOBAL_VARS.STATS_Total_pirates_killed = GLOBAL_VARS.STATS_Total_credits_earned = GLOBAL_VARS.STATS_Total_dens_destroyed = 0;
     }
 
     [Fact]
