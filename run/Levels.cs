@@ -78,6 +78,7 @@ public static class Levels
         gen.ship_prefabs = prefabs.Many("player_ship", 33, prefabs.PlayerShip);
         gen.npc_prefabs = prefabs.Many("npc_ship", 6, prefabs.NpcShip);
         gen.pirate_prefabs = prefabs.Many("pirate_ship", 17, prefabs.PirateShip);
+        gen.hideout_prefab = prefabs.Hideout("pirate_hideout");
         gen.station_prefabs = prefabs.Many("station", 3, n => prefabs.Body(n, "STATION", 6));
         gen.planet_prefab = prefabs.Body("planet", "PLANET", 10);
         gen.asteroid_prefab = prefabs.Make("asteroid", "ASTEROID", 2, typeof(SCRIPT_asteroid));
@@ -188,8 +189,10 @@ public static class Levels
         GameObject Ship(string name, string tag, Type script) => Mover(Make(name, tag, 2, script));
         public GameObject PlayerShip(string name) => Ship(name, "PLAYER", typeof(SCRIPT_ship));
         public GameObject NpcShip(string name) => Ship(name, "NPC", typeof(SCRIPT_npc_ship));
-        public GameObject PirateShip(string name) =>
-            Mover(Engine.Prefab(name, g => { Setup(g, "PIRATE", 2, typeof(SCRIPT_pirate_ship)); Child(g, name + "_laser", typeof(SCRIPT_pirate_laser_0)); }));
+        public GameObject PirateShip(string name) => Pirate(name, typeof(SCRIPT_pirate_ship));
+        public GameObject Hideout(string name) => Pirate(name, typeof(SCRIPT_pirate_ship), typeof(SCRIPT_den));
+        GameObject Pirate(string name, params Type[] scripts) =>
+            Mover(Engine.Prefab(name, g => { Setup(g, "PIRATE", 2, scripts); Child(g, name + "_laser", typeof(SCRIPT_pirate_laser_0)); }));
 
         /// <summary>A child object with its script, as a laser under its ship or drone.</summary>
         void Child(GameObject parent, string name, Type script)

@@ -51,7 +51,7 @@ public partial class GENERATOR : MonoBehaviour
 
 	//#####  PREFABS (set in the inspector)  ####
 	public GameObject[] ship_prefabs, npc_prefabs, pirate_prefabs, station_prefabs;
-	public GameObject asteroid_prefab, planet_prefab, warpgate_prefab, dust_prefab, crate_prefab, lvl_up_prefab, galaxy_star_prefab;
+	public GameObject asteroid_prefab, planet_prefab, warpgate_prefab, dust_prefab, crate_prefab, lvl_up_prefab, galaxy_star_prefab, hideout_prefab;
 
 	/// <summary>The generator whose prefabs the static makers use; prefabs outlive its level.</summary>
 	static GENERATOR generator;
@@ -432,8 +432,8 @@ public partial class GENERATOR : MonoBehaviour
 
 	static SCRIPT_pirate_ship pirate(int id, Vector3 position)
 	{
-		int prefab = id < 0 ? 0 : UnityBuiltinsInt(GLOBAL_VARS.DB_SHIP_pirate_prefab_id[Mathf.Min(id, GLOBAL_VARS.DB_SHIP_pirate_name.length - 1)]);
-		GameObject ship = spawn(generator.pirate_prefabs[prefab % generator.pirate_prefabs.Length], position);
+		// A negative id is a hideout (SCRIPT_den marks it).
+		GameObject ship = id < 0 ? spawn(generator.hideout_prefab, position) : spawn(generator.pirate_prefabs[UnityBuiltinsInt(GLOBAL_VARS.DB_SHIP_pirate_prefab_id[Mathf.Min(id, GLOBAL_VARS.DB_SHIP_pirate_name.length - 1)]) % generator.pirate_prefabs.Length], position);
 		SCRIPT_pirate_ship script = ship.GetComponent<SCRIPT_pirate_ship>();
 		script.SHIP_id = id;
 		return script;

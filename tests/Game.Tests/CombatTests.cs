@@ -194,4 +194,19 @@ public class CombatTests
         miner.npc_mode = 1; miner.npc_timer = 0; // off to mine a rock
         Assert.True(Host.Until(() => Host.Tagged("ASTEROID").Any(a => { var r = a.GetComponent<SCRIPT_asteroid>(); return r.ASTEROID_RUvalue < r.ASTEROID_RUvalue_max; }), 30000));
     }
+
+    [Fact]
+    public void AHideoutCallsItsCaptainWhenThePlayerStaysNear()
+    {
+        Host.NewGame();
+        GLOBAL_VARS.PLAYER_tutorial = false;
+        GLOBAL_VARS.SHIP_hull = GLOBAL_VARS.SHIP_hull_max = 1e6f;
+        GENERATOR.makeSpecial(0, 11, GLOBAL_VARS.PLAYER_ship.transform.position + new Vector3(3, 0, 0));
+        Host.Do("frames");
+        SCRIPT_pirate_ship den = Host.Named("Pirate Hideout").GetComponent<SCRIPT_pirate_ship>();
+        Assert.NotNull(den.GetComponent<SCRIPT_den>());
+        Assert.Equal("Hideout", den.SHIP_name);
+        Assert.Equal(25000, den.SHIP_health_max);
+        Assert.True(Host.Until(() => Host.Tagged("PIRATE").Any(p => (p.GetComponent<SCRIPT_pirate_ship>().SHIP_name ?? "").EndsWith(" Captain")), 5000));
+    }
 }
