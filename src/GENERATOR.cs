@@ -331,7 +331,7 @@ public partial class GENERATOR : MonoBehaviour
 		foreach (string entry in ((string)MAP_stations[map_id]).Split(','))
 		{
 			int id = int.Parse(entry.Split(':')[1]);
-			GameObject station = spawn(generator.station_prefabs[UnityBuiltinsInt(GLOBAL_VARS.DB_STATION_prefab_id[id]) % generator.station_prefabs.Length], xyz(entry));
+			GameObject station = spawn(generator.station_prefabs[UnityScript.Lang.UnityBuiltins.parseInt(GLOBAL_VARS.DB_STATION_prefab_id[id]) % generator.station_prefabs.Length], xyz(entry));
 			station.name = (string)GLOBAL_VARS.DB_STATION_name[id];
 			SCRIPT_planet body = station.GetComponent<SCRIPT_planet>();
 			body.PLANET_name = station.name;
@@ -377,8 +377,6 @@ public partial class GENERATOR : MonoBehaviour
 		GLOBAL_VARS.SHIP_status = "Entered " + GLOBAL_VARS.PLAYER_map_name;
 	}
 
-	static int UnityBuiltinsInt(object o) { return UnityScript.Lang.UnityBuiltins.parseInt(o); }
-
 	static GameObject spawn(GameObject prefab, Vector3 position)
 	{
 		return (GameObject)Instantiate(prefab, position, Quaternion.identity);
@@ -413,7 +411,7 @@ public partial class GENERATOR : MonoBehaviour
 		{
 			int id = UnityEngine.Random.Range(0, GLOBAL_VARS.DB_SHIP_npc_name.length);
 			Vector3 at = gates.Length > 0 ? gates[UnityEngine.Random.Range(0, gates.Length)].transform.position : randomSpot(300);
-			SCRIPT_npc_ship npc = spawn(generator.npc_prefabs[UnityBuiltinsInt(GLOBAL_VARS.DB_SHIP_npc_prefab_id[id]) % generator.npc_prefabs.Length], at + randomSpot(20)).GetComponent<SCRIPT_npc_ship>();
+			SCRIPT_npc_ship npc = spawn(generator.npc_prefabs[UnityScript.Lang.UnityBuiltins.parseInt(GLOBAL_VARS.DB_SHIP_npc_prefab_id[id]) % generator.npc_prefabs.Length], at + randomSpot(20)).GetComponent<SCRIPT_npc_ship>();
 			npc.SHIP_id = id;
 			npc.SHIP_name = (string)GLOBAL_VARS.DB_SHIP_npc_name[id];
 			npc.gameObject.name = npc.SHIP_name;
@@ -433,7 +431,7 @@ public partial class GENERATOR : MonoBehaviour
 	static SCRIPT_pirate_ship pirate(int id, Vector3 position)
 	{
 		// A negative id is a hideout (SCRIPT_den marks it).
-		GameObject ship = id < 0 ? spawn(generator.hideout_prefab, position) : spawn(generator.pirate_prefabs[UnityBuiltinsInt(GLOBAL_VARS.DB_SHIP_pirate_prefab_id[Mathf.Min(id, GLOBAL_VARS.DB_SHIP_pirate_name.length - 1)]) % generator.pirate_prefabs.Length], position);
+		GameObject ship = id < 0 ? spawn(generator.hideout_prefab, position) : spawn(generator.pirate_prefabs[UnityScript.Lang.UnityBuiltins.parseInt(GLOBAL_VARS.DB_SHIP_pirate_prefab_id[Mathf.Min(id, GLOBAL_VARS.DB_SHIP_pirate_name.length - 1)]) % generator.pirate_prefabs.Length], position);
 		SCRIPT_pirate_ship script = ship.GetComponent<SCRIPT_pirate_ship>();
 		script.SHIP_id = id;
 		return script;

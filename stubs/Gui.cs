@@ -61,7 +61,6 @@ namespace UnityEngine
         static int sliderIndex;
         static Vector2 offset;
         static Stack<Vector2> offsets = new Stack<Vector2>();
-        static string focusName, nextName;
 
         internal static void Reset() { drawn.Clear(); pass.Clear(); clickText = null; clickButton = 0; clickPoint = null; typed = null; sliders.Clear(); skin = new GUISkin(); color = Color.white; tooltip = ""; }
         internal static void BeginPass() { pass = new List<string>(); sliderIndex = 0; offset = Vector2.zero; offsets.Clear(); clicked = false; Event.current.button = clickButton; }
@@ -138,8 +137,9 @@ namespace UnityEngine
             offset = offsets.Pop();
             return r;
         }
-        public static void SetNextControlName(string name) => nextName = name;
-        public static void FocusControl(string name) => focusName = name;
+        /// <summary>Keyboard focus: typed text goes to the next field drawn, so naming and focusing change nothing.</summary>
+        public static void SetNextControlName(string name) { }
+        public static void FocusControl(string name) { }
     }
 
     public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
