@@ -414,6 +414,7 @@ public partial class GENERATOR : MonoBehaviour
 			SCRIPT_npc_ship npc = spawn(generator.npc_prefabs[UnityScript.Lang.UnityBuiltins.parseInt(GLOBAL_VARS.DB_SHIP_npc_prefab_id[id]) % generator.npc_prefabs.Length], at + randomSpot(20)).GetComponent<SCRIPT_npc_ship>();
 			npc.SHIP_id = id;
 			npc.SHIP_name = (string)GLOBAL_VARS.DB_SHIP_npc_name[id];
+			npc.SHIP_chat = true;
 			npc.gameObject.name = npc.SHIP_name;
 		}
 	}

@@ -407,6 +407,10 @@ public class SCRIPT_npc_ship : MonoBehaviour {
 					GLOBAL_VARS.TARGET_sprite = int.Parse(GLOBAL_VARS.DB_SHIP_npc_sprite[SHIP_id].ToString());
 					GLOBAL_VARS.TARGET_name = SHIP_name;
 					GLOBAL_VARS.TARGET_type = SHIP_type;
+					if (SHIP_chat) {
+						GLOBAL_VARS.npcChat(SHIP_name, GLOBAL_VARS.TARGET_sprite);
+						SHIP_chat = false;
+					}
 					GLOBAL_VARS.SHIP_set_speed = GLOBAL_VARS.SHIP_speed_max;
 					// A single click briefly flashes the shield as selection feedback.
 					shield_is_hit = 0.5f;

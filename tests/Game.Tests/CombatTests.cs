@@ -196,6 +196,25 @@ public class CombatTests
     }
 
     [Fact]
+    public void AClickedNpcTalksOnceAndItsRecipeHintIsLearned()
+    {
+        Host.NewGame();
+        SCRIPT_npc_ship npc = Host.Tagged("NPC")[0].GetComponent<SCRIPT_npc_ship>();
+        npc.SendMessage("OnMouseDown");
+        npc.SendMessage("OnMouseDown");
+        Assert.Equal(new object[] { npc.SHIP_name }, (object[])GLOBAL_VARS.PU_pop_up_box_title);
+
+        // Lines 18 to 42 of the chat are recipe hints: NPCs come in until one gives a hint.
+        for (int n = 0; n < 20 && !GLOBAL_VARS.PLAYER_recipes.Contains("1"); n++)
+        {
+            GENERATOR.makeNpc(1);
+            Host.Tagged("NPC").Last().SendMessage("OnMouseDown");
+        }
+        int learned = Array.IndexOf(GLOBAL_VARS.PLAYER_recipes.Split('-'), "1");
+        Assert.Contains((string)GENERATOR.npc_chat[learned + 18], string.Join("", (object[])GLOBAL_VARS.PU_pop_up_box_desc));
+    }
+
+    [Fact]
     public void AHideoutCallsItsCaptainWhenThePlayerStaysNear()
     {
         Host.NewGame();
