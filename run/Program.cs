@@ -64,6 +64,7 @@ public static class Program
             case "clickat": GUI.clickPoint = new Vector2(Num(w[1]), Num(w[2])); Frames(1); break;
             case "type": GUI.typed = rest.Replace("\\n", "\n"); Frames(1); break; // "\n" types a line break
             case "slider": GUI.sliders[int.Parse(w[1])] = Num(w[2]); Frames(1); break;
+            case "scroll": GUI.scrolls[int.Parse(w[1])] = Num(w[2]); Frames(1); break;
             case "key": Input.keys.Add(rest); break;
             case "release": Input.keys.Remove(rest); break;
             case "mouse": Input.mousePosition = new Vector3(Num(w[1]), Num(w[2]), 0); Frames(1); break;

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's immediate-mode GUI, input and screen. Draws nothing: each OnGUI pass
-// records the text of labels, boxes and buttons (rich-text tags stripped), textures by name, text
-// fields and sliders; clicks, typed text, slider values, keys and the mouse come from the host.
+// records the text of labels, boxes and buttons (rich-text tags stripped; a button with the point
+// that presses it), textures by name, text fields, sliders and scroll views; clicks, typed text,
+// slider values, scroll positions, keys and the mouse come from the host.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -50,27 +51,36 @@ namespace UnityEngine
         /// <summary>What the last finished pass drew, one entry a control.</summary>
         public static List<string> drawn = new List<string>();
         static List<string> pass = new List<string>();
-        /// <summary>Host input for the next pass: a button's text or texture name, a point, typed text, slider values.</summary>
+        /// <summary>Host input for the next pass: a button's text (a line break as " / ") or texture name, a point, typed text, slider values, scroll views' positions.</summary>
         public static string clickText;
         public static Vector2? clickPoint;
         public static string typed;
-        public static Dictionary<int, float> sliders = new Dictionary<int, float>();
+        public static Dictionary<int, float> sliders = new Dictionary<int, float>(), scrolls = new Dictionary<int, float>();
         public static bool clicked;
         /// <summary>The mouse button of the queued click: 0 left, 1 right (Event.current.button in that pass).</summary>
         public static int clickButton;
-        static int sliderIndex;
+        static int sliderIndex, scrollIndex;
+        /// <summary>Where the controls of the current group are placed from, and the part of the screen they show in.</summary>
         static Vector2 offset;
-        static Stack<Vector2> offsets = new Stack<Vector2>();
+        static Rect clip;
+        static Stack<(Vector2, Rect)> groups = new Stack<(Vector2, Rect)>();
 
-        internal static void Reset() { drawn.Clear(); pass.Clear(); clickText = null; clickButton = 0; clickPoint = null; typed = null; sliders.Clear(); skin = new GUISkin(); color = Color.white; tooltip = ""; }
-        internal static void BeginPass() { pass = new List<string>(); sliderIndex = 0; offset = Vector2.zero; offsets.Clear(); clicked = false; Event.current.button = clickButton; }
-        internal static void EndPass() { drawn = pass; clickText = null; clickPoint = null; typed = null; sliders.Clear(); clickButton = 0; Event.current.button = 0; }
+        internal static void Reset() { drawn.Clear(); pass.Clear(); clickText = null; clickButton = 0; clickPoint = null; typed = null; sliders.Clear(); scrolls.Clear(); skin = new GUISkin(); color = Color.white; tooltip = ""; }
+        internal static void BeginPass() { pass = new List<string>(); sliderIndex = scrollIndex = 0; offset = Vector2.zero; clip = new Rect(0, 0, Screen.width, Screen.height); groups.Clear(); clicked = false; Event.current.button = clickButton; }
+        internal static void EndPass() { drawn = pass; clickText = null; clickPoint = null; typed = null; sliders.Clear(); scrolls.Clear(); clickButton = 0; Event.current.button = 0; }
         internal static string Strip(string s) => Regex.Replace(s ?? "", "<[^>]*>", "");
 
-        static bool Under(Rect r, Vector2 p) => new Rect(r.x + offset.x, r.y + offset.y, r.width, r.height).Contains(p);
-        static void Record(string kind, Rect r, GUIContent c)
+        /// <summary>The part of a control's rect that shows on the screen, or null where it is scrolled or clipped away.</summary>
+        static Rect? Shown(Rect r)
         {
-            pass.Add(kind + " " + c.Shown);
+            float left = Math.Max(r.x + offset.x, clip.x), top = Math.Max(r.y + offset.y, clip.y);
+            float right = Math.Min(r.x + offset.x + r.width, clip.x + clip.width), bottom = Math.Min(r.y + offset.y + r.height, clip.y + clip.height);
+            return right > left && bottom > top ? new Rect(left, top, right - left, bottom - top) : null;
+        }
+        static bool Under(Rect r, Vector2 p) => Shown(r)?.Contains(p) == true;
+        static void Record(string kind, Rect r, GUIContent c, string at = "")
+        {
+            pass.Add(kind + " " + c.Shown + at);
             Vector3 m = Input.mousePosition;
             if (c.tooltip != "" && Under(r, new Vector2(m.x, Screen.height - m.y))) tooltip = c.tooltip;
         }
@@ -95,8 +105,9 @@ namespace UnityEngine
         public static bool Button(Rect r, GUIContent content, GUIStyle style) => Button(r, content);
         public static bool Button(Rect r, GUIContent content)
         {
-            Record("button", r, content);
-            bool hit = clickText != null && (Strip(content.text) == clickText || content.image != null && (content.image.name == clickText || content.Shown == clickText))
+            Rect? shown = Shown(r);
+            Record("button", r, content, shown is Rect s ? " @ " + (int)(s.x + s.width / 2) + " " + (int)(s.y + s.height / 2) : "");
+            bool hit = shown != null && clickText != null && (Strip(content.text).Replace("\n", " / ") == clickText || content.image != null && (content.image.name == clickText || content.Shown == clickText))
                     || clickPoint.HasValue && Under(r, clickPoint.Value);
             if (!hit) return false;
             clickText = null; clickPoint = null; clicked = true;
@@ -120,21 +131,30 @@ namespace UnityEngine
             return value;
         }
 
+        /// <summary>Shows the view's content through position, scrolled down to the host's value for this scroll view (as the wheel turns it), kept within the content.</summary>
         public static Vector2 BeginScrollView(Rect position, Vector2 scroll, Rect view)
         {
-            offsets.Push(offset);
-            offset = new Vector2(offset.x + position.x - scroll.x, offset.y + position.y - scroll.y);
+            int k = scrollIndex++;
+            if (scrolls.TryGetValue(k, out float y)) scroll.y = y;
+            scroll.y = Mathf.Clamp(scroll.y, 0, Math.Max(0, view.height - position.height));
+            pass.Add("scroll " + k + " " + scroll.y + " of " + view.height + " (" + position.height + " shown)");
+            Group(position, scroll);
             return scroll;
         }
-        public static void EndScrollView() => offset = offsets.Count > 0 ? offsets.Pop() : Vector2.zero;
+        public static void EndScrollView() => (offset, clip) = groups.Count > 0 ? groups.Pop() : (Vector2.zero, new Rect(0, 0, Screen.width, Screen.height));
+        static void Group(Rect r, Vector2 scroll)
+        {
+            groups.Push((offset, clip));
+            clip = Shown(r) ?? new Rect(0, 0, 0, 0);
+            offset = new Vector2(offset.x + r.x - scroll.x, offset.y + r.y - scroll.y);
+        }
         public delegate void WindowFunction(int id);
-        /// <summary>Calls the window's function in place, its controls placed from the window's corner.</summary>
+        /// <summary>Calls the window's function in place, its controls placed from the window's corner and shown within it.</summary>
         public static Rect Window(int id, Rect r, WindowFunction func, string title)
         {
-            offsets.Push(offset);
-            offset = new Vector2(offset.x + r.x, offset.y + r.y);
+            Group(r, Vector2.zero);
             func(id);
-            offset = offsets.Pop();
+            EndScrollView();
             return r;
         }
         /// <summary>Keyboard focus: typed text goes to the next field drawn, so naming and focusing change nothing.</summary>

@@ -66,6 +66,10 @@ public static class Host
     /// <summary>What the last OnGUI pass drew, one control a line.</summary>
     public static string Drawn => string.Join("\n", GUI.drawn);
 
+    /// <summary>The start's clickat at the point printed for the first button drawn from the line that starts with the given text on.</summary>
+    public static string ClickAt(string from) =>
+        "clickat " + GUI.drawn.SkipWhile(l => !l.StartsWith(from)).First(l => l.StartsWith("button")).Split(" @ ")[1];
+
     public static T Script<T>() where T : Component =>
         Engine.objects.Where(g => g && g.activeInHierarchy).Select(g => g.GetComponent<T>()).FirstOrDefault(c => c != null);
 }

@@ -64,7 +64,8 @@ public class StationTests
     public void TheRefinerySellsOreAtTheStationsPrice()
     {
         Docked(ore: 8);
-        Host.Do("click Refinery", "frames", "clickat 790 180", "frames");
+        Host.Do("click Refinery", "frames");
+        Host.Do(Host.ClickAt("label Adamyte"), "frames"); // the row's SELL
         Assert.Equal(2500 + Mathf.Round(8 * 9 * Modifier), GLOBAL_VARS.PLAYER_credits, 0);
         Assert.Equal(0, GLOBAL_VARS.CARGO_name.length);
     }
@@ -90,6 +91,23 @@ public class StationTests
         Host.Do("clickat 870 95", "click Garage", "frames", "click Module Configuration", "frames", "clickat 350 420", "frames");
         Assert.True(GLOBAL_VARS.isInstalledModule(item));
         Assert.NotEqual(before, Stats());
+    }
+
+    [Fact]
+    public void TheStartClicksATwoLineButtonAndScrollsTheMarketToAHiddenRow()
+    {
+        Docked(credits: 100000);
+        string[] market = ((string)GLOBAL_VARS.DB_STATION_market[GLOBAL_VARS.SHIP_docked_with_id]).Split(',');
+        Host.Do("click Market", "frames", "click Active / Modules", "frames");
+        Assert.Contains("label Showing 'Active Modules' Items", Host.Drawn);
+
+        int ninth = int.Parse(market[8]), rows = GLOBAL_VARS.MODULE_name.length;
+        Host.Do("click All", "frames");
+        Assert.DoesNotContain("label " + GLOBAL_VARS.DB_MODULE_name[ninth], GUI.drawn); // below the list's frame
+        Host.Do("scroll 0 200");
+        Assert.Contains("scroll 0 200 of " + market.Length * 55, Host.Drawn);
+        Host.Do(Host.ClickAt("label " + GLOBAL_VARS.DB_MODULE_name[ninth]), "frames", "click BUY", "frames");
+        Assert.Equal(ninth, GLOBAL_VARS.MODULE_id[rows]);
     }
 
     [Fact]
@@ -175,7 +193,7 @@ public class StationTests
     {
         Docked(ore: 6);
         int id = GLOBAL_VARS.SHIP_docked_with_id;
-        Host.Do("click Hangar", "frames", "click Lease 1k Space\n" + (id * 500 + 500).ToString("C0"), "frames");
+        Host.Do("click Hangar", "frames", "click Lease 1k Space / " + (id * 500 + 500).ToString("C0"), "frames");
         Assert.Equal(2500 - (id * 500 + 500), GLOBAL_VARS.PLAYER_credits);
         Assert.StartsWith("1000,", (string)GLOBAL_VARS.DB_STATION_desc[id]);
         GLOBAL_VARS.moveCargoToHangar(0, 6);
@@ -193,18 +211,15 @@ public class StationTests
             foreach (var (table, value) in new (UnityScript.Lang.Array, object)[] { (GLOBAL_VARS.CARGO_class, "Cargo"), (GLOBAL_VARS.CARGO_name, "Material " + sprite), (GLOBAL_VARS.CARGO_type, "Trade Good"),
                 (GLOBAL_VARS.CARGO_price, 10), (GLOBAL_VARS.CARGO_qty, 50), (GLOBAL_VARS.CARGO_desc, ""), (GLOBAL_VARS.CARGO_sprite, sprite) })
                 table.Push(value);
-        GLOBAL_GUI gui = Host.Script<GLOBAL_GUI>();
-        gui.lab_slot_1 = 0; gui.lab_slot_type_1 = "Module";
-        gui.lab_slot_2 = 0; gui.lab_slot_type_2 = "Cargo";
         Host.Do("click Laboratory", "frames");
+        Host.Do(Host.ClickAt("label Basic Miner B12"), "frames");
+        Host.Do(Host.ClickAt("label Material 193"), "frames");
         Assert.Contains("Invalid Configuration.", Host.Drawn); // the second material's slot is empty
         Assert.DoesNotContain("Complete Research", Host.Drawn);
 
-        gui.lab_slot_3 = 1; gui.lab_slot_type_3 = "Cargo";
         float special = Convert.ToSingle(GLOBAL_VARS.MODULE_special[0]);
-        Host.Do("frames");
-        string research = GUI.drawn.First(l => l.StartsWith("button Complete Research")).Substring("button ".Length);
-        Host.Do("click " + research, "frames");
+        Host.Do(Host.ClickAt("label Material 196"), "frames");
+        Host.Do(Host.ClickAt("button Complete Research"), "frames");
         Assert.Equal("Basic Miner B12*1", GLOBAL_VARS.MODULE_name[0]);
         Assert.Equal(special * 0.98f, Convert.ToSingle(GLOBAL_VARS.MODULE_special[0]), 3);
         Assert.True(GLOBAL_VARS.PLAYER_credits < 100000);
