@@ -108,7 +108,7 @@ namespace UnityEngine
             Rect? shown = Shown(r);
             Record("button", r, content, shown is Rect s ? " @ " + (int)(s.x + s.width / 2) + " " + (int)(s.y + s.height / 2) : "");
             bool hit = shown != null && clickText != null && (Strip(content.text).Replace("\n", " / ") == clickText || content.image != null && (content.image.name == clickText || content.Shown == clickText))
-                    || clickPoint.HasValue && Under(r, clickPoint.Value);
+                    || clickPoint is Vector2 p && shown?.Contains(p) == true;
             if (!hit) return false;
             clickText = null; clickPoint = null; clicked = true;
             return true;
