@@ -10,6 +10,12 @@ public class SCRIPT_planet : MonoBehaviour
     public float PLANET_orbit_speed;
     public float PLANET_dist_to_sun;
 
+    public virtual void Awake()
+    {
+        // Stations and planets outlive the station level, as the other space objects do.
+        DontDestroyOnLoad(transform.gameObject);
+    }
+
     // Use this for initialization
     public virtual void Start()
     {

@@ -73,14 +73,16 @@ public partial class SCRIPT_ship : MonoBehaviour
 	public virtual void steer()
 	{
 		GameObject target = GLOBAL_VARS.TARGET;
-		// A new target is flown to at full speed while the autopilot (auto-range) is on.
-		if (target != last_target && target && GLOBAL_VARS.SHIP_autorange) GLOBAL_VARS.SHIP_set_speed = GLOBAL_VARS.SHIP_speed_max;
+		// A new target is flown to at full speed, with auto-range on again (a loaded game and the
+		// galaxy map's deadspace travel leave it off).
+		if (target != last_target && target) { GLOBAL_VARS.SHIP_autorange = true; GLOBAL_VARS.SHIP_set_speed = GLOBAL_VARS.SHIP_speed_max; }
 		last_target = target;
 		if (target)
 		{
 			GLOBAL_VARS.SHIP_target_distance = Vector3.Distance(transform.position, target.transform.position);
 			Vector3 way = target.transform.position - transform.position;
-			if (way != Vector3.zero)
+			// With auto-range off the ship keeps the heading it was given.
+			if (way != Vector3.zero && GLOBAL_VARS.SHIP_autorange)
 			{
 				transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(way), GLOBAL_VARS.SHIP_turn_speed * Time.deltaTime * 2);
 			}

@@ -77,5 +77,12 @@ public class SaveLoadTests
         Assert.True(Host.Until(() => Application.loadedLevelName == "station"));
         Assert.Equal("Game Saved", GLOBAL_VARS.SHIP_status);
         Assert.Equal("777", PlayerPrefs.GetString("main_data_1").Split('~')[2]);
+
+        // Loaded in a fresh start, the game flies to a picked station and docks (before the
+        // station's orbit would bring it round to a ship that stands still).
+        Program.Command("quit");
+        Host.Start(prefs);
+        Host.Do("click Load Game", "click Ripley", "frames 150", "pick STATION");
+        Assert.True(Host.Until(() => Application.loadedLevelName == "station", 1000));
     }
 }

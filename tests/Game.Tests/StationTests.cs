@@ -43,6 +43,12 @@ public class StationTests
         Assert.Equal("game", Application.loadedLevelName);
         Assert.False(GLOBAL_VARS.SHIP_docked);
         Assert.Equal(rocks, Host.Tagged("ASTEROID").Length);
+
+        // The station is still there to dock at again, and its windows open the second time.
+        Host.Do("pick STATION");
+        Assert.True(Host.Until(() => Application.loadedLevelName == "station"));
+        Host.Do("click Refinery", "frames");
+        Assert.True(GLOBAL_VARS.WINDOW_refinery);
         Assert.Empty(Engine.errors);
     }
 

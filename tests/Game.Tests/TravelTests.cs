@@ -55,6 +55,18 @@ public class TravelTests
     }
 
     [Fact]
+    public void TheMapsDeadspaceTravelKeepsItsHeadingAwayFromTheTarget()
+    {
+        Host.NewGame();
+        Host.Do("pick ASTEROID", "frames 100", "key m", "frames", "release m");
+        Host.Do("pick Star 2 " + GENERATOR.MAP_name[2], "click ship_icon", "key m", "frames", "release m");
+        Assert.True(Host.Until(() => GLOBAL_VARS.GAME_player_in_deadspace));
+        Assert.Equal("Asteroid", GLOBAL_VARS.TARGET_type);
+        Host.Do("pick STATION");
+        Assert.True(Host.Until(() => Application.loadedLevelName == "station"));
+    }
+
+    [Fact]
     public void FlyingPastTheEdgeRaisesADeadspaceEvent()
     {
         Host.NewGame();
