@@ -353,6 +353,14 @@ public partial class GLOBAL_VARS : MonoBehaviour
                 Destroy(obj);
             }
         }
+        // The player's weapons are kept across level loads as the ship is, and go with it.
+        foreach (Type weapon in new Type[] { typeof(SCRIPT_player_mining_laser_0), typeof(SCRIPT_player_laser_0), typeof(SCRIPT_projectile_0), typeof(SCRIPT_launcher_0) })
+        {
+            foreach (Component part in FindObjectsOfType(weapon))
+            {
+                Destroy(part.gameObject);
+            }
+        }
         ALL_TARGETS.Clear();
         ALL_TARGETS_name.Clear();
         TARGET = null;

@@ -34,6 +34,7 @@ namespace UnityEngine
             GameObject g = o as GameObject ?? (o as Component)?.gameObject;
             if (g != null) g.transform.root.gameObject.kept = true;
         }
+        public static Object[] FindObjectsOfType(Type type) => Engine.objects.Where(g => g && g.activeInHierarchy).SelectMany(g => g.components).Where(type.IsInstanceOfType).ToArray();
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
             GameObject g = Engine.Clone((GameObject)original, null);

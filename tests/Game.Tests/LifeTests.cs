@@ -8,9 +8,13 @@ public class LifeTests
     static string[] Titles => Enumerable.Range(0, GLOBAL_VARS.PU_pop_up_box_title.length).Select(i => (string)GLOBAL_VARS.PU_pop_up_box_title[i]).ToArray();
 
     [Fact]
-    public void DeathShowsTheScoreAndAClickGoesBackToTheTitle()
+    public void DeathShowsTheScoreAndAClickGoesBackToTheTitleForANewGameWithoutTheDeadShipsWeapons()
     {
         Host.NewGame();
+        int gun = Enumerable.Range(0, GLOBAL_VARS.DB_MODULE_type.length).First(i => (string)GLOBAL_VARS.DB_MODULE_type[i] == "Projectile Weapon");
+        GENERATOR.addModule(gun, true);
+        Host.Do("click sprites_" + GLOBAL_VARS.DB_MODULE_sprite[gun], "frames");
+        Assert.NotNull(Host.Script<SCRIPT_projectile_0>());
         GLOBAL_VARS.STATS_Total_rocks_mined = 10;
         GLOBAL_VARS.STATS_Total_pirates_killed = 2;
         SCRIPT_ship ship = GLOBAL_VARS.PLAYER_ship.GetComponent<SCRIPT_ship>();
@@ -29,6 +33,11 @@ public class LifeTests
         Assert.Equal("title", Application.loadedLevelName);
         Assert.True(TITLE_SCREEN.just_died);
         Assert.Empty(Host.Tagged("MAP"));
+
+        Host.Do("click New Game", "type Bob", "click Create", "click Launch", "frames 150");
+        Assert.Equal("game", Application.loadedLevelName);
+        Assert.Null(Host.Script<SCRIPT_projectile_0>());
+        Assert.Empty(Engine.errors);
     }
 
     [Fact]
