@@ -126,7 +126,7 @@ public partial class GLOBAL_GUI : MonoBehaviour
                         // parseInt truncates the base price, and the result is scaled by the next
                         // level (current + 1). Continuing the example, at level 2: 5400 × 3 =
                         // 16200. An unlearned skill costs the base price.
-                        price = UnityScript.Lang.UnityBuiltins.parseInt(basePrice) * UnityScript.Lang.UnityBuiltins.parseInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(skillLevels[skillIndex], (object)1));
+                        price = UnityScript.Lang.UnityBuiltins.parseInt(basePrice) * (UnityScript.Lang.UnityBuiltins.parseInt(skillLevels[skillIndex]) + 1);
                         GUI.DrawTexture(new Rect(10, row * 105, 520, 105), ship_item_box);
                         if (UnityScript.Lang.UnityBuiltins.parseInt(skillLevels[skillIndex]) > 0)
                         {

@@ -1044,7 +1044,7 @@ public class TITLE_SCREEN : MonoBehaviour
         // rule.
         GENERATOR.genopt_game_start_credits = (GENERATOR.genopt_tmp_credits_slider * 500);
         tmp = "What ship will you be given to start the new game with?";
-        string ships_manifest = "Scout,Interceptor,Infiltrator,Corvette,Cruiser,Frigate,Destroyer,Battlecruiser,Battleship,Carrier,Assault Fighter,Tactical Cruiser,Transport Carrier,Patrol Carrier,Assault Carrier,Transport Liner,Mega Transport Liner,Tactical Battleship,Drone Cruiser,Assault Cruiser";
+        string ships_manifest = "Scout,Interceptor,Infiltrator,Corvette,Frigate,Cruiser,Destroyer,Battlecruiser,Battleship,Carrier,Assault Fighter,Tactical Cruiser,Transport Carrier,Patrol Carrier,Assault Carrier,Transport Liner,Mega Transport Liner,Tactical Battleship,Drone Cruiser,Assault Cruiser";
         string[] ships_summary = ships_manifest.Split(","[0]);
         // genopt_game_start_ship indexes this 20-name list. The slider below caps it at Length-1,
         // which is 19.

@@ -171,7 +171,14 @@ public class StationTests
         Docked(credits: 100000);
         Host.Do("click Library", "frames", "click BUY", "frames");
         Assert.Equal(1, GLOBAL_VARS.PLAYER_skills.Split('-').Count(l => l == "1"));
-        Assert.True(GLOBAL_VARS.PLAYER_credits < 100000);
+        float basePrice = 100000 - GLOBAL_VARS.PLAYER_credits;
+        Assert.True(basePrice > 0);
+
+        // Level 2 costs the base price x 2 and a skill point.
+        GLOBAL_VARS.PLAYER_skill_points = 1;
+        Host.Do("frames", "click +TRAIN LVL / " + (basePrice * 2).ToString("C0"), "frames");
+        Assert.Equal(1, GLOBAL_VARS.PLAYER_skills.Split('-').Count(l => l == "2"));
+        Assert.Equal(100000 - basePrice * 3, GLOBAL_VARS.PLAYER_credits);
     }
 
     [Fact]

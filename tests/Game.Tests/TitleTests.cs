@@ -89,12 +89,16 @@ public class TitleTests
         Host.Do("click Reset", "frames");
         Assert.Equal(10, GENERATOR.number_of_systems);
         Assert.Equal(63, TITLE_SCREEN.difficulty_rating);
-        Host.Do("click Ready", "frames");
+        string[] ships = Enumerable.Range(0, 20).Select(v => { Host.Do("slider 21 " + v, "frames"); return GUI.drawn.First(l => l.StartsWith("label Ship: ")).Substring(12); }).ToArray();
+        Host.Do("slider 21 4", "click Ready", "frames");
         Assert.Equal("Intro 1", TITLE_SCREEN.gomode);
 
         Host.Do("click Launch", "frames 200");
         Assert.Equal("New", TITLE_SCREEN.PLAYER_gamemode);
         Assert.Equal("game", Application.loadedLevelName);
+        // The Ship slider's names are the ships' table, and the one shown launches.
+        Assert.Equal(Enumerable.Range(0, 20).Select(v => (string)GLOBAL_VARS.DB_SHIP_name[v]), ships);
+        Assert.Equal(ships[4], GLOBAL_VARS.PLAYER_ship.name);
     }
 
     [Fact]
