@@ -64,9 +64,11 @@ namespace UnityEngine
         static Vector2 offset;
         static Rect clip;
         static Stack<(Vector2, Rect)> groups = new Stack<(Vector2, Rect)>();
+        /// <summary>The shown parts of the buttons drawn so far in this pass: a click goes to the first one under it.</summary>
+        static List<Rect> buttons = new List<Rect>();
 
         internal static void Reset() { drawn.Clear(); pass.Clear(); clickText = null; clickButton = 0; clickPoint = null; typed = null; sliders.Clear(); scrolls.Clear(); skin = new GUISkin(); color = Color.white; tooltip = ""; }
-        internal static void BeginPass() { pass = new List<string>(); sliderIndex = scrollIndex = 0; offset = Vector2.zero; clip = new Rect(0, 0, Screen.width, Screen.height); groups.Clear(); clicked = false; Event.current.button = clickButton; }
+        internal static void BeginPass() { pass = new List<string>(); sliderIndex = scrollIndex = 0; offset = Vector2.zero; clip = new Rect(0, 0, Screen.width, Screen.height); groups.Clear(); buttons.Clear(); clicked = false; Event.current.button = clickButton; }
         internal static void EndPass() { drawn = pass; clickText = null; clickPoint = null; typed = null; sliders.Clear(); scrolls.Clear(); clickButton = 0; Event.current.button = 0; }
         internal static string Strip(string s) => Regex.Replace(s ?? "", "<[^>]*>", "");
 
@@ -78,6 +80,16 @@ namespace UnityEngine
             return right > left && bottom > top ? new Rect(left, top, right - left, bottom - top) : null;
         }
         static bool Under(Rect r, Vector2 p) => Shown(r)?.Contains(p) == true;
+        /// <summary>The point nearest the middle of a button's shown part that no button drawn before it covers, or null.</summary>
+        static Vector2? Free(Rect s)
+        {
+            var over = buttons.Where(o => o.x < s.x + s.width && s.x < o.x + o.width && o.y < s.y + s.height && s.y < o.y + o.height).ToList();
+            var mid = new Vector2((int)(s.x + s.width / 2), (int)(s.y + s.height / 2));
+            var xs = over.SelectMany(o => new float[] { Mathf.CeilToInt(o.x) - 1, Mathf.CeilToInt(o.x + o.width) }).Append(mid.x);
+            var ys = over.SelectMany(o => new float[] { Mathf.CeilToInt(o.y) - 1, Mathf.CeilToInt(o.y + o.height) }).Append(mid.y);
+            return xs.SelectMany(x => ys.Select(y => new Vector2(x, y))).Where(p => s.Contains(p) && !over.Any(o => o.Contains(p)))
+                .OrderBy(p => Math.Abs(p.x - mid.x) + Math.Abs(p.y - mid.y)).Select(p => (Vector2?)p).FirstOrDefault();
+        }
         static void Record(string kind, Rect r, GUIContent c, string at = "")
         {
             pass.Add(kind + " " + c.Shown + at);
@@ -106,7 +118,9 @@ namespace UnityEngine
         public static bool Button(Rect r, GUIContent content)
         {
             Rect? shown = Shown(r);
-            Record("button", r, content, shown is Rect s ? " @ " + (int)(s.x + s.width / 2) + " " + (int)(s.y + s.height / 2) : "");
+            Vector2? free = shown is Rect s ? Free(s) : null;
+            Record("button", r, content, free is Vector2 f ? " @ " + f.x + " " + f.y : "");
+            if (shown is Rect drawnAt) buttons.Add(drawnAt);
             bool hit = shown != null && clickText != null && (Strip(content.text).Replace("\n", " / ") == clickText || content.image != null && (content.image.name == clickText || content.Shown == clickText))
                     || clickPoint is Vector2 p && shown?.Contains(p) == true;
             if (!hit) return false;

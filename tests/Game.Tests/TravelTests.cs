@@ -41,7 +41,10 @@ public class TravelTests
     {
         Host.NewGame();
         Host.Do("key m", "frames", "release m", "frames");
-        Host.Do("pick Star 2 " + GENERATOR.MAP_name[2], "frames", "click warp_icon");
+        Host.Do("pick Star 2 " + GENERATOR.MAP_name[2], "frames");
+        Host.Do(Host.ClickAt("button [station_icon]"), "frames");
+        Assert.Contains("MARKET INFORMATION", Host.Drawn); // the printed point is not under the star's own button
+        Host.Do("click warp_icon");
         Assert.Equal("1,2", GLOBAL_VARS.PLAYER_warp_chain);
         Assert.True(GLOBAL_VARS.PLAYER_autowarp_on);
         Host.Do("key m", "frames", "release m", "frames");
