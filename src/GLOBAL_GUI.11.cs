@@ -28,7 +28,7 @@ public partial class GLOBAL_GUI : MonoBehaviour {
 		// 01:02:05.
 		int hours = (int)(t/3600);
 		int min = (int)((t%3600)/60);
-		float sec = t%60;
+		int sec = (int)(t%60);
 		return hours.ToString("00") + ":" + min.ToString("00") + ":" + sec.ToString("00");
 	}
 	

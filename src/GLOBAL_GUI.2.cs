@@ -242,6 +242,7 @@ public partial class GLOBAL_GUI : MonoBehaviour
                         // clickable area.
                         GUI.Label(new Rect((float)320, (float)(row * 55), (float)100, (float)40), "<size='13'><color='#66FF99ff'>REFINE</color></size>", textStyle3);
                     }
+                    tooltipText = String.Empty;
                     if (!RuntimeServices.EqualityOperator((object)GLOBAL_VARS.CARGO_class[l], (object)"Asteroid"))
                     {
                         for (int n = 0; n < GLOBAL_VARS.DB_MODULE_name.length; n++)
@@ -250,8 +251,7 @@ public partial class GLOBAL_GUI : MonoBehaviour
                             {
                                 // The tooltip carries the DB module index as text; asteroids get
                                 // an index with an ".asteroid" suffix so databaseToolTip can tell
-                                // the two apart. tooltipText is not reset per row, so an item with
-                                // no DB match reuses the previous row's tooltip.
+                                // the two apart. An item with no DB match gets no tooltip.
                                 tooltipText = n.ToString();
                                 break;
                             }

@@ -116,8 +116,7 @@ if ( scrollpositionC . y + 400 > ii * 55 && scrollpositionC . y < ii * 55 + 400 
 float tempPrice = Convert.ToSingle( GLOBAL_VARS . DB_MODULE_price [item]) * Convert.ToSingle( GLOBAL_VARS . DB_STATION_price_modifier [GLOBAL_VARS . SHIP_docked_with_id] ) ;
 tempPrice = roundDecimal ( tempPrice ) ;
 // Prices above 10 lose their fraction, for example 37.8 becomes 37. Prices of 10 or less keep the
-// rounded decimals. The buy view works this price out again without this step, so the two can
-// differ.
+// rounded decimals. The buy view works this price out again the same way.
 if ( tempPrice > 10 ) tempPrice = UnityScript . Lang . UnityBuiltins . parseInt ( tempPrice ) ;
 UnityEngine . GUI . DrawTexture ( new UnityEngine . Rect ( ( float  )10 , ( float  )( ii * 55 ) , ( float  )520 , ( float  )55 ) , ( UnityEngine . Texture )market_item_box ) ;
 if ( GLOBAL_VARS . isInstalledModule ( item ) ) UnityEngine . GUI . DrawTexture ( new UnityEngine . Rect ( ( float  )10 , ( float  )( ii * 55 ) , ( float  )57 , ( float  )55 ) , ( UnityEngine . Texture )installed_module ) ;
@@ -190,8 +189,9 @@ ChangeAlpha . a = changeAlpha ;
 UnityEngine . GUI . color = ChangeAlpha ;
 // item and module_id name the same id here. Some lookups below use one and some use the other.
 item = UnityScript . Lang . UnityBuiltins . parseInt ( module_id ) ;
-// This price is rounded but not truncated to an integer, unlike the list view.
+// This price is rounded, and above 10 truncated to an integer, as in the list view.
 tempPrice = roundDecimal ( Convert.ToSingle( GLOBAL_VARS . DB_MODULE_price [module_id]) * Convert.ToSingle( GLOBAL_VARS . DB_STATION_price_modifier [GLOBAL_VARS . SHIP_docked_with_id] ) ) ;
+if ( tempPrice > 10 ) tempPrice = UnityScript . Lang . UnityBuiltins . parseInt ( tempPrice ) ;
 if ( (GLOBAL_VARS . DB_MODULE_type [item] as string) == "Mining Laser" ) 
 {
 itemString = "Laser Strength (Per Cycle): " ;

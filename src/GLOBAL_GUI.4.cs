@@ -174,9 +174,9 @@ public partial class GLOBAL_GUI : MonoBehaviour
 			GUI.DrawTexture(new Rect(310,40,600,464), ship_buysell_box);
 			
 			var buyship_id = new_id;
-			// Not truncated here, unlike the list price, so the amount charged and checked can
-			// keep a fraction.
+			// Truncated as the list price is, so the amount charged and checked is the one shown.
 			float buyprice2 = Convert.ToSingle(GLOBAL_VARS.DB_SHIP_price[buyship_id])*Convert.ToSingle(GLOBAL_VARS.DB_STATION_price_modifier[GLOBAL_VARS.SHIP_docked_with_id]);
+			buyprice2 = (int)buyprice2;
 			
 			GUI.DrawTexture(new Rect(323,54,100,100), sprites[(int)GLOBAL_VARS.DB_SHIP_sprite[buyship_id]]);
 			GUI.Label(new Rect(450,60,570,45), "<color='#00FFFFff'><size='22'>"+GLOBAL_VARS.DB_SHIP_name[buyship_id]+"</size></color>",medlabel);

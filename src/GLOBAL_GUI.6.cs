@@ -142,18 +142,18 @@ public partial class GLOBAL_GUI : MonoBehaviour
                             // reset straight after, so only the frame is dimmed.
                             GUI.color = new Color(1, 1, 1, 0.3f);
                             GUI.DrawTexture(new Rect(10, row * 105, 100, 100), sprites[191]);
-                            GUI.color = new Color(1, 1, 1, 1);
+                            GUI.color = new Color(1, 1, 1, alpha);
                         }
                         // A green, half-transparent tint is applied to the skill icon only.
                         GUI.color = new Color(0, 1.5f, 0, 0.5f);
                         GUI.DrawTexture(new Rect(30, 15 + row * 105, 65, 65), sprites[Boo.Lang.Runtime.RuntimeServices.UnboxInt32(GLOBAL_VARS.DB_SKILL_sprite[skillIndex])]);
-                        GUI.color = new Color(1, 1, 1, 1);
+                        GUI.color = new Color(1, 1, 1, alpha);
                         UnityScript.Lang.UnityRuntimeServices.Invoke(typeof(GUI), "Label", new object[]{new Rect(120, row * 105 + 5, 414, 35), Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Addition", Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Addition", "<size='18'><color='#00FFFFff'>", GLOBAL_VARS.DB_SKILL_name[skillIndex]), "</color></size>")}, typeof(MonoBehaviour));
                         // The displayed bonus is DB_SKILL_bonus × current level, so an unlearned
                         // skill shows +0%.
                         UnityScript.Lang.UnityRuntimeServices.Invoke(typeof(GUI), "Label", new object[]{new Rect(120, row * 105 + 40, 414, 25), Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Addition", Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Addition", Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Addition", Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Addition", "<size='12'>", GLOBAL_VARS.DB_SKILL_type[skillIndex]), " / +"), Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Multiply", UnityScript.Lang.UnityRuntimeServices.Invoke(typeof(UnityScript.Lang.UnityBuiltins), "parseFloat", new object[]{GLOBAL_VARS.DB_SKILL_bonus[skillIndex]}, typeof(MonoBehaviour)), UnityScript.Lang.UnityBuiltins.parseFloat(skillLevels[skillIndex]))), "% </size>")}, typeof(MonoBehaviour));
                         GUI.Label(new Rect(120, (row * 105 + 56), 414, 45), Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("<color='#66FF99ff'><size='16'>", price.ToString("C0")), "</size></color>"));
-                        GUI.color = new Color(1, 1, 1, 1);
+                        GUI.color = new Color(1, 1, 1, alpha);
                         // The && short-circuits, so the BUY button is only created when the skill
                         // is unlearned and affordable. The level check repeats the outer row
                         // condition.
@@ -188,7 +188,7 @@ public partial class GLOBAL_GUI : MonoBehaviour
                         if (GUI.Button(new Rect(10, row * 105, 520, 105), new GUIContent("", tooltipKey)))
                         {
                         }
-                        GUI.color = new Color(1, 1, 1, 1);
+                        GUI.color = new Color(1, 1, 1, alpha);
                         if (skillsChanged)
                         {
                             skillString = string.Empty;

@@ -176,8 +176,9 @@ public partial class GLOBAL_GUI : MonoBehaviour
 									GLOBAL_GUI.cargo_move_qty = (int)GLOBAL_VARS.SHIP_cargo_space_free;
 								}
 							} else {
-								// A zero quantity only clears the selection and moves nothing.
-								if ( GLOBAL_GUI.cargo_move_qty > 0 ) {
+								// A zero quantity, or a click on another row, only clears the selection
+								// and moves nothing.
+								if ( GLOBAL_GUI.cargo_move_qty > 0 && GLOBAL_GUI.cargo_move_item_id == y5 ) {
 									GLOBAL_VARS.moveHangarToCargo(y5,GLOBAL_GUI.cargo_move_qty);
 								}
 								GLOBAL_GUI.cargo_move_item_id = -1;

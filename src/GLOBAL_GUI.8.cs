@@ -132,12 +132,12 @@ public partial class GLOBAL_GUI : UnityEngine.MonoBehaviour
             // whatever the current filter is.
             if (object.Equals(GLOBAL_VARS.SHIP_docked_with_name, GLOBAL_VARS.JOB_value_3[i]))
                 t++;
-
-            // scrollbar_length only ever holds the number of rows drawn, so the scroll content for
-            // the next frame is scrollbar_length * 105 pixels tall. For example, 4 matching jobs
-            // give 420.
-            scrollbar_length = j;
         }
+
+        // scrollbar_length only ever holds the number of rows drawn, so the scroll content for
+        // the next frame is scrollbar_length * 105 pixels tall. For example, 4 matching jobs
+        // give 420.
+        scrollbar_length = j;
 
         UnityEngine.GUI.EndScrollView();
         // The left panel is drawn again after the scroll view closes so it sits above the scroll

@@ -525,9 +525,9 @@ public partial class GLOBAL_GUI : MonoBehaviour
 								// frame, because moveCargoToHangar may have changed the CARGO
 								// lists that the tooltip code indexes with n.
 								update_list = true;
-								// A quantity of zero just cancels the selection, with nothing
-								// moved.
-								if(hangar_move_qty > 0)
+								// A quantity of zero, or a click on another row, just cancels the
+								// selection, with nothing moved.
+								if(hangar_move_qty > 0 && hangar_move_item_id == n)
 								{
 									GLOBAL_VARS.moveCargoToHangar(n, hangar_move_qty);
 								}
@@ -616,7 +616,8 @@ public partial class GLOBAL_GUI : MonoBehaviour
 						// Cargo items are matched by name against the module database, or against
 						// the asteroid database for the Asteroid class. The resulting tooltip tag
 						// is the database index, with an ".asteroid" suffix for asteroids.
-						// item_tag keeps its previous value if no name matches.
+						// item_tag stays empty if no name matches.
+						item_tag = string.Empty;
 						if(!"Asteroid".Equals(GLOBAL_VARS.CARGO_class[n]))
 						{
 							for(i = 0; i < GLOBAL_VARS.DB_MODULE_name.length; i++)

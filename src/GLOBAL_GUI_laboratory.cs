@@ -80,14 +80,14 @@ public partial class GLOBAL_GUI : MonoBehaviour
 
         for (recipeIndex = 1; recipeIndex <= 25; recipeIndex++)
         {
-            // Locked and known cells share a dim background. Alpha returns to 1 before the recipe
-            // icon is drawn.
+            // Locked and known cells share a dim background. Alpha returns to the window's before
+            // the recipe icon is drawn.
             cellColor = GUI.color;
             cellColor.a = 0.3f;
             GUI.color = cellColor;
             GUI.DrawTexture(new Rect(gridX * 45, 130 + gridY * 45, 45, 45), module_btn);
             cellColor = GUI.color;
-            cellColor.a = 1;
+            cellColor.a = GUI_alpha;
             GUI.color = cellColor;
             // PLAYER_recipes is a "-" separated list of flags, and "1" marks a known recipe. It
             // must have at least 25 entries or the indexing throws.
@@ -118,9 +118,9 @@ public partial class GLOBAL_GUI : MonoBehaviour
 
         // SLOT 1
         slotIndex = default(int);
-        // Slots hold list indices that can outlive their entries, for example after a cargo stack
-        // is removed below. Any index past the end of its list is cleared before it is used for
-        // indexing further down.
+        // Slots hold list indices that can outlive their entries, for example after cargo is
+        // sold or ejected in another window. Any index past the end of its list is cleared before
+        // it is used for indexing further down.
         if (lab_slot_1 > GLOBAL_VARS.MODULE_name.length - 1)
         {
             lab_slot_1 = -1;
@@ -290,15 +290,15 @@ public partial class GLOBAL_GUI : MonoBehaviour
             GLOBAL_VARS.SHIP_cargo_space_used -= firstMaterialNeeded * newLevel;
             GLOBAL_VARS.SHIP_cargo_space_used -= secondMaterialNeeded * newLevel;
             GLOBAL_VARS.SHIP_cargo_space_free = GLOBAL_VARS.SHIP_cargo_space_max - GLOBAL_VARS.SHIP_cargo_space_used;
-            GLOBAL_VARS.CARGO_qty[lab_slot_2] = UnityBuiltins.parseInt(Boo.Lang.Runtime.RuntimeServices.UnboxSingle(GLOBAL_VARS.CARGO_qty[lab_slot_2])) - firstMaterialNeeded * newLevel;
-            GLOBAL_VARS.CARGO_qty[lab_slot_3] = UnityBuiltins.parseInt(Boo.Lang.Runtime.RuntimeServices.UnboxSingle(GLOBAL_VARS.CARGO_qty[lab_slot_3])) - secondMaterialNeeded * newLevel;
+            GLOBAL_VARS.CARGO_qty[lab_slot_2] = Boo.Lang.Runtime.RuntimeServices.UnboxSingle(GLOBAL_VARS.CARGO_qty[lab_slot_2]) - firstMaterialNeeded * newLevel;
+            GLOBAL_VARS.CARGO_qty[lab_slot_3] = Boo.Lang.Runtime.RuntimeServices.UnboxSingle(GLOBAL_VARS.CARGO_qty[lab_slot_3]) - secondMaterialNeeded * newLevel;
             // Remove the higher index first. RemoveAt shifts every later entry down by one, so
             // removing the lower index first would make the higher index point at the wrong item,
             // or past the end. Example: with slots 2 and 5, removing 5 and then 2 hits the right
             // rows, but removing 2 first moves the old row 5 to index 4.
             higherSlot = Mathf.Max(lab_slot_2, lab_slot_3);
             lowerSlot = Mathf.Min(lab_slot_2, lab_slot_3);
-            if (UnityBuiltins.parseInt(Boo.Lang.Runtime.RuntimeServices.UnboxSingle(GLOBAL_VARS.CARGO_qty[higherSlot])) < 1)
+            if (Boo.Lang.Runtime.RuntimeServices.UnboxSingle(GLOBAL_VARS.CARGO_qty[higherSlot]) <= 0)
             {
                 // All seven CARGO_ lists must lose the same index so they stay aligned row for
                 // row. A list left out here would shift every later cargo entry out of step with
@@ -310,8 +310,10 @@ public partial class GLOBAL_GUI : MonoBehaviour
                 GLOBAL_VARS.CARGO_qty.RemoveAt(higherSlot);
                 GLOBAL_VARS.CARGO_desc.RemoveAt(higherSlot);
                 GLOBAL_VARS.CARGO_sprite.RemoveAt(higherSlot);
+                // The emptied stack leaves its slot.
+                if (lab_slot_2 == higherSlot) lab_slot_2 = -1; else lab_slot_3 = -1;
             }
-            if (UnityBuiltins.parseInt(Boo.Lang.Runtime.RuntimeServices.UnboxSingle(GLOBAL_VARS.CARGO_qty[lowerSlot])) < 1)
+            if (Boo.Lang.Runtime.RuntimeServices.UnboxSingle(GLOBAL_VARS.CARGO_qty[lowerSlot]) <= 0)
             {
                 GLOBAL_VARS.CARGO_class.RemoveAt(lowerSlot);
                 GLOBAL_VARS.CARGO_name.RemoveAt(lowerSlot);
@@ -320,6 +322,10 @@ public partial class GLOBAL_GUI : MonoBehaviour
                 GLOBAL_VARS.CARGO_qty.RemoveAt(lowerSlot);
                 GLOBAL_VARS.CARGO_desc.RemoveAt(lowerSlot);
                 GLOBAL_VARS.CARGO_sprite.RemoveAt(lowerSlot);
+                // The emptied stack leaves its slot, and a slot above it follows its entry down.
+                if (lab_slot_2 == lowerSlot) lab_slot_2 = -1; else lab_slot_3 = -1;
+                if (lab_slot_2 > lowerSlot) lab_slot_2--;
+                if (lab_slot_3 > lowerSlot) lab_slot_3--;
             }
             // The local reset is not needed across frames, since researchDone starts false on
             // every call.

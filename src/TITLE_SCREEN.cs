@@ -214,9 +214,9 @@ public class TITLE_SCREEN : MonoBehaviour
         GUIStyle ss = new GUIStyle(GUI.skin.label);
         ss.alignment = TextAnchor.UpperCenter;
 
-        // The logo and title box are hidden during the intro and new-game states, where the large
-        // window or fade covers the screen.
-        if (gomode != "Intro" && gomode != "New Game")
+        // The logo and title box are hidden during the intro, customize and new-game states, where
+        // the large window or fade covers the screen.
+        if (gomode != "Intro 1" && gomode != "Intro 2" && gomode != "New Game")
         {
             GUI.DrawTexture(new Rect(Screen.width / 2 - 269, Screen.height / 2 - 150 * (black_box_scale + 0.3f), 538f, 106f), logo);
             GUI.color = new Color(1, 1, 1, black_box_scale);

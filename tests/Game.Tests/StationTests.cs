@@ -217,12 +217,45 @@ public class StationTests
     }
 
     [Fact]
+    public void ALoadOrUnloadClickOnAnotherRowOnlyCancelsTheSelectedRow()
+    {
+        Docked(ore: 6);
+        foreach (var (table, value) in new (UnityScript.Lang.Array, object)[] { (GLOBAL_VARS.CARGO_class, "Cargo"), (GLOBAL_VARS.CARGO_name, "Material"), (GLOBAL_VARS.CARGO_type, "Trade Good"),
+            (GLOBAL_VARS.CARGO_price, 10), (GLOBAL_VARS.CARGO_qty, 3), (GLOBAL_VARS.CARGO_desc, ""), (GLOBAL_VARS.CARGO_sprite, 193) })
+            table.Push(value);
+        GLOBAL_VARS.updateShipStats();
+        GLOBAL_VARS.leaseHangarSpace();
+        GLOBAL_VARS.moveCargoToHangar(1, 1);
+        GLOBAL_VARS.moveCargoToHangar(0, 2);
+        object[] Held() => new object[] { GLOBAL_VARS.CARGO_qty[0], GLOBAL_VARS.CARGO_qty[1], GLOBAL_VARS.HCARGO_qty[0], GLOBAL_VARS.HCARGO_qty[1] };
+        object[] held = Held(); // the hold: Adamyte 4, Material 2; the hangar: Material 1, Adamyte 2
+
+        // The ship's cargo: Adamyte's Unload selects 4, then Material's Unload (2 held) moves nothing.
+        Host.Do("click Ship", "frames", "click Cargo", "frames");
+        OtherRowAfterSelected();
+        // The hangar: Adamyte's Load selects 2, then Material's Load (1 stored) moves nothing.
+        Host.Do("clickat 870 95", "click Hangar", "frames");
+        OtherRowAfterSelected();
+        // The selected row's own second click still moves it.
+        Host.Do(Host.ClickAt("label Material"), "frames");
+        Host.Do(Host.ClickAt("label Material"), "frames");
+        Assert.Equal(3, GLOBAL_VARS.CARGO_qty[1]);
+
+        void OtherRowAfterSelected()
+        {
+            Host.Do(Host.ClickAt("label Adamyte"), "frames");
+            Host.Do(Host.ClickAt("label Material"), "frames");
+            Assert.Equal(held, Held());
+        }
+    }
+
+    [Fact]
     public void TheLaboratoryUpgradesAModuleWithTwoMaterials()
     {
         Docked(credits: 100000);
-        foreach (int sprite in new[] { 193, 196 })
+        foreach (int sprite in new[] { 193, 196, 197 })
             foreach (var (table, value) in new (UnityScript.Lang.Array, object)[] { (GLOBAL_VARS.CARGO_class, "Cargo"), (GLOBAL_VARS.CARGO_name, "Material " + sprite), (GLOBAL_VARS.CARGO_type, "Trade Good"),
-                (GLOBAL_VARS.CARGO_price, 10), (GLOBAL_VARS.CARGO_qty, 50), (GLOBAL_VARS.CARGO_desc, ""), (GLOBAL_VARS.CARGO_sprite, sprite) })
+                (GLOBAL_VARS.CARGO_price, 10), (GLOBAL_VARS.CARGO_qty, sprite == 193 ? 10 : 50), (GLOBAL_VARS.CARGO_desc, ""), (GLOBAL_VARS.CARGO_sprite, sprite) })
                 table.Push(value);
         Host.Do("click Laboratory", "frames");
         Host.Do(Host.ClickAt("label Basic Miner B12"), "frames");
@@ -237,5 +270,10 @@ public class StationTests
         Assert.Equal(special * 0.98f, Convert.ToSingle(GLOBAL_VARS.MODULE_special[0]), 3);
         Assert.True(GLOBAL_VARS.PLAYER_credits < 100000);
         Assert.True(GLOBAL_VARS.CARGO_name.length < 2 || Convert.ToSingle(GLOBAL_VARS.CARGO_qty[0]) < 50);
+
+        // The 10 of Material 193 are used up: its slot empties, and the other slot keeps Material 196.
+        GLOBAL_GUI gui = Host.Script<GLOBAL_GUI>();
+        Assert.Equal(-1, gui.lab_slot_2);
+        Assert.Equal("Material 196", GLOBAL_VARS.CARGO_name[gui.lab_slot_3]);
     }
 }
