@@ -8,7 +8,7 @@ public partial class GLOBAL_VARS : MonoBehaviour
 {
     /// <summary>
     /// Opens a salvage crate. Only Cclass "random" rolls a crate; any other class leaves the roll
-    /// at 0, so no branch runs and nothing is added, and the passed item values are never used.
+    /// at 0, so no branch runs and the passed item is added as it is.
     /// </summary>
     public static void getCargoItem(string Cclass, string Ctype, string Cname, float Cprice, float Cqty, string Cdesc, int Csprite)
     {
@@ -36,8 +36,8 @@ public partial class GLOBAL_VARS : MonoBehaviour
 
         if (crateRoll == 2)
         {
-            // The int Range excludes the max, so length - 1 never picks the last asteroid entry.
-            var asteroidIndex = UnityEngine.Random.Range(0, DB_ASTEROID_name.length - 1);
+            // The int Range excludes the max, so any asteroid entry can be picked.
+            var asteroidIndex = UnityEngine.Random.Range(0, DB_ASTEROID_name.length);
             Cclass = "Asteroid";
             Cname = (string)RuntimeServices.Coerce(DB_ASTEROID_name[asteroidIndex], typeof(string));
             Ctype = "Asteroid";
@@ -52,9 +52,9 @@ public partial class GLOBAL_VARS : MonoBehaviour
                 Csprite = RuntimeServices.UnboxInt32(DB_ASTEROID_sprite[asteroidIndex]);
                 SHIP_status = "Crate: " + Cname + " - " + UnityBuiltins.parseInt(Cqty) + " collected.";
                 PU_pop_up_box_title.Push(Cname + " Ore Recovered!");
-                // The free space shown is the value before this crate's ore is added.
+                // The free space shown is the value once this crate's ore is added.
                 PU_pop_up_box_desc.Push("<color='#FFFFFFff'><size='13'>The Crate contains (" + Cqty + " " + Cname +
-                                        ") ore. You now have " + SHIP_cargo_space_free +
+                                        ") ore. You now have " + (SHIP_cargo_space_free - Cqty) +
                                         " free space available in your cargo bay.</size></color>");
                 PU_pop_up_box_sprite.Push(Csprite);
             }
@@ -64,10 +64,10 @@ public partial class GLOBAL_VARS : MonoBehaviour
                 PU_pop_up_box_title.Push("Cargo Bay Full");
                 PU_pop_up_box_desc.Push(
                     "<color='#FFFFFFff'><size='13'>You are unable to open this crate as there is no room in your cargo bay. If you must have it, eject something from your cargo to make room.</size></color>");
-                // Even when the crate can't be opened, Cname and Cqty already hold the rolled
-                // values; the final add step re-checks Cqty against free space without the drone
-                // margin.
+                // A crate that can't be opened adds nothing: the roll is set to 1, as for a rare
+                // module, so the add step below skips it.
                 PU_pop_up_box_sprite.Push(Csprite);
+                crateRoll = 1;
             }
         }
 
@@ -103,7 +103,7 @@ public partial class GLOBAL_VARS : MonoBehaviour
                 SHIP_status = "Crate: " + Cname + " - " + UnityBuiltins.parseInt(Cqty) + " collected.";
                 PU_pop_up_box_title.Push(Cname + " Recovered!");
                 PU_pop_up_box_desc.Push("<color='#FFFFFFff'><size='13'>The Crate contains (" + Cqty + " " + Cname +
-                                        "). You now have " + SHIP_cargo_space_free +
+                                        "). You now have " + (SHIP_cargo_space_free - Cqty) +
                                         " free space available in your cargo bay.</size></color>");
                 PU_pop_up_box_sprite.Push(Csprite);
             }
@@ -115,6 +115,7 @@ public partial class GLOBAL_VARS : MonoBehaviour
                     "<color='#FFFFFFff'><size='13'>You are unable to open this crate as there is no room in your cargo bay. If you must have it, eject something from your cargo to make room.</size></color>");
                 // The full-bay popup here uses fixed sprite 85, not the item's sprite.
                 PU_pop_up_box_sprite.Push(85);
+                crateRoll = 1;
             }
         }
 
@@ -126,8 +127,8 @@ public partial class GLOBAL_VARS : MonoBehaviour
             crateRoll = 1;
         }
 
-        // Adds to cargo only for ore and trade goods. This test omits the drone margin used above,
-        // so a quantity rejected there can still be stored here.
+        // Adds to cargo only for ore and trade goods that the checks above let in, and for items
+        // passed in (roll 0), which are checked against free space alone.
         if (crateRoll != 1 && !(Cqty > SHIP_cargo_space_free))
         {
             var found = false;

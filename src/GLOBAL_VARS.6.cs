@@ -186,10 +186,10 @@ public partial class GLOBAL_VARS : MonoBehaviour {
     /// </summary>
     public static void npcChat(string npc_name, int npc_sprite)
            {
-             // Random.Range with ints excludes its upper bound, so the index goes up to length-2
-             // and the last chat line is never picked. An array with 0 or 1 entries yields 0, and
-             // indexing an empty array then throws.
-             int m = Random.Range(0,GENERATOR.npc_chat.length-1);
+             // Random.Range with ints excludes its upper bound, so the index goes up to length-1
+             // and any chat line can be picked. An empty array yields 0, and indexing it then
+             // throws.
+             int m = Random.Range(0,GENERATOR.npc_chat.length);
 
              PU_pop_up_box_title.Push( npc_name );
              PU_pop_up_box_desc.Push("<color='#FFFFFFff'><size='13'>" + GENERATOR.npc_chat[m] + "</size></color>" );

@@ -2502,7 +2502,7 @@ public partial class GLOBAL_VARS : UnityEngine.MonoBehaviour
         // This recipe uses sprite 58 and 82, which belong to Refined Metal and Industrial Parts,
         // not to the goods refined from asteroids.
         DB_LAB_recipe[23] = "Shield Booster:115:(Refined Metal):58:(Industrial Parts):82:1% Increase to Maximum Boost.";
-        DB_LAB_recipe[24] = "Afterburner:78:(Industrial Parts):82:(Neutron Pods):200:1% Increase to Maximum Boost.";
+        DB_LAB_recipe[24] = "Afterburner:112:(Industrial Parts):82:(Neutron Pods):200:1% Increase to Maximum Boost.";
         // Only the first two status log lines are set here. Any other slots keep whatever the
         // array already held.
         SHIP_status_log[0] = "Galaxy Assembled.";

@@ -119,6 +119,22 @@ public class CombatTests
     }
 
     [Fact]
+    public void ACrateThatTheHoldCannotTakeAddsNothing()
+    {
+        Host.NewGame();
+        GLOBAL_VARS.SHIP_cargo_space_free = 10;
+        GLOBAL_VARS.SHIP_drone_count = 9; // a slot kept for each drone and a spare: no roll fits
+        int full = 0;
+        for (int i = 0; i < 12; i++)
+        {
+            GLOBAL_VARS.getCargoItem("random", "", "", 0, 0, "", 0);
+            if (GLOBAL_VARS.SHIP_status == "Cargo bay is full, make room in the bay.") full++;
+        }
+        Assert.True(full > 0);
+        Assert.Equal(0, GLOBAL_VARS.CARGO_name.length);
+    }
+
+    [Fact]
     public void ANukeFromTheHoldHurtsThePiratesAround()
     {
         Host.NewGame();
