@@ -136,7 +136,7 @@ public class SCRIPT_asteroid : MonoBehaviour
 
    public virtual void  OnMouseUp ()
    {
-      mouse_over_asteroid_sound_state = false;
+      mouse_click_asteroid_sound_state = false;
    }
 
    public virtual void  OnMouseOver ()

@@ -25,11 +25,11 @@ public class SCRIPT_autogun_laser : MonoBehaviour
       if (GLOBAL_VARS.TARGET) {
          if (GLOBAL_VARS.TARGET.tag == "PIRATE") {
       		// The drone script must sit on the parent object; the beam is drawn from the parent to
-      		// the drone's target.
+      		// the target, which the drone copies as its own.
       		SCRIPT_autogun autogun_script = (SCRIPT_autogun)transform.parent.GetComponent(typeof(SCRIPT_autogun));
             laser_on = autogun_script.laser_on;
             laser_gun_position = transform.parent.position;
-            laser_target_position = autogun_script.target.transform.position;
+            laser_target_position = GLOBAL_VARS.TARGET.transform.position;
             laser_line.SetPosition(0,laser_gun_position);
             laser_line.SetPosition(1,laser_target_position);
 

@@ -50,7 +50,7 @@ public class SCRIPT_bullet_0 : MonoBehaviour
 				// Lazar
 				if (ammo_id == 99 && bullet_speed > 0) {
 					bullet_size = 5;
-					bullet_speed += 60 * 4;
+					bullet_speed = 60 * 4;
 				}
 					
 				// Apply Bullet size
@@ -115,7 +115,7 @@ public class SCRIPT_bullet_0 : MonoBehaviour
 			weapon_damage += weapon_damage * (GLOBAL_VARS.SHIP_buff_projectile_dmg*0.01f);
 			pirate_script.takeDamage(weapon_damage, "PLAYER");
 
-			Instantiate (bullet_sparks, GLOBAL_VARS.TARGET.gameObject.transform.position, Quaternion.identity);
+			Instantiate (bullet_sparks, target.gameObject.transform.position, Quaternion.identity);
 
 		} else if (target.tag == "NPC") {
 			SCRIPT_npc_ship npc_script = (SCRIPT_npc_ship)target.GetComponent(typeof(SCRIPT_npc_ship));
@@ -123,10 +123,10 @@ public class SCRIPT_bullet_0 : MonoBehaviour
 			Instantiate (bullet_sparks, target.gameObject.transform.position, Quaternion.identity);
 		} else {
 			SCRIPT_ship player_script = (SCRIPT_ship)target.GetComponent(typeof(SCRIPT_ship));
-			GLOBAL_VARS.SHIP_status = "<color='#FF0000ff'>A bullet strikes your ship for "+GLOBAL_GUI.roundDecimal(weapon_damage)+" damage.</color>";
-			// The anti-ammo buff cuts incoming damage by a percentage after the status message, so
-			// the reported figure is the amount before that reduction.
+			// The anti-ammo buff cuts incoming damage by a percentage before the status message, so
+			// the reported figure is the amount taken.
 			weapon_damage -= weapon_damage * (GLOBAL_VARS.SHIP_buff_anti_ammo*0.01f);
+			GLOBAL_VARS.SHIP_status = "<color='#FF0000ff'>A bullet strikes your ship for "+GLOBAL_GUI.roundDecimal(weapon_damage)+" damage.</color>";
 			StartCoroutine(player_script.takeDamage(weapon_damage));
 			Instantiate (bullet_sparks, target.gameObject.transform.position, Quaternion.identity);
 		}

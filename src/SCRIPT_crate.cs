@@ -48,9 +48,9 @@ if(target)
 SHIP_target_distance = Vector3.Distance(transform.position, target.transform.position);   
 }
 
-// SHIP_target_distance keeps its last value when the player ship is gone, so auto-collect can
-// still fire on a stale distance.
-if(GLOBAL_VARS.GAME_crate_auto_collect && SHIP_target_distance <= GLOBAL_VARS.SHIP_lock_range)
+// SHIP_target_distance keeps its last value when the player ship is gone, so auto-collect waits
+// for the ship.
+if(GLOBAL_VARS.GAME_crate_auto_collect && target && SHIP_target_distance <= GLOBAL_VARS.SHIP_lock_range)
 {
 CRATE_open = true;
 }

@@ -59,6 +59,9 @@ else
 gameObject.renderer.enabled = false;	
 }
 
+// Persistent map lines are removed when the title scene loads, as their stars are.
+if(Application.loadedLevelName == "title"){Destroy(gameObject);}
+
 }
 
 public virtual void Main()

@@ -43,9 +43,9 @@ public class SCRIPT_heavy_drone_laser : MonoBehaviour
 				SCRIPT_heavy_drone drone = (SCRIPT_heavy_drone)((Component)((Component)this).transform.parent).GetComponent(typeof(SCRIPT_heavy_drone));
 				laser_on = drone.laser_on;
 				laser_gun_position = ((Component)this).transform.parent.position;
-				// Reads the parent drone's target, so it relies on the drone having copied
-				// GLOBAL_VARS.TARGET this frame.
-				laser_target_position = drone.target.transform.position;
+				// Reads GLOBAL_VARS.TARGET, which the drone copies as its target, so the drone
+				// needn't have updated first this frame.
+				laser_target_position = GLOBAL_VARS.TARGET.transform.position;
 				laser_line.SetPosition(0, laser_gun_position);
 				laser_line.SetPosition(1, laser_target_position);
 				if (!GLOBAL_VARS.GAME_paused)

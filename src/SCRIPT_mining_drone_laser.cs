@@ -34,12 +34,12 @@ public class SCRIPT_mining_drone_laser : UnityEngine.MonoBehaviour
         {
             if (GLOBAL_VARS.TARGET.tag == "ASTEROID")
             {
-                // Assumes this object is parented to a drone carrying SCRIPT_mining_drone with a
-                // live target.
+                // Assumes this object is parented to a drone carrying SCRIPT_mining_drone; the
+                // beam goes to the target, which the drone copies as its own.
                 SCRIPT_mining_drone mining_drone = (SCRIPT_mining_drone)transform.parent.GetComponent(typeof(SCRIPT_mining_drone));
                 laser_on = mining_drone.laser_on;
                 laser_gun_position = transform.parent.position;
-                laser_target_position = mining_drone.target.transform.position;
+                laser_target_position = GLOBAL_VARS.TARGET.transform.position;
                 laser_line.SetPosition(0, laser_gun_position);
                 laser_line.SetPosition(1, laser_target_position);
                 if (!(GLOBAL_VARS.GAME_paused))

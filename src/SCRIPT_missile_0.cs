@@ -38,11 +38,10 @@ public class SCRIPT_missile_0 : UnityEngine.MonoBehaviour
         {
             // Lifespan falls by a fixed step per unpaused frame, not by deltaTime.
             missile_lifespan -= 0.02f;
+            // Expiry is checked with or without a target, so an untargeted missile runs out too.
+            if (!(missile_lifespan >= 0)){ DestroyNow();}
             if ((UnityEngine.Object)target)
             {
-                // Expiry is only checked while a target exists; an untargeted missile never runs
-                // out.
-                if (!(missile_lifespan >= 0)){ DestroyNow();}
                 float starting_direction = UnityEngine.Random.Range(0f, 100f);
                 float turn_offset = 2.7f;
                 // Roughly one frame in ten picks a new random wobble within plus or minus 2.7
@@ -137,11 +136,8 @@ public class SCRIPT_missile_0 : UnityEngine.MonoBehaviour
         }
         else
         {
-            if ((UnityEngine.Object)target)
-            {
-                // Pausing zeroes velocity so the missile does not drift while frozen.
-                rigidbody.velocity = new UnityEngine.Vector3(0, 0, 0);
-            }
+            // Pausing zeroes velocity so the missile does not drift while frozen.
+            rigidbody.velocity = new UnityEngine.Vector3(0, 0, 0);
         }
     }
 

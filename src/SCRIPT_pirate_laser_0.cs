@@ -116,11 +116,11 @@ public class SCRIPT_pirate_laser_0 : MonoBehaviour {
 						 THIS_npc_ship.takeDamage(laserDamageAmount);
 					}else {
 
-						GLOBAL_VARS.SHIP_status = "<color='#FF0000ff'>A Laser blasts your ship for "+GLOBAL_GUI.roundDecimal(laserDamageAmount)+" damage.</color>";
-						
 						// The anti-laser buff is a percentage cut: a buff of 25 turns 20 damage
-						// into 15. The status line above shows the amount before this cut.
+						// into 15. The status line below shows the amount after this cut.
 						laserDamageAmount = laserDamageAmount - (laserDamageAmount * (GLOBAL_VARS.SHIP_buff_anti_laser * 0.01f));
+						
+						GLOBAL_VARS.SHIP_status = "<color='#FF0000ff'>A Laser blasts your ship for "+GLOBAL_GUI.roundDecimal(laserDamageAmount)+" damage.</color>";
 
 						StartCoroutine(((SCRIPT_ship)THIS_pirate_ship.target.GetComponent(typeof(SCRIPT_ship))).takeDamage(laserDamageAmount));
 					}

@@ -134,9 +134,11 @@ public class SCRIPT_pirate_ship : MonoBehaviour {
 			SHIP_emp_bomb = true;
 			SHIP_magweb_bomb = true;
 		}
-		engine_thrust_1.enableEmission = false;
-		engine_thrust_2.enableEmission = false;
-		engine_flare_1.enabled = false;
+		if (SHIP_id >= 0) {
+			engine_thrust_1.enableEmission = false;
+			engine_thrust_2.enableEmission = false;
+			engine_flare_1.enabled = false;
+		}
 		Color colors = shield_sphere.renderer.material.color;
 		float alphas = 0;
 		colors.a = alphas;
@@ -220,14 +222,16 @@ public class SCRIPT_pirate_ship : MonoBehaviour {
 				engine_trail_1.time = 5;
 				engine_trail_1.startWidth = 0.5f + (SHIP_id * 0.3f);
 			}
-			if (SHIP_set_speed > 0) {
-				engine_thrust_1.enableEmission = true;
-				engine_thrust_2.enableEmission = true;
-				engine_flare_1.enabled = true;
-			} else {
-				engine_thrust_1.enableEmission = false;
-				engine_thrust_2.enableEmission = false;
-				engine_flare_1.enabled = false;
+			if (SHIP_id >= 0) {
+				if (SHIP_set_speed > 0) {
+					engine_thrust_1.enableEmission = true;
+					engine_thrust_2.enableEmission = true;
+					engine_flare_1.enabled = true;
+				} else {
+					engine_thrust_1.enableEmission = false;
+					engine_thrust_2.enableEmission = false;
+					engine_flare_1.enabled = false;
+				}
 			}
 			shield_sphere.transform.Rotate(5,5,5);
 			// After a hit sets 0.5, the shield fades by 0.03 per frame, so it is visible for about

@@ -68,6 +68,38 @@ public class CombatTests
     }
 
     [Fact]
+    public void SniperAmmoBulletsFlyAtOneSpeed()
+    {
+        Host.NewGame();
+        Install(66);
+        Carry(99, 3);
+        GLOBAL_VARS.SHIP_hull = GLOBAL_VARS.SHIP_hull_max = 1e6f; // the pirates fire back
+        Pirate();
+        Host.Do("click sprites_" + GLOBAL_VARS.DB_MODULE_sprite[99]);
+        SCRIPT_bullet_0 Bullet() => Engine.objects.Where(g => g && g.name == "bullet_0(Clone)").Select(g => g.GetComponent<SCRIPT_bullet_0>()).FirstOrDefault(b => b.ammo_id == 99);
+        Assert.True(Host.Until(() => Bullet() != null, 20000));
+        SCRIPT_bullet_0 bullet = Bullet();
+        for (int i = 0; i < 3 && bullet; i++, Engine.Frame())
+            Assert.InRange(bullet.rigidbody.velocity.magnitude, 0, 240.01f);
+    }
+
+    [Fact]
+    public void AMissileThatLosesItsTargetRunsOut()
+    {
+        Host.NewGame();
+        Install(72);
+        Carry(64, 3);
+        GLOBAL_VARS.SHIP_hull = GLOBAL_VARS.SHIP_hull_max = 1e6f; // the pirates fire back
+        SCRIPT_pirate_ship pirate = Pirate();
+        Host.Do("click sprites_" + GLOBAL_VARS.DB_MODULE_sprite[64]);
+        GameObject Missile() => Engine.objects.FirstOrDefault(g => g && g.name == "missile_0(Clone)");
+        Assert.True(Host.Until(() => Missile() != null, 20000));
+        UnityEngine.Object.Destroy(pirate.gameObject); // shot down by another
+        GLOBAL_VARS.TARGET = null;
+        Assert.True(Host.Until(() => Missile() == null, 2000));
+    }
+
+    [Fact]
     public void TheShieldTakesAHitBeforeTheHullAndAnEmptyHullEndsTheShip()
     {
         Host.NewGame();
