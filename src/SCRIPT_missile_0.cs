@@ -136,8 +136,11 @@ public class SCRIPT_missile_0 : UnityEngine.MonoBehaviour
         }
         else
         {
-            // Pausing zeroes velocity so the missile does not drift while frozen.
-            rigidbody.velocity = new UnityEngine.Vector3(0, 0, 0);
+            if ((UnityEngine.Object)target)
+            {
+                // Pausing zeroes velocity so the missile does not drift while frozen.
+                rigidbody.velocity = new UnityEngine.Vector3(0, 0, 0);
+            }
         }
     }
 
