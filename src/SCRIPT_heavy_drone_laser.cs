@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 /// <summary>
@@ -36,13 +35,13 @@ public class SCRIPT_heavy_drone_laser : MonoBehaviour
 
 	public virtual void Update()
 	{
-		if ((bool)GLOBAL_VARS.TARGET)
+		if (GLOBAL_VARS.TARGET)
 		{
 			if (GLOBAL_VARS.TARGET.tag == "PIRATE")
 			{
-				SCRIPT_heavy_drone drone = (SCRIPT_heavy_drone)((Component)((Component)this).transform.parent).GetComponent(typeof(SCRIPT_heavy_drone));
+				SCRIPT_heavy_drone drone = (SCRIPT_heavy_drone)transform.parent.GetComponent(typeof(SCRIPT_heavy_drone));
 				laser_on = drone.laser_on;
-				laser_gun_position = ((Component)this).transform.parent.position;
+				laser_gun_position = transform.parent.position;
 				// Reads GLOBAL_VARS.TARGET, which the drone copies as its target, so the drone
 				// needn't have updated first this frame.
 				laser_target_position = GLOBAL_VARS.TARGET.transform.position;
@@ -52,39 +51,39 @@ public class SCRIPT_heavy_drone_laser : MonoBehaviour
 				{
 					// The timer grows by 0.035 per frame, so with rate_of_fire 2 a shot comes
 					// about every 57 frames.
-					if (laser_on && !(laser_timer <= rate_of_fire))
+					if (laser_on && laser_timer > rate_of_fire)
 					{
 						fireLaser();
 					}
 					// The beam stays visible only while the timer is at or below 0.25 after a
 					// shot; the texture scrolls to animate it.
-					if (!(laser_timer <= laser_fire_time))
+					if (laser_timer > laser_fire_time)
 					{
-						((Component)laser_line).renderer.enabled = false;
+						laser_line.renderer.enabled = false;
 					}
 					else
 					{
 						float texture_offset = Time.time * -5f;
-						((Component)laser_line).renderer.material.mainTextureOffset = new Vector2(texture_offset, 0f);
+						laser_line.renderer.material.mainTextureOffset = new Vector2(texture_offset, 0f);
 					}
 					laser_timer += laser_speed_control;
 					if (!laser_on)
 					{
 						laser_timer = 0f;
-						((Component)laser_line).renderer.enabled = false;
+						laser_line.renderer.enabled = false;
 					}
 				}
 			}
 			else
 			{
 				laser_on = false;
-				((Component)laser_line).renderer.enabled = false;
+				laser_line.renderer.enabled = false;
 			}
 		}
 		else
 		{
 			laser_on = false;
-			((Component)laser_line).renderer.enabled = false;
+			laser_line.renderer.enabled = false;
 		}
 	}
 
@@ -92,14 +91,14 @@ public class SCRIPT_heavy_drone_laser : MonoBehaviour
 	{
 		// Integer Range(0, 1) is always 0, so each shot restarts the timer.
 		laser_timer = UnityEngine.Random.Range(0, 1);
-		((Component)laser_line).renderer.enabled = true;
-		SCRIPT_heavy_drone parent = (SCRIPT_heavy_drone)((Component)((Component)this).transform.parent).GetComponent(typeof(SCRIPT_heavy_drone));
+		laser_line.renderer.enabled = true;
+		SCRIPT_heavy_drone parent = (SCRIPT_heavy_drone)transform.parent.GetComponent(typeof(SCRIPT_heavy_drone));
 		SCRIPT_pirate_ship pirate_ship = (SCRIPT_pirate_ship)GLOBAL_VARS.TARGET.GetComponent(typeof(SCRIPT_pirate_ship));
 		float hit_roll = UnityEngine.Random.Range(0, 100);
 		float laser_damage = UnityEngine.Random.Range(7, 12);
 		laser_damage += laser_damage * (GLOBAL_VARS.SHIP_buff_drone_damage * 0.01f);
 		// 90% hit chance; damage 7 to 11 before the percentage drone damage buff.
-		if (!(hit_roll < 10f))
+		if (hit_roll >= 10f)
 		{
 			GLOBAL_VARS.SHIP_status = "<color='#FFFFFFff'>The Heavy Drone delivers " + GLOBAL_GUI.roundDecimal(laser_damage) + " damage to the target.</color>";
 			pirate_ship.takeDamage(laser_damage, "PLAYER");

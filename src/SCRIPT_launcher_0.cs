@@ -58,9 +58,9 @@ public class SCRIPT_launcher_0 : MonoBehaviour
 
 	public virtual void LateUpdate()
 	{
-		if ((bool)GLOBAL_VARS.PLAYER_ship)
+		if (GLOBAL_VARS.PLAYER_ship)
 		{
-			((Component)this).transform.position = GLOBAL_VARS.PLAYER_ship.transform.position;
+			transform.position = GLOBAL_VARS.PLAYER_ship.transform.position;
 			// The module slot's state, ammo id and the ammo's range and damage bonuses are reread
 			// every frame so slot changes apply at once.
 			gun_on = RuntimeServices.UnboxBoolean(GLOBAL_VARS.MODULE_state[module]);
@@ -82,14 +82,14 @@ public class SCRIPT_launcher_0 : MonoBehaviour
 					// live.
 					wipeLauncher();
 				}
-				if (GLOBAL_VARS.PLAYER_alive && (bool)GLOBAL_VARS.TARGET && (GLOBAL_VARS.TARGET_type == "Pirate" || GLOBAL_VARS.TARGET_type == "NPC"))
+				if (GLOBAL_VARS.PLAYER_alive && GLOBAL_VARS.TARGET && (GLOBAL_VARS.TARGET_type == "Pirate" || GLOBAL_VARS.TARGET_type == "NPC"))
 				{
 					projectile_gun_position = GLOBAL_VARS.PLAYER_ship.transform.position;
 					gun_target_position = GLOBAL_VARS.TARGET.transform.position;
-					((Component)this).transform.LookAt(GLOBAL_VARS.TARGET.transform);
+					transform.LookAt(GLOBAL_VARS.TARGET.transform);
 					// Fires only when charged, the ship has the energy and the target is within
 					// lock range plus ammo and buff range bonuses.
-					if (gun_on && !(gun_timer <= rate_of_fire) && !(energy_use > GLOBAL_VARS.SHIP_energy) && !(GLOBAL_VARS.SHIP_target_distance > GLOBAL_VARS.SHIP_lock_range + missile_range_bonus + GLOBAL_VARS.SHIP_buff_missile_range))
+					if (gun_on && gun_timer > rate_of_fire && energy_use <= GLOBAL_VARS.SHIP_energy && GLOBAL_VARS.SHIP_target_distance <= GLOBAL_VARS.SHIP_lock_range + missile_range_bonus + GLOBAL_VARS.SHIP_buff_missile_range)
 					{
 						launchMissile((int)num_missiles, missile_id);
 					}
@@ -101,7 +101,7 @@ public class SCRIPT_launcher_0 : MonoBehaviour
 	public virtual void launchMissile(int num_missiles, int missile_type_id)
 	{
 		GameObject current_target = GLOBAL_VARS.TARGET;
-		if ((bool)current_target)
+		if (current_target)
 		{
 			SCRIPT_ship player_ship = (SCRIPT_ship)GLOBAL_VARS.PLAYER_ship.GetComponent(typeof(SCRIPT_ship));
 			gun_timer = 0f;
@@ -109,7 +109,7 @@ public class SCRIPT_launcher_0 : MonoBehaviour
 			// shots play the no-ammo sound instead.
 			for (int i = 0; i < num_missiles; i++)
 			{
-				if (!(GLOBAL_VARS.hasCargo(missile_type_id) <= 0))
+				if (GLOBAL_VARS.hasCargo(missile_type_id) > 0)
 				{
 					GLOBAL_VARS.reduceCargo(missile_type_id, "Module", 1);
 					if (current_target.tag == "PIRATE")
@@ -124,7 +124,7 @@ public class SCRIPT_launcher_0 : MonoBehaviour
 					}
 					// Spawned 0.5 to 3 units off the launcher on each axis so a salvo does not
 					// overlap.
-					GameObject missile = (GameObject)UnityEngine.Object.Instantiate(missile_0, new Vector3(((Component)this).transform.position.x + UnityEngine.Random.Range(0.5f, 3f), ((Component)this).transform.position.y + UnityEngine.Random.Range(0.5f, 3f), ((Component)this).transform.position.z + UnityEngine.Random.Range(0.5f, 3f)), Quaternion.identity);
+					GameObject missile = (GameObject)UnityEngine.Object.Instantiate(missile_0, new Vector3(transform.position.x + UnityEngine.Random.Range(0.5f, 3f), transform.position.y + UnityEngine.Random.Range(0.5f, 3f), transform.position.z + UnityEngine.Random.Range(0.5f, 3f)), Quaternion.identity);
 					SCRIPT_missile_0 missile_script = (SCRIPT_missile_0)missile.GetComponent(typeof(SCRIPT_missile_0));
 					missile_script.damage = damage + missile_damage_bonus;
 					missile_script.target = GLOBAL_VARS.TARGET;
@@ -144,7 +144,7 @@ public class SCRIPT_launcher_0 : MonoBehaviour
 		gun_timer = 0f;
 		GLOBAL_VARS.MODULE_charge[module] = gun_timer;
 		GLOBAL_VARS.MODULE_prefab_is_live[module] = false;
-		UnityEngine.Object.Destroy(((Component)this).gameObject);
+		UnityEngine.Object.Destroy(gameObject);
 	}
 
 	public virtual void Main()

@@ -29,16 +29,16 @@ public class SCRIPT_lvl_up_fx : MonoBehaviour
 
 	public virtual void Update()
 	{
-		((Component)this).transform.position = GLOBAL_VARS.PLAYER_ship.transform.position;
+		transform.position = GLOBAL_VARS.PLAYER_ship.transform.position;
 	}
 
 	public virtual void DestroyNow()
 	{
 		if (detachChildren)
 		{
-			((Component)this).transform.DetachChildren();
+			transform.DetachChildren();
 		}
-		UnityEngine.Object.DestroyObject(((Component)this).gameObject);
+		UnityEngine.Object.DestroyObject(gameObject);
 	}
 
 	public virtual void Main()

@@ -28,19 +28,19 @@ public class SCRIPT_magweb : MonoBehaviour
 			// Shrinks by about 0.058 per frame at 60 fps, so from 100 to below 1 takes roughly
 			// 1700 frames.
 			ball_size -= (0.1f + Time.deltaTime) / 2f;
-			if (!(ball_size >= 10f))
+			if (ball_size < 10f)
 			{
 				// Lightning stops below 10 and swirl below 20, so the effects fade in stages
 				// before removal.
 				lightning_fx.enableEmission = false;
 			}
-			if (!(ball_size >= 20f))
+			if (ball_size < 20f)
 			{
 				swirl_fx.enableEmission = false;
 			}
-			if (!(ball_size >= 1f))
+			if (ball_size < 1f)
 			{
-				UnityEngine.Object.DestroyObject(((Component)this).gameObject);
+				UnityEngine.Object.DestroyObject(gameObject);
 			}
 		}
 	}

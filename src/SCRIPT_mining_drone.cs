@@ -1,4 +1,3 @@
-using Boo.Lang.Runtime;
 using System;
 using UnityEngine;
 
@@ -53,7 +52,7 @@ public class SCRIPT_mining_drone : MonoBehaviour
 	{
 		// Kept across scene loads so the drone survives the trip between the "game" and "station"
 		// levels.
-		UnityEngine.Object.DontDestroyOnLoad(((Component)((Component)this).transform).gameObject);
+		UnityEngine.Object.DontDestroyOnLoad(transform.gameObject);
 	}
 
 	public virtual void Start()
@@ -74,7 +73,7 @@ public class SCRIPT_mining_drone : MonoBehaviour
 
 	public virtual void Update()
 	{
-		if ((bool)GLOBAL_VARS.TARGET)
+		if (GLOBAL_VARS.TARGET)
 		{
 			target = GLOBAL_VARS.TARGET;
 		}
@@ -85,7 +84,7 @@ public class SCRIPT_mining_drone : MonoBehaviour
 			lifetime -= speed * 0.01f;
 			// Below 250 the drone is forced into dock mode and slowed to half ship speed so it can
 			// reach the ship.
-			if (!(lifetime >= 250f))
+			if (lifetime < 250f)
 			{
 				speed_max = GLOBAL_VARS.SHIP_speed / 2f;
 				GLOBAL_VARS.SHIP_drone_energy_low = true;
@@ -93,98 +92,98 @@ public class SCRIPT_mining_drone : MonoBehaviour
 			}
 			// Destroy only takes effect at the end of the frame, so the rest of this Update still
 			// runs on the expiring drone.
-			if (!(lifetime >= 0f))
+			if (lifetime < 0f)
 			{
 				GLOBAL_VARS.SHIP_status = "One of your drones is out of energy, and has expired.";
 				GLOBAL_VARS.STATS_drones_lost++;
-				UnityEngine.Object.Destroy(((Component)this).gameObject);
+				UnityEngine.Object.Destroy(gameObject);
 			}
-			if (!(speed >= speed_max))
+			if (speed < speed_max)
 			{
 				speed += 0.2f;
 			}
-			if (!(speed <= speed_max))
+			if (speed > speed_max)
 			{
 				speed -= 0.2f;
 			}
-			patrol_distance = Vector3.Distance(((Component)this).transform.position, homeship.transform.position);
+			patrol_distance = Vector3.Distance(transform.position, homeship.transform.position);
 			// Brakes only when the ship is nearly stopped, there is no target and the drone is
 			// inside twice the patrol range.
-			if (!(GLOBAL_VARS.SHIP_speed >= 2f) && !target && !(patrol_distance >= patrol_range * 2f))
+			if (GLOBAL_VARS.SHIP_speed < 2f && !target && patrol_distance < patrol_range * 2f)
 			{
 				speed -= 0.4f;
 			}
-			if (!(speed >= 2f))
+			if (speed < 2f)
 			{
 				speed = 2f;
 			}
-			((Component)this).rigidbody.velocity = ((Component)this).transform.forward * (speed * GENERATOR.genopt_ship_speed_modifier);
+			rigidbody.velocity = transform.forward * (speed * GENERATOR.genopt_ship_speed_modifier);
 			// About a 0.5% chance per frame to pick a new random turn rate.
 			wobble = UnityEngine.Random.Range(0f, 100f);
-			if (!(wobble > 0.5f))
+			if (wobble <= 0.5f)
 			{
 				turning_xaxis = UnityEngine.Random.Range(turn_speed / 2f * -1f, turn_speed / 2f);
 				turning_yaxis = UnityEngine.Random.Range(turn_speed / 2f * -1f, turn_speed / 2f);
 			}
 			// Turn rates are clamped to ±0.5 degrees per frame, then nudged 0.001 toward zero so a
 			// wobble slowly straightens out.
-			if (!(turning_xaxis >= -0.5f))
+			if (turning_xaxis < -0.5f)
 			{
 				turning_xaxis = -0.5f;
 			}
-			if (!(turning_yaxis >= -0.5f))
+			if (turning_yaxis < -0.5f)
 			{
 				turning_yaxis = -0.5f;
 			}
-			if (!(turning_xaxis <= 0.5f))
+			if (turning_xaxis > 0.5f)
 			{
 				turning_xaxis = 0.5f;
 			}
-			if (!(turning_yaxis <= 0.5f))
+			if (turning_yaxis > 0.5f)
 			{
 				turning_yaxis = 0.5f;
 			}
-			if (!(turning_xaxis >= 0f))
+			if (turning_xaxis < 0f)
 			{
 				turning_xaxis += 0.001f;
 			}
-			if (!(turning_xaxis <= 0f))
+			if (turning_xaxis > 0f)
 			{
 				turning_xaxis -= 0.001f;
 			}
-			if (!(turning_yaxis >= 0f))
+			if (turning_yaxis < 0f)
 			{
 				turning_yaxis += 0.001f;
 			}
-			if (!(turning_yaxis <= 0f))
+			if (turning_yaxis > 0f)
 			{
 				turning_yaxis -= 0.001f;
 			}
-			((Component)this).transform.Rotate(0f, turning_xaxis, 0f);
-			((Component)this).transform.Rotate(turning_yaxis, 0f, 0f);
+			transform.Rotate(0f, turning_xaxis, 0f);
+			transform.Rotate(turning_yaxis, 0f, 0f);
 			// Recomputed because the drone has just moved and rotated this frame.
-			patrol_distance = Vector3.Distance(((Component)this).transform.position, homeship.transform.position);
-			if (!(patrol_distance <= patrol_range) && !dock_recharge_mode)
+			patrol_distance = Vector3.Distance(transform.position, homeship.transform.position);
+			if (patrol_distance > patrol_range && !dock_recharge_mode)
 			{
 				waypoint_x = UnityEngine.Random.Range(patrol_range * -1f, patrol_range) + homeship.transform.position.x;
 				waypoint_y = UnityEngine.Random.Range(patrol_range * -1f, patrol_range) + homeship.transform.position.y;
 				waypoint_z = UnityEngine.Random.Range(patrol_range * -1f, patrol_range) + homeship.transform.position.z;
-				waypoint_rotation = Quaternion.LookRotation(new Vector3(waypoint_x, waypoint_y, waypoint_z) - ((Component)this).transform.position);
-				((Component)this).transform.rotation = Quaternion.Slerp(((Component)this).transform.rotation, waypoint_rotation, Time.deltaTime * turn_speed);
+				waypoint_rotation = Quaternion.LookRotation(new Vector3(waypoint_x, waypoint_y, waypoint_z) - transform.position);
+				transform.rotation = Quaternion.Slerp(transform.rotation, waypoint_rotation, Time.deltaTime * turn_speed);
 			}
 			if (dock_recharge_mode)
 			{
 				// Within 1 unit the drone snaps onto the ship and recharges 50 lifetime per second
 				// while the ship has more energy than the drain.
-				if (!(patrol_distance >= 1f))
+				if (patrol_distance < 1f)
 				{
-					((Component)this).transform.position = homeship.transform.position;
-					if (!(GLOBAL_VARS.SHIP_energy <= drone_energy_drain))
+					transform.position = homeship.transform.position;
+					if (GLOBAL_VARS.SHIP_energy > drone_energy_drain)
 					{
 						GLOBAL_VARS.SHIP_energy -= drone_energy_drain;
 						lifetime += 50f * Time.deltaTime;
 						// Dock mode ends only on a full recharge to lifetime_max.
-						if (!(lifetime <= lifetime_max))
+						if (lifetime > lifetime_max)
 						{
 							lifetime = lifetime_max;
 							dock_recharge_mode = false;
@@ -193,29 +192,29 @@ public class SCRIPT_mining_drone : MonoBehaviour
 				}
 				else
 				{
-					Quaternion home_rotation = Quaternion.LookRotation(homeship.transform.position - ((Component)this).transform.position);
-					((Component)this).transform.rotation = Quaternion.Slerp(((Component)this).transform.rotation, home_rotation, Time.deltaTime * turn_speed);
+					Quaternion home_rotation = Quaternion.LookRotation(homeship.transform.position - transform.position);
+					transform.rotation = Quaternion.Slerp(transform.rotation, home_rotation, Time.deltaTime * turn_speed);
 				}
 			}
-			if ((bool)target && !dock_recharge_mode)
+			if (target && !dock_recharge_mode)
 			{
 				if (target.tag == "ASTEROID")
 				{
 					float ship_distance = Vector3.Distance(GLOBAL_VARS.PLAYER_ship.transform.position, target.transform.position);
-					float drone_distance = Vector3.Distance(((Component)this).transform.position, target.transform.position);
+					float drone_distance = Vector3.Distance(transform.position, target.transform.position);
 					// Mining range is twice the lock range plus a percentage of it: lock range 100
 					// with a 25 buff gives 225.
 					float mining_range = GLOBAL_VARS.SHIP_lock_range * 2f + GLOBAL_VARS.SHIP_lock_range * (GLOBAL_VARS.SHIP_buff_drone_range * 0.01f);
-					if (!(drone_distance >= mining_range))
+					if (drone_distance < mining_range)
 					{
-						patrol_distance = Vector3.Distance(((Component)this).transform.position, target.transform.position);
-						if (!(patrol_distance <= patrol_range))
+						patrol_distance = Vector3.Distance(transform.position, target.transform.position);
+						if (patrol_distance > patrol_range)
 						{
 							waypoint_x = UnityEngine.Random.Range(patrol_range * -1f, patrol_range) + target.transform.position.x;
 							waypoint_y = UnityEngine.Random.Range(patrol_range * -1f, patrol_range) + target.transform.position.y;
 							waypoint_z = UnityEngine.Random.Range(patrol_range * -1f, patrol_range) + target.transform.position.z;
-							waypoint_rotation = Quaternion.LookRotation(new Vector3(waypoint_x, waypoint_y, waypoint_z) - ((Component)this).transform.position);
-							((Component)this).transform.rotation = Quaternion.Slerp(((Component)this).transform.rotation, waypoint_rotation, Time.deltaTime * turn_speed);
+							waypoint_rotation = Quaternion.LookRotation(new Vector3(waypoint_x, waypoint_y, waypoint_z) - transform.position);
+							transform.rotation = Quaternion.Slerp(transform.rotation, waypoint_rotation, Time.deltaTime * turn_speed);
 						}
 						laser_on = true;
 						lifetime -= 0.2f;
@@ -236,11 +235,11 @@ public class SCRIPT_mining_drone : MonoBehaviour
 		}
 		else if (GLOBAL_VARS.PLAYER_alive && Application.loadedLevelName == "station")
 		{
-			((Component)this).transform.position = GLOBAL_VARS.PLAYER_ship.transform.position;
+			transform.position = GLOBAL_VARS.PLAYER_ship.transform.position;
 		}
 		else
 		{
-			((Component)this).rigidbody.velocity = new Vector3(0f, 0f, 0f);
+			rigidbody.velocity = new Vector3(0f, 0f, 0f);
 		}
 	}
 
@@ -250,15 +249,15 @@ public class SCRIPT_mining_drone : MonoBehaviour
 	/// </summary>
 	public virtual void OnTriggerStay(Collider other)
 	{
-		if (((Component)other).gameObject.tag == "EMP")
+		if (other.gameObject.tag == "EMP")
 		{
 			lifetime -= 0.5f;
 		}
-		if (((Component)other).gameObject.tag == "MAGWEB")
+		if (other.gameObject.tag == "MAGWEB")
 		{
 			speed = 0.5f;
 		}
-		if (((Component)other).gameObject.tag == "NUKE")
+		if (other.gameObject.tag == "NUKE")
 		{
 			// NUKE sets lifetime to 3 instead of subtracting, leaving the drone just above expiry
 			// and in dock mode.

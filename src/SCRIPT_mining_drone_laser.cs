@@ -30,7 +30,7 @@ public class SCRIPT_mining_drone_laser : UnityEngine.MonoBehaviour
     {
         // Any missing target, or a target that is not an asteroid, turns the beam off and hides
         // the line.
-        if ((UnityEngine.Object)GLOBAL_VARS.TARGET)
+        if (GLOBAL_VARS.TARGET)
         {
             if (GLOBAL_VARS.TARGET.tag == "ASTEROID")
             {
@@ -42,15 +42,15 @@ public class SCRIPT_mining_drone_laser : UnityEngine.MonoBehaviour
                 laser_target_position = GLOBAL_VARS.TARGET.transform.position;
                 laser_line.SetPosition(0, laser_gun_position);
                 laser_line.SetPosition(1, laser_target_position);
-                if (!(GLOBAL_VARS.GAME_paused))
+                if (!GLOBAL_VARS.GAME_paused)
                 {
                     // The timer advances a fixed step per frame rather than by deltaTime, so the
                     // firing interval depends on frame rate.
-                    if (laser_on && !(laser_timer <= rate_of_fire))
+                    if (laser_on && laser_timer > rate_of_fire)
                     {
                         // One free unit per drone plus one more is kept in reserve; with 5 free
                         // and 4 drones nothing is fired.
-                        if (!(GLOBAL_VARS.SHIP_cargo_space_free - GLOBAL_VARS.SHIP_drone_count - 1 <= 0))
+                        if (GLOBAL_VARS.SHIP_cargo_space_free - GLOBAL_VARS.SHIP_drone_count - 1 > 0)
                         {
                             fireLaser();
                         }
@@ -71,7 +71,7 @@ public class SCRIPT_mining_drone_laser : UnityEngine.MonoBehaviour
                         laser_line.renderer.enabled = false;
                     }
                     laser_timer += laser_speed_control;
-                    if (!(laser_on))
+                    if (!laser_on)
                     {
                         laser_timer = 0;
                         laser_line.renderer.enabled = false;
@@ -101,11 +101,11 @@ public class SCRIPT_mining_drone_laser : UnityEngine.MonoBehaviour
         // Yield is inversely proportional to ore price; a price of 2 gives 8 / 1.6 = 5 units.
         amount = (amount_max / (asteroid_target.ASTEROID_price * 0.8f));
         // Amount is capped to the free space left after the drone reserve.
-        if (!(GLOBAL_VARS.SHIP_cargo_space_free - GLOBAL_VARS.SHIP_drone_count - 1 > amount))
+        if (GLOBAL_VARS.SHIP_cargo_space_free - GLOBAL_VARS.SHIP_drone_count - 1 <= amount)
         {
             amount = (GLOBAL_VARS.SHIP_cargo_space_free - GLOBAL_VARS.SHIP_drone_count - 1);
         }
-        if (!(GLOBAL_VARS.SHIP_cargo_space_free - GLOBAL_VARS.SHIP_drone_count - 1 <= 0))
+        if (GLOBAL_VARS.SHIP_cargo_space_free - GLOBAL_VARS.SHIP_drone_count - 1 > 0)
         {
             GLOBAL_VARS.SHIP_status = ("The Mining Drone harvests " + amount.ToString() + " " + asteroid_target.ASTEROID_name);
             // Resource value drops by the amount actually harvested, after capping.
@@ -114,28 +114,28 @@ public class SCRIPT_mining_drone_laser : UnityEngine.MonoBehaviour
             int _slot = 0;
             // Cargo arrays are parallel and share one index, so a matching name in CARGO_name
             // selects the quantity slot.
-            int _slot_limit = (int)(GLOBAL_VARS.CARGO_name.length);
+            int _slot_limit = GLOBAL_VARS.CARGO_name.length;
             while (_slot < _slot_limit)
             {
                 if (RuntimeServices.EqualityOperator(asteroid_target.ASTEROID_name, GLOBAL_VARS.CARGO_name[_slot]))
                 {
-                    float qty = (float)RuntimeServices.UnboxSingle(GLOBAL_VARS.CARGO_qty[_slot]);
-                    GLOBAL_VARS.CARGO_qty[_slot] = (object)(qty + amount);
+                    float qty = RuntimeServices.UnboxSingle(GLOBAL_VARS.CARGO_qty[_slot]);
+                    GLOBAL_VARS.CARGO_qty[_slot] = qty + amount;
                     found = true;
                     break;
                 }
                 ++_slot;
             }
             // A new ore type pushes onto every cargo array, which keeps their lengths equal.
-            if (!(found))
+            if (!found)
             {
-                GLOBAL_VARS.CARGO_class.Push((object)"Asteroid");
-                GLOBAL_VARS.CARGO_name.Push((object)asteroid_target.ASTEROID_name);
-                GLOBAL_VARS.CARGO_type.Push((object)asteroid_target.ASTEROID_type);
-                GLOBAL_VARS.CARGO_price.Push((object)asteroid_target.ASTEROID_price);
-                GLOBAL_VARS.CARGO_qty.Push((object)amount);
-                GLOBAL_VARS.CARGO_desc.Push((object)asteroid_target.ASTEROID_desc);
-                GLOBAL_VARS.CARGO_sprite.Push((object)asteroid_target.ASTEROID_sprite);
+                GLOBAL_VARS.CARGO_class.Push("Asteroid");
+                GLOBAL_VARS.CARGO_name.Push(asteroid_target.ASTEROID_name);
+                GLOBAL_VARS.CARGO_type.Push(asteroid_target.ASTEROID_type);
+                GLOBAL_VARS.CARGO_price.Push(asteroid_target.ASTEROID_price);
+                GLOBAL_VARS.CARGO_qty.Push(amount);
+                GLOBAL_VARS.CARGO_desc.Push(asteroid_target.ASTEROID_desc);
+                GLOBAL_VARS.CARGO_sprite.Push(asteroid_target.ASTEROID_sprite);
             }
             GLOBAL_VARS.SHIP_cargo_space_used += amount;
             // Free space is recomputed from max and used rather than decremented, so the two
@@ -147,11 +147,10 @@ public class SCRIPT_mining_drone_laser : UnityEngine.MonoBehaviour
             GLOBAL_VARS.SHIP_status = "No room in cargo";
         }
         // Rocks at or below 0.025 are treated as depleted, so fractional leftovers do not linger.
-        if (!(asteroid_target.ASTEROID_RUvalue > 0.025f))
+        if (asteroid_target.ASTEROID_RUvalue <= 0.025f)
         {
             //Destroy asteroid
-            UnityEngine.GameObject target = GLOBAL_VARS.TARGET;
-            UnityEngine.Object.Destroy(target);
+            UnityEngine.Object.Destroy(GLOBAL_VARS.TARGET);
             GLOBAL_VARS.SHIP_status = "Asteroid Destroyed";
             // Ship speed and mining sound are reset because the target is gone.
             GLOBAL_VARS.SHIP_set_speed = 0;

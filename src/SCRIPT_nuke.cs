@@ -17,11 +17,11 @@ public class SCRIPT_nuke : MonoBehaviour {
 		detonator_delay = 4;
 	}
 	public virtual void Update() {
-		if (!(GLOBAL_VARS.GAME_paused)) {
+		if (!GLOBAL_VARS.GAME_paused) {
 			// The countdown only runs while unpaused. After 4 seconds the ball snaps from 0.01 to
 			// full scale.
 			detonator_delay -= Time.deltaTime;
-			if (!(detonator_delay >= 0)) {
+			if (detonator_delay < 0) {
 				ball_size = 1;
 				transform.localScale = new Vector3(ball_size, ball_size, ball_size);
 			}
