@@ -34,48 +34,48 @@ public class SCRIPT_missile_0 : UnityEngine.MonoBehaviour
 
     public virtual void Update()
     {
-        if (!(GLOBAL_VARS.GAME_paused))
+        if (!GLOBAL_VARS.GAME_paused)
         {
             // Lifespan falls by a fixed step per unpaused frame, not by deltaTime.
             missile_lifespan -= 0.02f;
             // Expiry is checked with or without a target, so an untargeted missile runs out too.
-            if (!(missile_lifespan >= 0)){ DestroyNow();}
-            if ((UnityEngine.Object)target)
+            if (missile_lifespan < 0){ DestroyNow();}
+            if (target)
             {
-                float starting_direction = UnityEngine.Random.Range(0f, 100f);
+                float wobble_roll = UnityEngine.Random.Range(0f, 100f);
                 float turn_offset = 2.7f;
                 // Roughly one frame in ten picks a new random wobble within plus or minus 2.7
                 // degrees.
-                if (!(starting_direction > 10))
+                if (wobble_roll <= 10)
                 {
-                    MISSILE_turning_xaxis = UnityEngine.Random.Range((-1 * (turn_offset)), turn_offset);
-                    MISSILE_turning_yaxis = UnityEngine.Random.Range((-1 * (turn_offset)), turn_offset);
+                    MISSILE_turning_xaxis = UnityEngine.Random.Range(-turn_offset, turn_offset);
+                    MISSILE_turning_yaxis = UnityEngine.Random.Range(-turn_offset, turn_offset);
                 }
-                if (!(MISSILE_turning_xaxis >= (-1 * (turn_offset)))){ MISSILE_turning_xaxis = (-1 * (turn_offset));}
-                if (!(MISSILE_turning_yaxis >= (-1 * (turn_offset)))){ MISSILE_turning_yaxis = (-1 * turn_offset);}
-                if (!(MISSILE_turning_xaxis <= turn_offset)){ MISSILE_turning_xaxis = turn_offset;}
-                if (!(MISSILE_turning_yaxis <= turn_offset)){ MISSILE_turning_yaxis = turn_offset;}
+                if (MISSILE_turning_xaxis < -turn_offset){ MISSILE_turning_xaxis = -turn_offset;}
+                if (MISSILE_turning_yaxis < -turn_offset){ MISSILE_turning_yaxis = -turn_offset;}
+                if (MISSILE_turning_xaxis > turn_offset){ MISSILE_turning_xaxis = turn_offset;}
+                if (MISSILE_turning_yaxis > turn_offset){ MISSILE_turning_yaxis = turn_offset;}
                 // The wobble shrinks toward zero by 0.001 per frame between rerolls.
-                if (!(MISSILE_turning_xaxis >= 0))
+                if (MISSILE_turning_xaxis < 0)
                 {
                     MISSILE_turning_xaxis += 0.001f;
                 }
-                if (!(MISSILE_turning_xaxis <= 0))
+                if (MISSILE_turning_xaxis > 0)
                 {
                     MISSILE_turning_xaxis -= 0.001f;
                 }
-                if (!(MISSILE_turning_yaxis >= 0))
+                if (MISSILE_turning_yaxis < 0)
                 {
                     MISSILE_turning_yaxis += 0.001f;
                 }
-                if (!(MISSILE_turning_yaxis <= 0))
+                if (MISSILE_turning_yaxis > 0)
                 {
                     MISSILE_turning_yaxis -= 0.001f;
                 }
                 transform.Rotate(0, MISSILE_turning_xaxis, 0);
                 transform.Rotate(MISSILE_turning_yaxis, 0, 0);
                 missile_speed += 0.1f;
-                if (!(missile_speed <= missile_speed_max)){ missile_speed = missile_speed_max;}
+                if (missile_speed > missile_speed_max){ missile_speed = missile_speed_max;}
                 // Velocity is set each frame from the current facing, so the Slerp below steers
                 // next frame's motion.
                 rigidbody.velocity = (transform.forward * (missile_speed * GENERATOR.genopt_ship_speed_modifier));
@@ -84,7 +84,7 @@ public class SCRIPT_missile_0 : UnityEngine.MonoBehaviour
                 transform.rotation = UnityEngine.Quaternion.Slerp(transform.rotation, rotation, (UnityEngine.Time.deltaTime * missile_turn_speed));
                 target_distance = UnityEngine.Vector3.Distance(transform.position, target.transform.position);
                 // Impact is a distance check under 2 units rather than a collision.
-                if (!(target_distance >= 2))
+                if (target_distance < 2)
                 {
                     missile_speed -= 0.15f;
                     // Base hit rolls between half and full damage before buffs.
@@ -125,7 +125,7 @@ public class SCRIPT_missile_0 : UnityEngine.MonoBehaviour
                 // Without a target the missile slows and only re-acquires the player's current
                 // target when it is a pirate.
                 missile_speed -= 0.01f;
-                if ((UnityEngine.Object)GLOBAL_VARS.TARGET)
+                if (GLOBAL_VARS.TARGET)
                 {
                     if (GLOBAL_VARS.TARGET_type == "Pirate")
                     {
@@ -136,7 +136,7 @@ public class SCRIPT_missile_0 : UnityEngine.MonoBehaviour
         }
         else
         {
-            if ((UnityEngine.Object)target)
+            if (target)
             {
                 // Pausing zeroes velocity so the missile does not drift while frozen.
                 rigidbody.velocity = new UnityEngine.Vector3(0, 0, 0);
@@ -170,7 +170,7 @@ public class SCRIPT_missile_0 : UnityEngine.MonoBehaviour
     public virtual void DestroyNow()
     {
         // The explosion is spawned at the missile's position before the missile is removed.
-        UnityEngine.GameObject clone = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(small_explosion_1, gameObject.transform.position, UnityEngine.Quaternion.identity);
+        UnityEngine.Object.Instantiate(small_explosion_1, gameObject.transform.position, UnityEngine.Quaternion.identity);
         UnityEngine.Object.DestroyObject(gameObject);
     }
 

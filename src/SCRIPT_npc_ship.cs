@@ -95,9 +95,9 @@ public class SCRIPT_npc_ship : MonoBehaviour {
 	/// volume and pitch. DontDestroyOnLoad keeps the ship alive across scene loads.
 	/// </summary>
 	public virtual void Awake() {
-		engine_sound = (AudioSource)AddAudio(engine_clip, true, true, (float)1);
-		shield_sound = (AudioSource)AddAudio(shield_clip, false, false, (float)1);
-		laser_sound = (AudioSource)AddAudio(laser_clip, false, false, (float)1);
+		engine_sound = AddAudio(engine_clip, true, true, 1);
+		shield_sound = AddAudio(shield_clip, false, false, 1);
+		laser_sound = AddAudio(laser_clip, false, false, 1);
 		DontDestroyOnLoad(transform.gameObject);
 	}
 	public virtual void Start() {
@@ -105,7 +105,7 @@ public class SCRIPT_npc_ship : MonoBehaviour {
 		Renderer[] components = GetComponentsInChildren<Renderer>();
 		int len;
 		for (len = components.Length; i < len; i++) {
-			components[i].material.color = new Color(0.5f, (float)1, (float)1, (float)1);
+			components[i].material.color = new Color(0.5f, 1, 1, 1);
 		}
 		engine_thrust_1.enableEmission = false;
 		engine_thrust_2.enableEmission = false;
@@ -118,15 +118,14 @@ public class SCRIPT_npc_ship : MonoBehaviour {
 		SHIP_speed = 0;
 		// Top speed is the table speed for SHIP_id plus twice the generator's pirate speed option.
 		// For example, a table speed of 3 with an option of 1 gives 5.
-		object temp1 = (float)(System.Convert.ToSingle(GLOBAL_VARS.DB_SHIP_npc_speed[SHIP_id])) + (GENERATOR.genopt_pirate_speed * 2);
-		SHIP_speed_max = (float)(System.Convert.ToSingle(temp1));
+		SHIP_speed_max = System.Convert.ToSingle(GLOBAL_VARS.DB_SHIP_npc_speed[SHIP_id]) + (GENERATOR.genopt_pirate_speed * 2);
 		SHIP_set_speed = SHIP_speed_max;
-		SHIP_lock_range = (float)(System.Convert.ToSingle(GLOBAL_VARS.DB_SHIP_npc_range[SHIP_id]));
+		SHIP_lock_range = System.Convert.ToSingle(GLOBAL_VARS.DB_SHIP_npc_range[SHIP_id]);
 		SHIP_acceleration = 0.01f;
 		SHIP_brakes = 0.02f;
 		// Turn speed is read from the brakes column. It scales both the Slerp rate and the random
 		// wobble range in Update.
-		SHIP_turn_speed = (float)(System.Convert.ToSingle(GLOBAL_VARS.DB_SHIP_npc_brakes[SHIP_id]));
+		SHIP_turn_speed = System.Convert.ToSingle(GLOBAL_VARS.DB_SHIP_npc_brakes[SHIP_id]);
 		SHIP_turning_xaxis = 0.1f;
 		SHIP_turning_yaxis = 0.1f;
 		SHIP_turn_wobble = 0.1f;
@@ -139,34 +138,33 @@ public class SCRIPT_npc_ship : MonoBehaviour {
 		SHIP_patrol_distance = 50;
 		// Health adds 15 per map on top of the table value. For example, a table value of 100 on
 		// map id 2 gives 130.
-		object temp2 = (float)(System.Convert.ToSingle(GLOBAL_VARS.DB_SHIP_npc_health[SHIP_id])) + GLOBAL_VARS.PLAYER_map_id * 15;
-		SHIP_health_max = (float)(System.Convert.ToSingle(temp2));
+		SHIP_health_max = System.Convert.ToSingle(GLOBAL_VARS.DB_SHIP_npc_health[SHIP_id]) + GLOBAL_VARS.PLAYER_map_id * 15;
 		SHIP_health = SHIP_health_max;
 		SHIP_sprite = System.Int32.Parse(GLOBAL_VARS.DB_SHIP_npc_sprite[SHIP_id].ToString());
 		SHIP_missiles = System.Boolean.Parse(GLOBAL_VARS.DB_SHIP_npc_missiles[SHIP_id].ToString());
 		// These values use the int overload of Random.Range, so the upper bound is excluded.
 		// Missiles come out as 5 to 49.
-		SHIP_number_of_missiles = (int)Random.Range(5, 50);
-		SHIP_missile_reload = (int)Random.Range(2, 10);
-		SHIP_number_of_emp = (int)Random.Range(30, 60);
-		SHIP_emp_reload = (int)Random.Range(30, 60);
-		SHIP_number_of_magweb = (int)Random.Range(60, 120);
-		SHIP_magweb_reload = (int)Random.Range(60, 120);
-		SHIP_damage = (float)(System.Convert.ToSingle(GLOBAL_VARS.DB_SHIP_npc_damage[SHIP_id]));
+		SHIP_number_of_missiles = Random.Range(5, 50);
+		SHIP_missile_reload = Random.Range(2, 10);
+		SHIP_number_of_emp = Random.Range(30, 60);
+		SHIP_emp_reload = Random.Range(30, 60);
+		SHIP_number_of_magweb = Random.Range(60, 120);
+		SHIP_magweb_reload = Random.Range(60, 120);
+		SHIP_damage = System.Convert.ToSingle(GLOBAL_VARS.DB_SHIP_npc_damage[SHIP_id]);
 		gun_fire_rate = 0.5f;
 		SHIP_name = (string)GLOBAL_VARS.DB_SHIP_npc_name[SHIP_id];
 		// Random.Range(1, 3) with ints yields only 1 or 2, so a ship starts either mining or
 		// docking, never in modes 3 to 5.
-		npc_mode = (int)Random.Range(1, 3);
+		npc_mode = Random.Range(1, 3);
 		npc_timer = 0;
 		mining_laser_timer = 0;
-		mining_rate_of_fire = (int)Random.Range(3, 6);
+		mining_rate_of_fire = Random.Range(3, 6);
 		mining_laser_fire_time = 1.95f;
 		mining_laser_speed_control = 0.035f;
 		mining_laser_line.renderer.enabled = false;
 	}
 	public virtual void Update() {
-		if (GLOBAL_VARS.PLAYER_alive && !(GLOBAL_VARS.SHIP_docked)) {
+		if (GLOBAL_VARS.PLAYER_alive && !GLOBAL_VARS.SHIP_docked) {
 			// Volume and pitch divide by SHIP_speed_max. A top speed of zero would give NaN.
 			engine_sound.volume = SHIP_speed / SHIP_speed_max;
 			engine_sound.pitch = SHIP_speed / SHIP_speed_max + 3;
@@ -175,7 +173,7 @@ public class SCRIPT_npc_ship : MonoBehaviour {
 			// speed term is 1 * 0.2 / 1 = 0.2.
 			engine_flare_1.brightness = SHIP_speed / SHIP_speed_max * 0.2f / (CAM_distance * 0.1f) + GLOBAL_VARS.SHIP_id * 0.01f;
 			engine_trail_1.time = SHIP_speed * 5;
-			if (!(SHIP_set_speed <= 0)) {
+			if (SHIP_set_speed > 0) {
 				engine_thrust_1.enableEmission = true;
 				engine_thrust_2.enableEmission = true;
 				engine_flare_1.enabled = true;
@@ -185,40 +183,40 @@ public class SCRIPT_npc_ship : MonoBehaviour {
 				engine_thrust_2.enableEmission = false;
 				engine_flare_1.enabled = false;
 			}
-			shield_sphere.transform.Rotate((float)5, (float)5, (float)5);
+			shield_sphere.transform.Rotate(5, 5, 5);
 			// The shield flash fades by 0.03 per frame. The sphere grows back toward scale 1 as
 			// the alpha drops, so a hit shows as a shrunken, visible shell.
-			if (!(shield_is_hit <= 0.01f)) shield_is_hit -= 0.03f;
+			if (shield_is_hit > 0.01f) shield_is_hit -= 0.03f;
 			Color shield_color = shield_sphere.renderer.material.color;
 			shield_color.a = shield_is_hit;
 			shield_sphere.renderer.material.color = shield_color;
 			shield_sphere.transform.localScale = new Vector3(1 - shield_is_hit, 1 - shield_is_hit, 1 - shield_is_hit);
 			// The roll is drawn from 0 to 100, so a new random turn is picked in roughly 0.1% of
 			// frames, and only while moving faster than 1.
-			SHIP_turn_wobble = Random.Range((float)0, 100f);
-			if (!(SHIP_turn_wobble > 0.1f) && !(SHIP_speed <= 1)) {
+			SHIP_turn_wobble = Random.Range(0, 100f);
+			if (SHIP_turn_wobble <= 0.1f && SHIP_speed > 1) {
 				SHIP_turning_xaxis = Random.Range(SHIP_turn_speed * -1, SHIP_turn_speed);
 				SHIP_turning_yaxis = Random.Range(SHIP_turn_speed * -1, SHIP_turn_speed);
 			}
 			// The turn rates are clamped to ±0.5 degrees per frame, then nudged 0.001 toward zero
 			// so a heading change slowly dies out.
-			if (!(SHIP_turning_xaxis >= -0.5f)) SHIP_turning_xaxis = -0.5f;
-			if (!(SHIP_turning_yaxis >= -0.5f)) SHIP_turning_yaxis = -0.5f;
-			if (!(SHIP_turning_xaxis <= 0.5f)) SHIP_turning_xaxis = 0.5f;
-			if (!(SHIP_turning_yaxis <= 0.5f)) SHIP_turning_yaxis = 0.5f;
-			if (!(SHIP_turning_xaxis >= 0)) SHIP_turning_xaxis += 0.001f;
-			if (!(SHIP_turning_xaxis <= 0)) SHIP_turning_xaxis -= 0.001f;
-			if (!(SHIP_turning_yaxis >= 0)) SHIP_turning_yaxis += 0.001f;
-			if (!(SHIP_turning_yaxis <= 0)) SHIP_turning_yaxis -= 0.001f;
-			transform.Rotate((float)0, SHIP_turning_xaxis, (float)0);
-			transform.Rotate(SHIP_turning_yaxis, (float)0, (float)0);
+			if (SHIP_turning_xaxis < -0.5f) SHIP_turning_xaxis = -0.5f;
+			if (SHIP_turning_yaxis < -0.5f) SHIP_turning_yaxis = -0.5f;
+			if (SHIP_turning_xaxis > 0.5f) SHIP_turning_xaxis = 0.5f;
+			if (SHIP_turning_yaxis > 0.5f) SHIP_turning_yaxis = 0.5f;
+			if (SHIP_turning_xaxis < 0) SHIP_turning_xaxis += 0.001f;
+			if (SHIP_turning_xaxis > 0) SHIP_turning_xaxis -= 0.001f;
+			if (SHIP_turning_yaxis < 0) SHIP_turning_yaxis += 0.001f;
+			if (SHIP_turning_yaxis > 0) SHIP_turning_yaxis -= 0.001f;
+			transform.Rotate(0, SHIP_turning_xaxis, 0);
+			transform.Rotate(SHIP_turning_yaxis, 0, 0);
 			// Target selection runs only while npc_timer is exactly 0, meaning once per mode.
 			// Modes 1 and 2 fall through to the next mode in this same frame when nothing with the
 			// needed tag exists.
 			if (npc_mode == 1 && npc_timer == 0) {
 				GameObject[] asteroid = GameObject.FindGameObjectsWithTag("ASTEROID");
 				if (asteroid.Length > 0) {
-					int pick = (int)Random.Range(0, asteroid.Length);
+					int pick = Random.Range(0, asteroid.Length);
 					target = asteroid[pick];
 					mining_laser_on = true;
 					SHIP_mode = "Mining";
@@ -228,7 +226,7 @@ public class SCRIPT_npc_ship : MonoBehaviour {
 			if (npc_mode == 2 && npc_timer == 0) {
 				GameObject[] station = GameObject.FindGameObjectsWithTag("STATION");
 				if (station.Length > 0) {
-					int pick = (int)Random.Range(0, station.Length);
+					int pick = Random.Range(0, station.Length);
 					target = station[pick];
 					SHIP_mode = "Docking";
 				}
@@ -243,7 +241,7 @@ public class SCRIPT_npc_ship : MonoBehaviour {
 			if (npc_mode == 4 && npc_timer == 0) {
 				GameObject[] warpgate = GameObject.FindGameObjectsWithTag("WARPGATE");
 				if (warpgate.Length > 0) {
-					int pick = (int)Random.Range(0, warpgate.Length);
+					int pick = Random.Range(0, warpgate.Length);
 					target = warpgate[pick];
 					SHIP_mode = "Warping";
 				}
@@ -251,7 +249,7 @@ public class SCRIPT_npc_ship : MonoBehaviour {
 			if (npc_mode == 5 && npc_timer == 0) {
 				GameObject[] pirate = GameObject.FindGameObjectsWithTag("PIRATE");
 				if (pirate.Length > 0) {
-					int pick = (int)Random.Range(0, pirate.Length);
+					int pick = Random.Range(0, pirate.Length);
 					target = pirate[pick];
 					SHIP_mode = "Fighting";
 				}
@@ -263,14 +261,14 @@ public class SCRIPT_npc_ship : MonoBehaviour {
 				SHIP_target_distance = Vector3.Distance(transform.position, target.transform.position);
 				// The ship accelerates until it is within lock range minus 1. Inside that, it
 				// zeroes the set speed and cuts current speed twentyfold each frame to brake hard.
-				if (!(SHIP_target_distance <= SHIP_lock_range - 1)) SHIP_set_speed += SHIP_acceleration;
+				if (SHIP_target_distance > SHIP_lock_range - 1) SHIP_set_speed += SHIP_acceleration;
 				else {
 					SHIP_set_speed = 0;
 					SHIP_speed /= 20;
 				}
 				Quaternion rotation = Quaternion.LookRotation(target.transform.position - transform.position);
 				transform.rotation = Quaternion.Slerp(transform.rotation, rotation, Time.deltaTime * SHIP_turn_speed);
-				if (!(SHIP_target_distance >= SHIP_lock_range)) {
+				if (SHIP_target_distance < SHIP_lock_range) {
 					// Mining only fires on a target tagged ASTEROID. fireMiningLaser reads
 					// SCRIPT_asteroid from it.
 					if (npc_mode == 1) {
@@ -278,18 +276,18 @@ public class SCRIPT_npc_ship : MonoBehaviour {
 							mining_laser_line.SetPosition(0, transform.position);
 							mining_laser_line.SetPosition(1, target.transform.position);
 							mining_laser_on = true;
-							if (!(GLOBAL_VARS.GAME_paused)) {
+							if (!GLOBAL_VARS.GAME_paused) {
 								// A shot fires once the timer passes the randomized rate of 3 to
 								// 5. The beam stays drawn until the timer passes 1.95. At 0.035
 								// per frame, that is about 56 frames.
-								if (mining_laser_on && !(mining_laser_timer <= mining_rate_of_fire)) {
+								if (mining_laser_on && mining_laser_timer > mining_rate_of_fire) {
 									mining_laser_line.renderer.enabled = true;
 									fireMiningLaser();
 								}
-								if (!(mining_laser_timer <= mining_laser_fire_time)) mining_laser_line.renderer.enabled = false;
+								if (mining_laser_timer > mining_laser_fire_time) mining_laser_line.renderer.enabled = false;
 								else {
 									float offset = Time.time * 5;
-									mining_laser_line.renderer.material.mainTextureOffset = new Vector2(offset, (float)0);
+									mining_laser_line.renderer.material.mainTextureOffset = new Vector2(offset, 0);
 								}
 								mining_laser_timer += mining_laser_speed_control;
 							}
@@ -307,15 +305,15 @@ public class SCRIPT_npc_ship : MonoBehaviour {
 						mining_laser_line.SetPosition(0, transform.position);
 						mining_laser_line.SetPosition(1, target.transform.position);
 						mining_laser_on = true;
-						if (!(GLOBAL_VARS.GAME_paused)) {
-							if (mining_laser_on && !(mining_laser_timer <= mining_rate_of_fire)) {
+						if (!GLOBAL_VARS.GAME_paused) {
+							if (mining_laser_on && mining_laser_timer > mining_rate_of_fire) {
 								mining_laser_line.renderer.enabled = true;
 								fireWeapons();
 							}
-							if (!(mining_laser_timer <= mining_laser_fire_time)) mining_laser_line.renderer.enabled = false;
+							if (mining_laser_timer > mining_laser_fire_time) mining_laser_line.renderer.enabled = false;
 							else {
 								float offset = Time.time * 5;
-								mining_laser_line.renderer.material.mainTextureOffset = new Vector2(offset, (float)0);
+								mining_laser_line.renderer.material.mainTextureOffset = new Vector2(offset, 0);
 							}
 							mining_laser_timer += mining_laser_speed_control;
 						}
@@ -330,7 +328,7 @@ public class SCRIPT_npc_ship : MonoBehaviour {
 				// With no target, the ship steers toward a random point within patrol range of the
 				// rally point, but only once it has strayed beyond that range.
 				SHIP_patrol_distance = Vector3.Distance(transform.position, SHIP_patrol_rally);
-				if (!(SHIP_patrol_distance <= SHIP_patrol_range)) {
+				if (SHIP_patrol_distance > SHIP_patrol_range) {
 					float x = Random.Range(SHIP_patrol_range * -1, SHIP_patrol_range) + SHIP_patrol_rally.x;
 					float y = Random.Range(SHIP_patrol_range * -1, SHIP_patrol_range) + SHIP_patrol_rally.y;
 					float z = Random.Range(SHIP_patrol_range * -1, SHIP_patrol_range) + SHIP_patrol_rally.z;
@@ -340,7 +338,7 @@ public class SCRIPT_npc_ship : MonoBehaviour {
 				mining_laser_line.renderer.enabled = false;
 			}
 			// After mode 5 the cycle wraps back to mining.
-			if (!(npc_timer <= 1000)) {
+			if (npc_timer > 1000) {
 				npc_timer = 0;
 				npc_mode++;
 				if (npc_mode == 6) npc_mode = 1;
@@ -348,11 +346,11 @@ public class SCRIPT_npc_ship : MonoBehaviour {
 			}
 			// Speed eases toward the set speed by the acceleration step each frame, then is
 			// clamped to the range 0 to SHIP_speed_max.
-			if (!(SHIP_speed >= SHIP_set_speed)) SHIP_speed += SHIP_acceleration;
-			if (!(SHIP_speed <= SHIP_set_speed)) SHIP_speed -= SHIP_acceleration;
-			if (!(SHIP_speed <= SHIP_speed_max)) SHIP_speed = SHIP_speed_max;
-			if (!(SHIP_speed >= 0)) SHIP_speed = 0;
-			if (!(SHIP_set_speed <= SHIP_speed_max)) SHIP_set_speed = SHIP_speed_max;
+			if (SHIP_speed < SHIP_set_speed) SHIP_speed += SHIP_acceleration;
+			if (SHIP_speed > SHIP_set_speed) SHIP_speed -= SHIP_acceleration;
+			if (SHIP_speed > SHIP_speed_max) SHIP_speed = SHIP_speed_max;
+			if (SHIP_speed < 0) SHIP_speed = 0;
+			if (SHIP_set_speed > SHIP_speed_max) SHIP_set_speed = SHIP_speed_max;
 			rigidbody.velocity = transform.forward * SHIP_speed;
 		}
 		else {
@@ -364,7 +362,7 @@ public class SCRIPT_npc_ship : MonoBehaviour {
 		}
 	}
 	public virtual void OnMouseDown() {
-		if (!(GLOBAL_VARS.isWindowOpen())) {
+		if (!GLOBAL_VARS.isWindowOpen()) {
 			bool exists = false;
 			if (Input.GetKey(KeyCode.LeftShift) || Input.GetKey(KeyCode.RightShift)) {
 				if (mouse_click_sound_state == false && GLOBAL_GUI.mouse_click_sound && GLOBAL_MUSIC.sound_fx_state == true) {
@@ -376,14 +374,14 @@ public class SCRIPT_npc_ship : MonoBehaviour {
 				// Shift-click toggles this ship in the multi-target lists, and both lists are kept
 				// index-aligned.
 				for (; i < GLOBAL_VARS.ALL_TARGETS.length; i++) {
-					if (GLOBAL_VARS.ALL_TARGETS[i] == (object)gameObject) {
+					if (GLOBAL_VARS.ALL_TARGETS[i] == gameObject) {
 						exists = true;
 						break;
 					}
 				}
-				if (!(exists)) {
+				if (!exists) {
 					GLOBAL_VARS.ALL_TARGETS.Push(gameObject);
-					GLOBAL_VARS.ALL_TARGETS_name.push(SHIP_name + "," + SHIP_type + "," + (object)SHIP_id + "," + (object)(GLOBAL_VARS.DB_SHIP_npc_sprite[SHIP_id]));
+					GLOBAL_VARS.ALL_TARGETS_name.push(SHIP_name + "," + SHIP_type + "," + SHIP_id + "," + GLOBAL_VARS.DB_SHIP_npc_sprite[SHIP_id]);
 				}
 				else {
 					GLOBAL_VARS.ALL_TARGETS.RemoveAt(i);
@@ -419,7 +417,7 @@ public class SCRIPT_npc_ship : MonoBehaviour {
 		}
 	}
 	public virtual void OnMouseOver() {
-		if (!(SCRIPT_camera.mouseClicked_right)) {
+		if (!SCRIPT_camera.mouseClicked_right) {
 			GLOBAL_VARS.MO_TARGET = gameObject;
 			GLOBAL_VARS.MO_TARGET_name = SHIP_name + " " + (int)SHIP_health + " / " + (int)SHIP_health_max;
 			if (mouse_over_sound_state == false && GLOBAL_GUI.mouse_over_sound && GLOBAL_MUSIC.sound_fx_state == true) {
@@ -455,13 +453,13 @@ public class SCRIPT_npc_ship : MonoBehaviour {
 		}
 		// Health is clamped at 0. The npc_dying flag makes sure the explosion, loot crate and kill
 		// count happen only once.
-		if (!(SHIP_health <= 0)) {
+		if (SHIP_health > 0) {
 			SHIP_health -= damage;
 			shield_is_hit = 0.5f;
-			if (!(SHIP_health >= 0)) SHIP_health = 0;
+			if (SHIP_health < 0) SHIP_health = 0;
 		}
-		if (!(SHIP_health > 0) && !(npc_dying)) {
-			GameObject small_explosion = (GameObject)Instantiate(small_explosion_0, gameObject.transform.position, gameObject.transform.rotation);
+		if (SHIP_health <= 0 && !npc_dying) {
+			Instantiate(small_explosion_0, gameObject.transform.position, gameObject.transform.rotation);
 			Instantiate(crate_0, transform.position, Quaternion.identity);
 			GLOBAL_VARS.STATS_npcs_killed++;
 			npcDie();
@@ -472,7 +470,7 @@ public class SCRIPT_npc_ship : MonoBehaviour {
 	/// that frame.
 	/// </summary>
 	public virtual void npcDie() {
-		if (!(npc_dying)) Destroy(gameObject);
+		if (!npc_dying) Destroy(gameObject);
 		npc_dying = true;
 	}
 	public virtual void fireMiningLaser() {
@@ -486,11 +484,10 @@ public class SCRIPT_npc_ship : MonoBehaviour {
 		script.ASTEROID_RUvalue = script.ASTEROID_RUvalue - decrease;
 		// At or below 0.025, the asteroid is destroyed and npc_timer jumps near 1000 so the mode
 		// advances soon.
-		if (!(script.ASTEROID_RUvalue > 0.025f)) {
+		if (script.ASTEROID_RUvalue <= 0.025f) {
 			npc_timer = 999;
 			mining_laser_line.renderer.enabled = false;
-			GameObject destroy = target;
-			Destroy(destroy);
+			Destroy(target);
 		}
 	}
 	public virtual void fireWeapons() {
@@ -503,9 +500,9 @@ public class SCRIPT_npc_ship : MonoBehaviour {
 			float dmg = Random.Range(SHIP_damage / 2, SHIP_damage);
 			if (script) {
 				script.takeDamage(dmg, "NPC");
-				GameObject Explosion = (GameObject)Instantiate(missile_1, transform.position, Quaternion.identity);
-				((SCRIPT_missile_0)(Explosion.GetComponent(typeof(SCRIPT_missile_0)))).damage = SHIP_damage;
-				((SCRIPT_missile_0)(Explosion.GetComponent(typeof(SCRIPT_missile_0)))).target = target;
+				GameObject missile = (GameObject)Instantiate(missile_1, transform.position, Quaternion.identity);
+				((SCRIPT_missile_0)(missile.GetComponent(typeof(SCRIPT_missile_0)))).damage = SHIP_damage;
+				((SCRIPT_missile_0)(missile.GetComponent(typeof(SCRIPT_missile_0)))).target = target;
 			}
 		}
 		mining_laser_line.renderer.enabled = false;

@@ -61,8 +61,8 @@ public class SCRIPT_pirate_laser_0 : MonoBehaviour {
 				
 				laser_line.renderer.enabled = false;
 			}else {
-				float Mathf_Cosine_Offset = (Time.time * -5);
-				laser_line.renderer.material.mainTextureOffset = new Vector2(Mathf_Cosine_Offset, 0);
+				float offset = (Time.time * -5);
+				laser_line.renderer.material.mainTextureOffset = new Vector2(offset, 0);
 			}
 
 			// The timer advances per frame, not per second. A shot comes about every 86 frames (3

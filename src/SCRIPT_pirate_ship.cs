@@ -99,8 +99,8 @@ public class SCRIPT_pirate_ship : MonoBehaviour {
 	public virtual void  Start (){	
 	
 		if (SHIP_id >= 0) {
-			foreach (Renderer ua in GetComponentsInChildren<Renderer>()) {
-				ua.material.color = new Color (1,0.2f,0.2f,1f);
+			foreach (Renderer part in GetComponentsInChildren<Renderer>()) {
+				part.material.color = new Color (1,0.2f,0.2f,1f);
 			}
 			// An id past the end of the pirate tables is clamped to the last row, so every
 			// DB_SHIP_pirate_* lookup below stays in range.
@@ -139,10 +139,9 @@ public class SCRIPT_pirate_ship : MonoBehaviour {
 			engine_thrust_2.enableEmission = false;
 			engine_flare_1.enabled = false;
 		}
-		Color colors = shield_sphere.renderer.material.color;
-		float alphas = 0;
-		colors.a = alphas;
-		shield_sphere.renderer.material.color = colors;
+		Color shield_color = shield_sphere.renderer.material.color;
+		shield_color.a = 0;
+		shield_sphere.renderer.material.color = shield_color;
 		PLAYER_ship = GLOBAL_VARS.PLAYER_ship;
 		SHIP_type = "Pirate";
 		SHIP_speed = 0;
@@ -193,13 +192,13 @@ public class SCRIPT_pirate_ship : MonoBehaviour {
 			Renderer[] rendererComponents = null;
 			rendererComponents = GetComponentsInChildren<Renderer>();
 			if (Application.loadedLevelName == "game") {
-				foreach (Renderer ifvis in rendererComponents) 	ifvis.enabled = true;
+				foreach (Renderer part in rendererComponents) 	part.enabled = true;
 			} else {
-				foreach (Renderer ifvis in rendererComponents) 	ifvis.enabled = false;
+				foreach (Renderer part in rendererComponents) 	part.enabled = false;
 			}
 			// While below a third of max health, a new burning effect is instantiated every frame.
 			// Its scale grows 0.4 per ship id, so id 5 gives 3.
-			if (!(SHIP_health >= (SHIP_health_max / 3)) && 
+			if (SHIP_health < (SHIP_health_max / 3) && 
 				SHIP_id >= 0) {
 					GameObject burning = (GameObject)Instantiate(burning_ship, gameObject.transform.position, Quaternion.identity);
 					burning.transform.localScale = new Vector3(
@@ -216,9 +215,9 @@ public class SCRIPT_pirate_ship : MonoBehaviour {
 				CAM_distance = Vector3.Distance(transform.position, GLOBAL_VARS.CAM_position);
 				// For example, full speed at a camera distance of 10 gives 0.2 / 1 = 0.2, plus
 				// 0.01 per player ship id, capped at 1.
-				float brightnesss = ((SHIP_speed / SHIP_speed_max) * 0.2f / ((CAM_distance) * 0.1f)) + (GLOBAL_VARS.SHIP_id * 0.01f);
-				if (brightnesss > 1) brightnesss = 1;
-				engine_flare_1.brightness = brightnesss;
+				float brightness = ((SHIP_speed / SHIP_speed_max) * 0.2f / ((CAM_distance) * 0.1f)) + (GLOBAL_VARS.SHIP_id * 0.01f);
+				if (brightness > 1) brightness = 1;
+				engine_flare_1.brightness = brightness;
 				engine_trail_1.time = 5;
 				engine_trail_1.startWidth = 0.5f + (SHIP_id * 0.3f);
 			}
@@ -238,8 +237,7 @@ public class SCRIPT_pirate_ship : MonoBehaviour {
 			// 17 frames and grows slightly as it fades.
 			if (shield_is_hit > 0.01f) shield_is_hit = shield_is_hit - 0.03f;
 			Color shieldHit = shield_sphere.renderer.material.color;
-			float shieldAlpha = shield_is_hit; 
-			shieldHit.a = shieldAlpha;
+			shieldHit.a = shield_is_hit;
 			shield_sphere.renderer.material.color = shieldHit;
 			shield_sphere.transform.localScale = new Vector3(1 - shield_is_hit, 1 - shield_is_hit, 1 - shield_is_hit);
 			if (SHIP_id >= 0) {
@@ -273,8 +271,8 @@ public class SCRIPT_pirate_ship : MonoBehaviour {
 			}
 			GameObject[] npcs = GameObject.FindGameObjectsWithTag("NPC");
 			if (npcs.Length > 0){
-				int randy = Random.Range(0,npcs.Length);
-				target = npcs[randy];
+				int pick = Random.Range(0,npcs.Length);
+				target = npcs[pick];
 			}
 			PLAYER_ship = GLOBAL_VARS.PLAYER_ship;
 			if (PLAYER_ship) SHIP_target_distance = Vector3.Distance(transform.position, PLAYER_ship.transform.position);
@@ -370,14 +368,12 @@ public class SCRIPT_pirate_ship : MonoBehaviour {
 					// systems, scaled to 14 and rounded up. For example, map 3 of 10 systems gives
 					// ceil(0.3 * 14) = ceil(4.2) = 5, so the officer is named "<row 5 name>
 					// Captain". The result is used directly as an index into DB_SHIP_pirate_name.
-					int BOSS_curf = Mathf.CeilToInt(float.Parse(GLOBAL_VARS.PLAYER_map_id.ToString()) / float.Parse(GENERATOR.number_of_systems.ToString()) * 14);
-					int BOSS_si = BOSS_curf;
-					StartCoroutine(GENERATOR.makeBoss(((string) GLOBAL_VARS.DB_SHIP_pirate_name[BOSS_si]) + " Captain", BOSS_si, transform.position));
-					int BOSS_cuf = Mathf.CeilToInt(float.Parse(GLOBAL_VARS.PLAYER_map_id.ToString()) / float.Parse(GENERATOR.number_of_systems.ToString()) * 14);
+					int officer_row = Mathf.CeilToInt((float)GLOBAL_VARS.PLAYER_map_id / GENERATOR.number_of_systems * 14);
+					StartCoroutine(GENERATOR.makeBoss(((string) GLOBAL_VARS.DB_SHIP_pirate_name[officer_row]) + " Captain", officer_row, transform.position));
 					// The int Random.Range excludes its maximum, so this gives 1 to 2 *
 					// genopt_pirate_count - 1 escorts. A pirate count of 1 always gives 1.
 					int random_escorts = Random.Range (1, 2 * GENERATOR.genopt_pirate_count);
-					GENERATOR.makePirate(random_escorts, int.Parse(BOSS_cuf.ToString()), transform.position);
+					GENERATOR.makePirate(random_escorts, officer_row, transform.position);
 					SHIP_Message = "Pirate Officer has entered this sector.";
 				}
 				// An Astrox Commander boss calls escorts on the same SHIP_den_boss timer that
@@ -385,8 +381,8 @@ public class SCRIPT_pirate_ship : MonoBehaviour {
 				if (SHIP_name == "Astrox Commander" && SHIP_den_boss < 0) {
 					SHIP_den_boss = Random.Range(30, 60);
 					int random_escort = Random.Range (1, 2 * GENERATOR.genopt_pirate_count);
-					float BB_curf = Mathf.CeilToInt(float.Parse(GLOBAL_VARS.PLAYER_map_id.ToString()) / float.Parse(GENERATOR.number_of_systems.ToString()) * 14);
-					GENERATOR.makePirate(random_escort, int.Parse(BB_curf.ToString()), transform.position);
+					int escort_row = Mathf.CeilToInt((float)GLOBAL_VARS.PLAYER_map_id / GENERATOR.number_of_systems * 14);
+					GENERATOR.makePirate(random_escort, escort_row, transform.position);
 					SHIP_Message = "Commander escorts entered this sector.";
 				}
 				// Ships steer toward the target only when not retreating. Hideouts never turn
@@ -513,7 +509,7 @@ public class SCRIPT_pirate_ship : MonoBehaviour {
 	public virtual void  takeDamage ( float damage, string dmg_from  ){
 		// Health is floored at 0 and does not drop further once it reaches 0, but the death check
 		// below still runs on every call.
-		if (!(SHIP_health <= 0)) {
+		if (SHIP_health > 0) {
 			SHIP_health = SHIP_health - damage;
 			shield_is_hit = 0.5f;
 			if (SHIP_health < 0) SHIP_health = 0;
@@ -566,11 +562,10 @@ public class SCRIPT_pirate_ship : MonoBehaviour {
 				}
 			}
 			Instantiate(small_explosion_0, transform.position, Quaternion.Euler (Random.Range(0, 360), Random.Range(0, 360), Random.Range(0, 360)));			
-			int crates;
 			// Loot is SHIP_id / 3 + 1 crates with integer division, so id 7 gives 3 crates.
 			// Hideouts always drop 15. Crates and explosions scatter within ±crates units of the
 			// ship.
-			crates = (int.Parse(((SHIP_id / 3) + 1).ToString()));
+			int crates = SHIP_id / 3 + 1;
 			if (SHIP_id < 0) {
 				crates = 15;
 				PU_popup_title = "Pirate Den Destroyed in " + GLOBAL_VARS.PLAYER_map_name;
@@ -581,8 +576,8 @@ public class SCRIPT_pirate_ship : MonoBehaviour {
 				GLOBAL_VARS.PU_pop_up_box_sprite.Push(170);
 			}
 			for (int c = 0; c < crates; c++) {
-				Instantiate(small_explosion_1, new Vector3(Random.Range(-1 * crates, 1 * crates) + transform.position.x, Random.Range(-1 * crates, 1 * crates) + transform.position.y, Random.Range(-1 * crates, 1 * crates) + transform.position.z), Quaternion.Euler(Random.Range(0, 100), Random.Range(0, 100), Random.Range(0, 100)));
-				Instantiate(crate_0, new Vector3(Random.Range(-1 * crates, crates) + transform.position.x, Random.Range(-1 * crates, crates) + transform.position.y, Random.Range(-1 * crates, crates) + transform.position.z), Quaternion.identity);
+				Instantiate(small_explosion_1, new Vector3(Random.Range(-crates, crates) + transform.position.x, Random.Range(-crates, crates) + transform.position.y, Random.Range(-crates, crates) + transform.position.z), Quaternion.Euler(Random.Range(0, 100), Random.Range(0, 100), Random.Range(0, 100)));
+				Instantiate(crate_0, new Vector3(Random.Range(-crates, crates) + transform.position.x, Random.Range(-crates, crates) + transform.position.y, Random.Range(-crates, crates) + transform.position.z), Quaternion.identity);
 			}			
 			if (dmg_from == "PLAYER") {
 				// Experience is health_max / 25 + 1, so 250 max health gives 11 XP. It is awarded
