@@ -39,7 +39,7 @@ public class SCRIPT_asteroid : MonoBehaviour
       ASTEROID_sprite = System.Convert.ToInt32(GLOBAL_VARS.DB_ASTEROID_sprite[ASTEROID_id]);
       // Negative values spin the other way; the range is -0.1 to 1.1 degrees per frame on each
       // axis.
-      ASTEROID_rotation_speed = Random.Range((0 - 0.1f),1.1f);
+      ASTEROID_rotation_speed = Random.Range(-0.1f,1.1f);
       ASTEROID_dist_to_center = Vector3.Distance(transform.position,ASTEROID_rally);
    }
 
@@ -55,9 +55,9 @@ public class SCRIPT_asteroid : MonoBehaviour
          // The mesh eases toward a quarter of the remaining RU each frame, closing 5% of the gap,
          // so mining shrinks it smoothly. Example: RU 200 gives target 50; from scale 60 the next
          // frame is 59.5.
-         float LaserTarget = (ASTEROID_RUvalue *0.25f);
-         float LaserResource = transform.localScale.x;
-         transform.localScale = new Vector3((LaserResource + ((LaserTarget - LaserResource) * .05f)),(LaserResource + ((LaserTarget - LaserResource) * .05f)),(LaserResource + ((LaserTarget - LaserResource) * .05f)));
+         float target_scale = (ASTEROID_RUvalue *0.25f);
+         float current_scale = transform.localScale.x;
+         transform.localScale = new Vector3((current_scale + ((target_scale - current_scale) * .05f)),(current_scale + ((target_scale - current_scale) * .05f)),(current_scale + ((target_scale - current_scale) * .05f)));
          // Destroy the asteroid when all it's RU's are mined.
          if (ASTEROID_RUvalue <= 0.025f) {
             GLOBAL_VARS.SHIP_status = "Asteroid Destroyed";
@@ -79,21 +79,19 @@ public class SCRIPT_asteroid : MonoBehaviour
          // Select the asteroid for control.
          if (	Input.GetKey(KeyCode.RightShift) ||
                	Input.GetKey(KeyCode.LeftShift)) {                 // Add and Select Multiple Targets
-            // The sound flag stops a held click replaying the sound; note that OnMouseUp resets
-            // the mouse-over flag, not this one.
+            // The sound flag stops a held click replaying the sound until OnMouseUp resets it.
             if (	!mouse_click_asteroid_sound_state &&
                	GLOBAL_GUI.mouse_click_sound) {
                if (GLOBAL_MUSIC.sound_fx_state)
                   GLOBAL_GUI.mouse_click_sound.Play();
                mouse_click_asteroid_sound_state = true;
             }
-            System.Boolean temp = false;
-            // Converting false gives 0; it is only read when a match sets it to the found index.
-            int list_position = System.Convert.ToInt32(temp);
+            // Only read when a match sets it to the found index.
+            int list_position = 0;
             for( int i=0; i < GLOBAL_VARS.ALL_TARGETS.length; i++ ) {
                if (GLOBAL_VARS.ALL_TARGETS[i] == gameObject) {
                   match_found = true;
-                  list_position = System.Convert.ToInt32(i);
+                  list_position = i;
                   break;
                }
             }

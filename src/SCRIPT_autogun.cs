@@ -108,17 +108,16 @@ public class SCRIPT_autogun : MonoBehaviour
          // Only about 0.5% of frames pick a new turn rate, so the wobble drifts rather than
          // jitters.
          if (wobble <= 0.5f) {
-            // The range works out to -turn_speed/2 to +turn_speed/2.
-            turning_xaxis = Random.Range((turn_speed/2 - (turn_speed/2 * 2)),(turn_speed/2));
-            turning_yaxis = Random.Range((turn_speed/2 - (turn_speed/2 * 2)),(turn_speed/2));
+            turning_xaxis = Random.Range(-turn_speed/2,turn_speed/2);
+            turning_yaxis = Random.Range(-turn_speed/2,turn_speed/2);
          }
          // Turn rates are clamped to ±0.5 degrees per frame and then decay 0.001 toward zero each
          // frame.
-         if (turning_xaxis < (0 - 0.5f)) {
-            turning_xaxis = (0 - 0.5f);
+         if (turning_xaxis < -0.5f) {
+            turning_xaxis = -0.5f;
          }
-         if (turning_yaxis < (0 - 0.5f)) {
-            turning_yaxis = (0 - 0.5f);
+         if (turning_yaxis < -0.5f) {
+            turning_yaxis = -0.5f;
          }
          if (turning_xaxis > 0.5f) {
             turning_xaxis = 0.5f;
@@ -149,9 +148,9 @@ public class SCRIPT_autogun : MonoBehaviour
 			// Once outside the patrol radius a fresh random waypoint in a cube of ±patrol_range
 			// around the ship is picked each frame, steering the drone back.
 			if (patrol_distance > patrol_range && dock_recharge_mode == false ) {
-				waypoint_x = Random.Range((patrol_range - (patrol_range*2)),(patrol_range)) + homeship.transform.position.x;
-				waypoint_y = Random.Range((patrol_range - (patrol_range*2)),(patrol_range)) + homeship.transform.position.y;
-				waypoint_z = Random.Range((patrol_range - (patrol_range*2)),(patrol_range)) + homeship.transform.position.z;
+				waypoint_x = Random.Range(-patrol_range,patrol_range) + homeship.transform.position.x;
+				waypoint_y = Random.Range(-patrol_range,patrol_range) + homeship.transform.position.y;
+				waypoint_z = Random.Range(-patrol_range,patrol_range) + homeship.transform.position.z;
 				waypoint_rotation = Quaternion.LookRotation(new Vector3(waypoint_x, waypoint_y, waypoint_z) - transform.position);
 				transform.rotation = Quaternion.Slerp (transform.rotation, waypoint_rotation, Time.deltaTime * turn_speed);
 			}
@@ -192,9 +191,9 @@ public class SCRIPT_autogun : MonoBehaviour
    			      patrol_distance = Vector3.Distance(transform.position,target.transform.position);
 			
             		if (patrol_distance > patrol_range) {
-               			waypoint_x = Random.Range((patrol_range - (patrol_range*2)),(patrol_range)) + target.transform.position.x;
-               			waypoint_y = Random.Range((patrol_range - (patrol_range*2)),(patrol_range)) + target.transform.position.y;
-               			waypoint_z = Random.Range((patrol_range - (patrol_range*2)),(patrol_range)) + target.transform.position.z;
+               			waypoint_x = Random.Range(-patrol_range,patrol_range) + target.transform.position.x;
+               			waypoint_y = Random.Range(-patrol_range,patrol_range) + target.transform.position.y;
+               			waypoint_z = Random.Range(-patrol_range,patrol_range) + target.transform.position.z;
                			waypoint_rotation = Quaternion.LookRotation(new Vector3(waypoint_x, waypoint_y, waypoint_z) - transform.position);
                			transform.rotation = Quaternion.Slerp (transform.rotation, waypoint_rotation, Time.deltaTime * turn_speed);
             		}
@@ -223,13 +222,13 @@ public class SCRIPT_autogun : MonoBehaviour
    {
    	if (other.gameObject.tag == "EMP") {
    		// These drains apply every physics step the drone stays inside the field.
-   		lifetime = lifetime -= 0.5f;
+   		lifetime -= 0.5f;
    	}
    	if (other.gameObject.tag == "MAGWEB") {
    		speed = 0.5f;
    	}
    	if (other.gameObject.tag == "NUKE") {
-   		lifetime = lifetime -= 3f;
+   		lifetime -= 3f;
    	}
    }
 }

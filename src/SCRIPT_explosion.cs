@@ -15,7 +15,7 @@ audio.clip = sound_explode;
 if(GLOBAL_MUSIC.sound_fx_state){audio.Play();}
 
 // Smoke is a separate object and outlives this explosion.
-GameObject smoke_explode_dmg = (GameObject)Instantiate(fx_smoke_dmg, gameObject.transform.position, Quaternion.identity);
+Instantiate(fx_smoke_dmg, gameObject.transform.position, Quaternion.identity);
 }
 
 public virtual void Awake () 

@@ -150,7 +150,7 @@ int p=0;
 //star name text + details
 Vector3 point = Camera.main.WorldToScreenPoint(transform.position);
 
-string stationname="";
+string overview_text="";
 
 // Marks the screen centre as the player's position.
 GUI.DrawTexture(new Rect(Screen.width/2-10, Screen.height/2-10, 20, 20), sensors_you);
@@ -206,7 +206,7 @@ if(overview)
 
    GLOBAL_VARS.WINDOW_station_overview = true;
 
-  stationname = "MARKET INFORMATION:\n";
+  overview_text = "MARKET INFORMATION:\n";
 
    //-----------------market prices and items
 	string[] value_ary = ((string)GLOBAL_VARS.DB_STATION_market[GLOBAL_VARS.WINDOW_station_overview_id]).Split(","[0]);
@@ -230,13 +230,13 @@ if(overview)
 		 
 		tax = System.Convert.ToSingle(GLOBAL_VARS.DB_STATION_price_modifier[GLOBAL_VARS.WINDOW_station_overview_id]);
  
-		string fulld = ""+GLOBAL_VARS.DB_MODULE_name[new_market_item_int] + "" + (temp_price*tax);
+		string plain_entry = ""+GLOBAL_VARS.DB_MODULE_name[new_market_item_int] + "" + (temp_price*tax);
 
-		stationname = stationname + "<color=grey>"+GLOBAL_VARS.DB_MODULE_name[new_market_item_int]+" - </color><color=lime>$"+(temp_price*tax)+"</color>";
+		overview_text = overview_text + "<color=grey>"+GLOBAL_VARS.DB_MODULE_name[new_market_item_int]+" - </color><color=lime>$"+(temp_price*tax)+"</color>";
 
 		if(j == 2)
 		{
-			stationname += "\n";
+			overview_text += "\n";
 			j = 0;
 		}
 		else
@@ -246,18 +246,18 @@ if(overview)
 
 		 // Pads to 32 characters using the unformatted name plus price; longer text gets no
 		 // padding, so columns can drift.
-		 spaces = 32-fulld.Length;
+		 spaces = 32-plain_entry.Length;
 
 		 for(int ss = 0;ss < spaces;ss++)
 		 {
-		  stationname += " ";
+		  overview_text += " ";
 		 }
 
 		}
 	}
 
 	 //-----------------shipyard prices and items
-	 stationname += "\n\n\nSHIPYARD INFORMATION:\n";
+	 overview_text += "\n\n\nSHIPYARD INFORMATION:\n";
 
 	 string[] shipyard_ary = ((string)GLOBAL_VARS.DB_STATION_shipyard[GLOBAL_VARS.WINDOW_station_overview_id]).Split(","[0]);
 
@@ -276,13 +276,13 @@ if(overview)
 	 	
 	 	tax = System.Convert.ToSingle(GLOBAL_VARS.DB_STATION_price_modifier[GLOBAL_VARS.WINDOW_station_overview_id]);
  
-	 	string fulld2 = ""+GLOBAL_VARS.DB_SHIP_name[shipyard_int] + "" + (temp_price*tax);
+	 	string plain_entry2 = ""+GLOBAL_VARS.DB_SHIP_name[shipyard_int] + "" + (temp_price*tax);
 
-	 	stationname = stationname + "<color=grey>"+GLOBAL_VARS.DB_SHIP_name[shipyard_int]+" - </color><color=lime>$"+(temp_price*tax)+"</color>";
+	 	overview_text = overview_text + "<color=grey>"+GLOBAL_VARS.DB_SHIP_name[shipyard_int]+" - </color><color=lime>$"+(temp_price*tax)+"</color>";
 
 	 	if(j == 2)
 	 	{
-	 		stationname += "\n";
+	 		overview_text += "\n";
 	 		j = 0;
 	 	}
 	 	else
@@ -290,32 +290,32 @@ if(overview)
 	 	 //inject spaces so two columns work for shipyard
 		 int spaces;
 
-		 spaces = 32-fulld2.Length;
+		 spaces = 32-plain_entry2.Length;
 
 		for(int ss = 0;ss < spaces;ss++)
 		{
-		  stationname += " ";
+		  overview_text += " ";
 		}
 
 		}
 	}
 
 	//START JOBS INFO
-	stationname = stationname + "\n\n\nJOBS INFORMATION:\n";
+	overview_text = overview_text + "\n\n\nJOBS INFORMATION:\n";
 
  	for(int hh = 0; hh < GLOBAL_VARS.JOB_name.length;hh++)
  	{
  		// Jobs are matched by station name, so stations sharing a name share jobs.
  		if(object.Equals(GLOBAL_VARS.JOB_value_3[hh], GLOBAL_VARS.DB_STATION_name[station_id]))
  		{
- 		 stationname = stationname + "<color=grey>"+GLOBAL_VARS.JOB_name[hh] + " - </color><color=lime>$"+GLOBAL_VARS.JOB_price[hh] + "</color>\n";
+ 		 overview_text = overview_text + "<color=grey>"+GLOBAL_VARS.JOB_name[hh] + " - </color><color=lime>$"+GLOBAL_VARS.JOB_price[hh] + "</color>\n";
  		}
  	}
  		
 	//END JOBS INFO
 
   //copy everything to new shop screen
-  GLOBAL_VARS.WINDOW_shop_array_data = stationname;
+  GLOBAL_VARS.WINDOW_shop_array_data = overview_text;
 
   } // END if clicked on it
 

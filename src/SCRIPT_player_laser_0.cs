@@ -82,7 +82,7 @@ public class SCRIPT_player_laser_0 : MonoBehaviour
                 {
                     // Timer advances by the average of frame time and the speed bias, e.g. (0.016
                     // + 0.015) / 2 = 0.0155 per frame.
-                    laser_timer += (Time.deltaTime + laser_speed_control) / 2 * 1;
+                    laser_timer += (Time.deltaTime + laser_speed_control) / 2;
                     GLOBAL_VARS.MODULE_charge[module] = laser_timer;
                 }
                 else
@@ -246,10 +246,10 @@ public class SCRIPT_player_laser_0 : MonoBehaviour
             {
                 playerShipScript.laser_sound.Play();
             }
-            float min;
+            float hit_roll;
             // Hit chance: the shot lands when this roll reaches the target distance, so targets
             // within laser_range always get hit and those past 100 + laser_range never do.
-            min = UnityEngine.Random.Range(laser_range, 100 + laser_range);
+            hit_roll = UnityEngine.Random.Range(laser_range, 100 + laser_range);
             float dmgAdd;
             // Damage is uniform between half and full damage, floored at 1.
             dmgAdd = UnityEngine.Random.Range(damage / 2, damage);
@@ -259,7 +259,7 @@ public class SCRIPT_player_laser_0 : MonoBehaviour
             {
                 dmgAdd = 1;
             }
-            if (min >= GLOBAL_VARS.SHIP_target_distance)
+            if (hit_roll >= GLOBAL_VARS.SHIP_target_distance)
             {
                 GameObject.Instantiate(sparks, GLOBAL_VARS.TARGET.gameObject.transform.position, Quaternion.identity);
                 // Only pirate hits record the last damage stat, stored negative.
@@ -270,7 +270,7 @@ public class SCRIPT_player_laser_0 : MonoBehaviour
                     message = "The " + GLOBAL_VARS.MODULE_name[module] + " strikes the " + pirateShipScript.SHIP_name + " for " + GLOBAL_GUI.roundDecimal(dmgAdd) + " damage.";
                     GLOBAL_VARS.SHIP_status_fade = 1;
                     pirateShipScript.takeDamage(dmgAdd, "PLAYER");
-                    GLOBAL_VARS.MODULE_last_stat[module] = ((object)(dmgAdd * -1));
+                    GLOBAL_VARS.MODULE_last_stat[module] = dmgAdd * -1;
                 }
                 if (myTarget.tag == "NPC")
                 {
@@ -296,7 +296,7 @@ public class SCRIPT_player_laser_0 : MonoBehaviour
     {
         laser_timer = 0;
         GLOBAL_VARS.MODULE_charge[module] = laser_timer;
-        GLOBAL_VARS.MODULE_prefab_is_live[module] = (false);
+        GLOBAL_VARS.MODULE_prefab_is_live[module] = false;
         laser_line.renderer.enabled = false;
         // Destroying the object ends this module instance; MODULE_prefab_is_live lets another be
         // spawned later.

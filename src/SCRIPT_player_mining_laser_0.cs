@@ -61,7 +61,7 @@ public class SCRIPT_player_mining_laser_0 : MonoBehaviour
                 {
                     // The timer runs even when the module is off, so the first shot after
                     // switching on can be immediate.
-                    laser_timer += (Time.deltaTime + laser_speed_control) / 2 * 1;
+                    laser_timer += (Time.deltaTime + laser_speed_control) / 2;
                     GLOBAL_VARS.MODULE_charge[module_id] = laser_timer;
                     // Mining needs an asteroid target within plain lock range; no range buffs
                     // apply here.
@@ -169,9 +169,9 @@ public class SCRIPT_player_mining_laser_0 : MonoBehaviour
                         }
                         else
                         {
-                            float line;
-                            line = Time.time * 2;
-                            laser_line.renderer.material.mainTextureOffset = new Vector2(line, 0);
+                            float offset;
+                            offset = Time.time * 2;
+                            laser_line.renderer.material.mainTextureOffset = new Vector2(offset, 0);
                         }
                         if (!laser_on)
                         {
@@ -240,24 +240,24 @@ public class SCRIPT_player_mining_laser_0 : MonoBehaviour
             // otherwise all seven lists must get a new entry together to stay aligned.
             for (int i = 0; i < GLOBAL_VARS.CARGO_name.length; i++)
             {
-                if (object.Equals(asteroidScript.ASTEROID_name, GLOBAL_VARS.CARGO_name[(i)]))
+                if (object.Equals(asteroidScript.ASTEROID_name, GLOBAL_VARS.CARGO_name[i]))
                 {
                     float stacked_qty;
                     stacked_qty = Convert.ToSingle(GLOBAL_VARS.CARGO_qty[i]);
-                    GLOBAL_VARS.CARGO_qty[(i)] = ((object)(stacked_qty + miner_strength));
+                    GLOBAL_VARS.CARGO_qty[i] = stacked_qty + miner_strength;
                     will_stack = true;
                     break;
                 }
             }
             if (will_stack == false)
             {
-                GLOBAL_VARS.CARGO_class.Push(((object)"Asteroid"));
-                GLOBAL_VARS.CARGO_name.Push(((object)asteroidScript.ASTEROID_name));
-                GLOBAL_VARS.CARGO_type.Push(((object)asteroidScript.ASTEROID_type));
-                GLOBAL_VARS.CARGO_price.Push(((object)asteroidScript.ASTEROID_price));
-                GLOBAL_VARS.CARGO_qty.Push(((object)miner_strength));
-                GLOBAL_VARS.CARGO_desc.Push(((object)asteroidScript.ASTEROID_desc));
-                GLOBAL_VARS.CARGO_sprite.Push(((object)asteroidScript.ASTEROID_sprite));
+                GLOBAL_VARS.CARGO_class.Push("Asteroid");
+                GLOBAL_VARS.CARGO_name.Push(asteroidScript.ASTEROID_name);
+                GLOBAL_VARS.CARGO_type.Push(asteroidScript.ASTEROID_type);
+                GLOBAL_VARS.CARGO_price.Push(asteroidScript.ASTEROID_price);
+                GLOBAL_VARS.CARGO_qty.Push(miner_strength);
+                GLOBAL_VARS.CARGO_desc.Push(asteroidScript.ASTEROID_desc);
+                GLOBAL_VARS.CARGO_sprite.Push(asteroidScript.ASTEROID_sprite);
             }
             GLOBAL_VARS.SHIP_cargo_space_used += miner_strength;
             // Free space is recomputed from max and used rather than decremented, so it stays
@@ -268,7 +268,7 @@ public class SCRIPT_player_mining_laser_0 : MonoBehaviour
         {
             GLOBAL_VARS.SHIP_status = "No room in cargo";
             GLOBAL_VARS.SHIP_mining_laser_sound = false;
-            GLOBAL_VARS.MODULE_state[module_id] = (false);
+            GLOBAL_VARS.MODULE_state[module_id] = false;
             wipeLaser();
         }
     }
@@ -277,7 +277,7 @@ public class SCRIPT_player_mining_laser_0 : MonoBehaviour
     {
         laser_timer = 0;
         GLOBAL_VARS.MODULE_charge[module_id] = laser_timer;
-        GLOBAL_VARS.MODULE_prefab_is_live[module_id] = (false);
+        GLOBAL_VARS.MODULE_prefab_is_live[module_id] = false;
         GLOBAL_VARS.SHIP_mining_laser_sound = false;
         laser_line.renderer.enabled = false;
         UnityEngine.Object.Destroy(gameObject);

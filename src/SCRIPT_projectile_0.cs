@@ -109,7 +109,7 @@ public class SCRIPT_projectile_0 : MonoBehaviour
     /// <summary>
     /// This parameter hides the ammo_id field.
     /// </summary>
-    public void fireGun(object ammo_id)
+    public void fireGun(int ammo_id)
     {
         GameObject target = GLOBAL_VARS.TARGET;
         if(target != null)
@@ -119,14 +119,14 @@ public class SCRIPT_projectile_0 : MonoBehaviour
             // costs energy and resets the charge.
             GLOBAL_VARS.SHIP_energy -= energy_use;
             SCRIPT_ship scr_ship = (SCRIPT_ship)GLOBAL_VARS.PLAYER_ship.GetComponent(typeof(SCRIPT_ship));
-            if (GLOBAL_VARS.hasCargo(System.Convert.ToInt32(ammo_id)) > 0)
+            if (GLOBAL_VARS.hasCargo(ammo_id) > 0)
             {
-                GLOBAL_VARS.reduceCargo(System.Convert.ToInt32(ammo_id), "Module", 1);
+                GLOBAL_VARS.reduceCargo(ammo_id, "Module", 1);
                 GameObject bullet = (GameObject)Instantiate(bullet_0, transform.position, Quaternion.identity);
                 ((SCRIPT_bullet_0)bullet.GetComponent(typeof(SCRIPT_bullet_0))).target = GLOBAL_VARS.TARGET;
                 ((SCRIPT_bullet_0)bullet.GetComponent(typeof(SCRIPT_bullet_0))).damage = damage + ammo_damage_bonus;
                 ((SCRIPT_bullet_0)bullet.GetComponent(typeof(SCRIPT_bullet_0))).range = ammo_range_bonus;
-                ((SCRIPT_bullet_0)bullet.GetComponent(typeof(SCRIPT_bullet_0))).ammo_id = System.Convert.ToInt32(ammo_id);
+                ((SCRIPT_bullet_0)bullet.GetComponent(typeof(SCRIPT_bullet_0))).ammo_id = ammo_id;
                 ((SCRIPT_bullet_0)bullet.GetComponent(typeof(SCRIPT_bullet_0))).player_module_id = module;
                 GLOBAL_VARS.STATS_Total_projectile_shots++;
             }
