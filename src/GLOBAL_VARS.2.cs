@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 using Boo.Lang.Runtime;
 
 public partial class GLOBAL_VARS : MonoBehaviour
@@ -14,15 +13,15 @@ public partial class GLOBAL_VARS : MonoBehaviour
             GameObject[] pirates = GameObject.FindGameObjectsWithTag("PIRATE");
             GameObject[] drones = GameObject.FindGameObjectsWithTag("DRONE");
             GameObject[] npcs = GameObject.FindGameObjectsWithTag("NPC");
-            GAME_pirates_on_map = UnityBuiltins.parseInt(pirates.Length);
-            GAME_npc_on_map = UnityBuiltins.parseInt(npcs.Length);
-            SHIP_drone_count = UnityBuiltins.parseInt(drones.Length);
+            GAME_pirates_on_map = pirates.Length;
+            GAME_npc_on_map = npcs.Length;
+            SHIP_drone_count = drones.Length;
             // GAME_time only grows on frames that pass the checks above. Every timer below
             // therefore counts play time, not wall-clock time.
             GAME_time += Time.deltaTime;
             // Peace holds during the first 300 seconds of a tutorial, or at any time while
             // cloaked.
-            if ((!(GAME_time >= 300f) && PLAYER_tutorial) || SHIP_cloaked)
+            if ((GAME_time < 300f && PLAYER_tutorial) || SHIP_cloaked)
             {
                 PLAYER_peace = true;
             }
@@ -56,21 +55,21 @@ public partial class GLOBAL_VARS : MonoBehaviour
                 // Pirate level grows with the map's position among the systems, scaled to 14 and
                 // rounded up. For example, map 5 of 10 gives 7, and map 1 of 10 gives 2 (1.4
                 // rounded up).
-                float level = Mathf.CeilToInt((float)UnityBuiltins.parseFloat(PLAYER_map_id) / (float)UnityBuiltins.parseFloat(GENERATOR.number_of_systems) * 14f);
+                int level = Mathf.CeilToInt((float)PLAYER_map_id / GENERATOR.number_of_systems * 14f);
                 // With a pirate count of 1, Range(1, 2) always gives 1.
                 int count = UnityEngine.Random.Range(1, 2 * GENERATOR.genopt_pirate_count);
-                GENERATOR.makePirate(count, UnityBuiltins.parseInt(level), new Vector3(UnityEngine.Random.Range(-200, 200), UnityEngine.Random.Range(-200, 200), UnityEngine.Random.Range(-200, 200)));
+                GENERATOR.makePirate(count, level, new Vector3(UnityEngine.Random.Range(-200, 200), UnityEngine.Random.Range(-200, 200), UnityEngine.Random.Range(-200, 200)));
             }
             // An officer boss comes once no pirate was counted this frame, after 20 seconds of
             // play. It also needs either the map's boss commander beaten or respawn turned on.
-            if (GAME_time > 20f && UnityBuiltins.parseInt(GAME_pirates_on_map) <= 0 && !GAME_boss_on_map && (STATS_Highest_boss_commander_destroyed == PLAYER_map_id || GENERATOR.genopt_pirate_respawn == 1))
+            if (GAME_time > 20f && GAME_pirates_on_map <= 0 && !GAME_boss_on_map && (STATS_Highest_boss_commander_destroyed == PLAYER_map_id || GENERATOR.genopt_pirate_respawn == 1))
             {
                 Vector3 spawnPosition = new Vector3(UnityEngine.Random.Range(-200, 200), UnityEngine.Random.Range(-200, 200), UnityEngine.Random.Range(-200, 200));
-                float bossLevel = Mathf.CeilToInt((float)UnityBuiltins.parseFloat(PLAYER_map_id) / (float)UnityBuiltins.parseFloat(GENERATOR.number_of_systems) * 14f);
-                int escortCount = UnityEngine.Random.Range(2, 4 + UnityBuiltins.parseInt(PLAYER_map_id));
+                int bossLevel = Mathf.CeilToInt((float)PLAYER_map_id / GENERATOR.number_of_systems * 14f);
+                int escortCount = UnityEngine.Random.Range(2, 4 + PLAYER_map_id);
                 GAME_pirates_on_map = 0;
-                GENERATOR.makePirate(escortCount, UnityBuiltins.parseInt(bossLevel), spawnPosition);
-                this.StartCoroutine(GENERATOR.makeBoss(string.Empty, UnityBuiltins.parseInt(bossLevel), spawnPosition));
+                GENERATOR.makePirate(escortCount, bossLevel, spawnPosition);
+                this.StartCoroutine(GENERATOR.makeBoss(string.Empty, bossLevel, spawnPosition));
                 SHIP_status = "Pirate Officer has entered this sector.";
                 // Setting this flag blocks the pirate timer and both boss branches until something
                 // clears it. So at most one boss spawn happens per frame.
@@ -81,7 +80,7 @@ public partial class GLOBAL_VARS : MonoBehaviour
             if (GAME_time > 20f && STATS_Highest_boss_commander_destroyed == GENERATOR.number_of_systems && !GAME_boss_on_map)
             {
                 Vector3 position = new Vector3(UnityEngine.Random.Range(-200, 200), UnityEngine.Random.Range(-200, 200), UnityEngine.Random.Range(-200, 200));
-                int commanderEscortCount = UnityEngine.Random.Range(2, 4 + UnityBuiltins.parseInt(PLAYER_map_id));
+                int commanderEscortCount = UnityEngine.Random.Range(2, 4 + PLAYER_map_id);
                 GAME_pirates_on_map = 0;
                 GENERATOR.makePirate(commanderEscortCount, 13, position);
                 this.StartCoroutine(GENERATOR.makeBoss("Astrox Commander", 16, position));
@@ -113,13 +112,13 @@ public partial class GLOBAL_VARS : MonoBehaviour
                         Vector3 shipPosition = PLAYER_ship.transform.position;
                         // Events appear up to 400 units from the ship on each axis (-400 to 399).
                         Vector3 eventPosition = new Vector3(x, y, shipPosition.z + UnityEngine.Random.Range(-400, 400));
-                        float eventLevel = 0f;
+                        int eventLevel = 0;
                         int rogueEscortCount;
                         if (roll >= 0 && roll < 50)
                         {
-                            eventLevel = Mathf.CeilToInt((float)UnityBuiltins.parseFloat(PLAYER_map_id) / (float)UnityBuiltins.parseFloat(GENERATOR.number_of_systems) * 14f);
-                            int ambushCount = UnityEngine.Random.Range(1, 3 * UnityBuiltins.parseInt(GENERATOR.genopt_pirate_count));
-                            GENERATOR.makePirate(ambushCount, UnityBuiltins.parseInt(eventLevel), eventPosition);
+                            eventLevel = Mathf.CeilToInt((float)PLAYER_map_id / GENERATOR.number_of_systems * 14f);
+                            int ambushCount = UnityEngine.Random.Range(1, 3 * GENERATOR.genopt_pirate_count);
+                            GENERATOR.makePirate(ambushCount, eventLevel, eventPosition);
                         }
                         if (roll >= 50 && roll < 65)
                         {
@@ -141,16 +140,16 @@ public partial class GLOBAL_VARS : MonoBehaviour
                             PU_pop_up_box_title.Push("Pirate Hideout Discovered!");
                             PU_pop_up_box_desc.Push("<color='#FFFFFFff'><size='13'>Pirate Hideouts can be very dangerous to any unskilled pilot. Be sure you are prepared for a fight before appraoching this hideout. They can produce very skilled pirates with very big ships.</size></color>");
                             PU_pop_up_box_sprite.Push(217);
-                            eventLevel = Mathf.CeilToInt((float)UnityBuiltins.parseFloat(PLAYER_map_id) / (float)UnityBuiltins.parseFloat(GENERATOR.number_of_systems) * 14f);
-                            int hideoutCount = UnityEngine.Random.Range(1, 3 * UnityBuiltins.parseInt(GENERATOR.genopt_pirate_count));
-                            GENERATOR.makePirate(hideoutCount, UnityBuiltins.parseInt(eventLevel), eventPosition);
+                            eventLevel = Mathf.CeilToInt((float)PLAYER_map_id / GENERATOR.number_of_systems * 14f);
+                            int hideoutCount = UnityEngine.Random.Range(1, 3 * GENERATOR.genopt_pirate_count);
+                            GENERATOR.makePirate(hideoutCount, eventLevel, eventPosition);
                         }
                         if (roll >= 85 && roll < 90)
                         {
                             this.StartCoroutine(GENERATOR.makeBoss("Rogue Commander", 16, eventPosition));
-                            eventLevel = Mathf.CeilToInt((float)UnityBuiltins.parseFloat(PLAYER_map_id) / (float)UnityBuiltins.parseFloat(GENERATOR.number_of_systems) * 14f);
-                            rogueEscortCount = UnityEngine.Random.Range(1, 3 * UnityBuiltins.parseInt(GENERATOR.genopt_pirate_count));
-                            GENERATOR.makePirate(rogueEscortCount, UnityBuiltins.parseInt(eventLevel), eventPosition);
+                            eventLevel = Mathf.CeilToInt((float)PLAYER_map_id / GENERATOR.number_of_systems * 14f);
+                            rogueEscortCount = UnityEngine.Random.Range(1, 3 * GENERATOR.genopt_pirate_count);
+                            GENERATOR.makePirate(rogueEscortCount, eventLevel, eventPosition);
                         }
                         if (roll >= 90 && roll < 100)
                         {

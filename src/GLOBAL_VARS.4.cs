@@ -1,6 +1,5 @@
 using System.Linq;
 using Boo.Lang.Runtime;
-using Boo.Lang.Runtime.DynamicDispatching;
 using UnityEngine;
 using UnityScript.Lang;
 

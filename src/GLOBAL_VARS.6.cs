@@ -219,37 +219,37 @@ public partial class GLOBAL_VARS : MonoBehaviour {
     /// </summary>
     public static int calculateScore()
     {
-         float mt = 0;
+         float score = 0;
 
-         mt += STATS_Total_rocks_mined * 10;
-         mt += STATS_Total_pirates_killed * 25;
+         score += STATS_Total_rocks_mined * 10;
+         score += STATS_Total_pirates_killed * 25;
          // Products such as credits × 0.1f are computed in float, so large totals lose precision,
          // roughly beyond 16.7 million.
-         mt += STATS_Total_credits_earned * 0.1f;
-         mt += STATS_Highest_boss_commander_destroyed * 50;
-         mt += STATS_Total_badges * 100;
-         mt += STATS_Total_missiles_fired;
-         mt += STATS_Total_laser_shots;
-         mt += STATS_Total_projectile_shots;
-         mt += STATS_Total_mining_shots * 0.1f;
-         mt += STATS_Total_commanders_destroyed * 25;
-         mt += STATS_Total_dens_destroyed * 1000;
-         mt += STATS_Highest_den_destroyed * 100;
-         mt += STATS_tours_completed * 10000;
-         mt += STATS_Total_jobs_completed * 15;
-         mt += STATS_npcs_helped * 20;
-         mt += STATS_npcs_recruited * 50;
-         mt += STATS_crates_recovered;
+         score += STATS_Total_credits_earned * 0.1f;
+         score += STATS_Highest_boss_commander_destroyed * 50;
+         score += STATS_Total_badges * 100;
+         score += STATS_Total_missiles_fired;
+         score += STATS_Total_laser_shots;
+         score += STATS_Total_projectile_shots;
+         score += STATS_Total_mining_shots * 0.1f;
+         score += STATS_Total_commanders_destroyed * 25;
+         score += STATS_Total_dens_destroyed * 1000;
+         score += STATS_Highest_den_destroyed * 100;
+         score += STATS_tours_completed * 10000;
+         score += STATS_Total_jobs_completed * 15;
+         score += STATS_npcs_helped * 20;
+         score += STATS_npcs_recruited * 50;
+         score += STATS_crates_recovered;
          // GAME_difficulty is treated as a percent, so 100 leaves the score unchanged.
-         mt *= GAME_difficulty * 0.01f;
+         score *= GAME_difficulty * 0.01f;
 
-        // The negated comparison also turns NaN into 0, which a plain "mt < 0" would miss.
-        if (!(mt >0)) mt = 0;
+        // The negated comparison also turns NaN into 0, which a plain "score < 0" would miss.
+        if (!(score >0)) score = 0;
 
         // A float cast to int above int.MaxValue gives an unspecified result, and the stored high
         // score is overwritten even when lower.
-        STATS_Highscore = (int)mt;
-        return (int)mt;
+        STATS_Highscore = (int)score;
+        return (int)score;
     }
 
     /// <summary>
@@ -271,12 +271,12 @@ public partial class GLOBAL_VARS : MonoBehaviour {
     /// </summary>
     public static void checkPlayerLevel()
     {
-       int tn = PLAYER_next_level - PLAYER_xp;
+       int xp_to_next = PLAYER_next_level - PLAYER_xp;
        // Skill points per level grow by one every 10 levels. Levels 1 to 9 give 1, and levels 10
        // to 19 give 2.
-       int sf = (PLAYER_level / 10 +1);
+       int skill_points_gained = (PLAYER_level / 10 +1);
 
-       if (tn <= 0)
+       if (xp_to_next <= 0)
            {
             PLAYER_last_level = PLAYER_next_level;
             // The XP gap grows with level: at level 4 with a threshold of 300, the next threshold
@@ -284,10 +284,10 @@ public partial class GLOBAL_VARS : MonoBehaviour {
             // matters.
             PLAYER_next_level = PLAYER_last_level + PLAYER_level * 25;
             PLAYER_level +=1;
-            PLAYER_skill_points += sf;
+            PLAYER_skill_points += skill_points_gained;
 
             PU_pop_up_box_title.Push("Level " + PLAYER_level + " Achieved!" );
-            PU_pop_up_box_desc.Push("<color='#FFFFFFff'><size='13'>Your countless efforts and successful endeavours have bestowed upon you a great and timeless wisdom.\n\nYou have gained </size></color><color='lime'><size='13'>" + sf + " Skill Points.</size></color>\nYou will need <color='cyan'><size='13'>" + (PLAYER_next_level - PLAYER_last_level) + " Experience Points</size></color><color='#FFFFFFff'><size='13'> to reach the next level. </size></color>");
+            PU_pop_up_box_desc.Push("<color='#FFFFFFff'><size='13'>Your countless efforts and successful endeavours have bestowed upon you a great and timeless wisdom.\n\nYou have gained </size></color><color='lime'><size='13'>" + skill_points_gained + " Skill Points.</size></color>\nYou will need <color='cyan'><size='13'>" + (PLAYER_next_level - PLAYER_last_level) + " Experience Points</size></color><color='#FFFFFFff'><size='13'> to reach the next level. </size></color>");
             PU_pop_up_box_sprite.Push (190);
             // Spawns special object type 14 at the ship position, so PLAYER_ship must exist when a
             // level-up happens.

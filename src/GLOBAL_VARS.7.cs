@@ -12,9 +12,9 @@ public partial class GLOBAL_VARS : MonoBehaviour
         // Needs at least six tilde-separated fields; fewer throws IndexOutOfRangeException when
         // t[1] to t[5] are read.
         string[] t = item_data.Split("~"[0]);
-        int num_id = global::UnityScript.Lang.UnityBuiltins.parseInt(t[0]);
-        int num_cargo1 = global::UnityScript.Lang.UnityBuiltins.parseInt(t[1]);
-        int num_cargo2 = global::UnityScript.Lang.UnityBuiltins.parseInt(t[2]);
+        int num_id = UnityBuiltins.parseInt(t[0]);
+        int num_cargo1 = UnityBuiltins.parseInt(t[1]);
+        int num_cargo2 = UnityBuiltins.parseInt(t[2]);
         string str_success = t[3];
         string str_old_type = t[4];
         string str_new_type = t[5];
@@ -35,7 +35,7 @@ public partial class GLOBAL_VARS : MonoBehaviour
         string str_charge = string.Empty;
         string str_ammo = string.Empty;
         string str_second_effect = string.Empty;
-        float pygasett = 0;
+        float new_value = 0;
         bool can_change = false;
         int recipe = 10;
         int recipe_id_size = 10;
@@ -72,8 +72,8 @@ public partial class GLOBAL_VARS : MonoBehaviour
                     str_second_effect = "2% Reduction in Cycle rate.";
                     // Lowering a time-like stat by its own 2%: a special of 50 becomes 50 - 1 =
                     // 49.
-                    pygasett = (UnityBuiltins.parseFloat(str_special)) - ((UnityBuiltins.parseFloat(str_special)) * 0.02f);
-                    str_special = (pygasett).ToString();
+                    new_value = (UnityBuiltins.parseFloat(str_special)) - ((UnityBuiltins.parseFloat(str_special)) * 0.02f);
+                    str_special = (new_value).ToString();
                     can_change = true;
                     // def_id is the recipe slot later passed to updateRecipes, which subtracts 18
                     // from it. The smallest id used here is 18, so slot indexes start at 0.
@@ -83,8 +83,8 @@ public partial class GLOBAL_VARS : MonoBehaviour
                 {
                     str_second_effect = "2% Increase in Mining yield.";
                     // Yield rises by 2%: a strength of 50 becomes 51.
-                    pygasett = (UnityBuiltins.parseFloat(str_strength)) + ((UnityBuiltins.parseFloat(str_strength)) * 0.02f);
-                    str_strength = (pygasett).ToString();
+                    new_value = (UnityBuiltins.parseFloat(str_strength)) + ((UnityBuiltins.parseFloat(str_strength)) * 0.02f);
+                    str_strength = (new_value).ToString();
                     can_change = true;
                     def_id = 38;
                 }
@@ -93,8 +93,8 @@ public partial class GLOBAL_VARS : MonoBehaviour
                     str_second_effect = "1% Reduction in Energy usage.";
                     // Energy drops by 1%: 40 becomes 39.6. The float result is written back as
                     // text and parsed again on the next upgrade, so repeated upgrades compound.
-                    pygasett = (UnityBuiltins.parseFloat(str_energy)) - ((UnityBuiltins.parseFloat(str_energy)) * 0.01f);
-                    str_energy = (pygasett).ToString();
+                    new_value = (UnityBuiltins.parseFloat(str_energy)) - ((UnityBuiltins.parseFloat(str_energy)) * 0.01f);
+                    str_energy = (new_value).ToString();
                     can_change = true;
                     def_id = 37;
                 }
@@ -104,24 +104,24 @@ public partial class GLOBAL_VARS : MonoBehaviour
                 if (str_fx == "192-199" || str_fx == "199-192")
                 {
                     str_second_effect = "2% Reduction in Fire rate.";
-                    pygasett = (UnityBuiltins.parseFloat(str_special)) - ((UnityBuiltins.parseFloat(str_special)) * 0.02f);
-                    str_special = (pygasett).ToString();
+                    new_value = (UnityBuiltins.parseFloat(str_special)) - ((UnityBuiltins.parseFloat(str_special)) * 0.02f);
+                    str_special = (new_value).ToString();
                     can_change = true;
                     def_id = 36;
                 }
                 if (str_fx == "203-198" || str_fx == "198-203")
                 {
                     str_second_effect = "2% Increase in Laser damage.";
-                    pygasett = (UnityBuiltins.parseFloat(str_strength)) + ((UnityBuiltins.parseFloat(str_strength)) * 0.02f);
-                    str_strength = (pygasett).ToString();
+                    new_value = (UnityBuiltins.parseFloat(str_strength)) + ((UnityBuiltins.parseFloat(str_strength)) * 0.02f);
+                    str_strength = (new_value).ToString();
                     can_change = true;
                     def_id = 35;
                 }
                 if (str_fx == "194-205" || str_fx == "205-194")
                 {
                     str_second_effect = "1% Reduction in Energy usage.";
-                    pygasett = (UnityBuiltins.parseFloat(str_energy)) - ((UnityBuiltins.parseFloat(str_energy)) * 0.01f);
-                    str_energy = (pygasett).ToString();
+                    new_value = (UnityBuiltins.parseFloat(str_energy)) - ((UnityBuiltins.parseFloat(str_energy)) * 0.01f);
+                    str_energy = (new_value).ToString();
                     can_change = true;
                     def_id = 34;
                 }
@@ -131,24 +131,24 @@ public partial class GLOBAL_VARS : MonoBehaviour
                 if (str_fx == "196-202" || str_fx == "202-196")
                 {
                     str_second_effect = "2% Reduction in Reload rate.";
-                    pygasett = (UnityBuiltins.parseFloat(str_special)) - ((UnityBuiltins.parseFloat(str_special)) * 0.02f);
-                    str_special = (pygasett).ToString();
+                    new_value = (UnityBuiltins.parseFloat(str_special)) - ((UnityBuiltins.parseFloat(str_special)) * 0.02f);
+                    str_special = (new_value).ToString();
                     can_change = true;
                     def_id = 31;
                 }
                 if (str_fx == "202-198" || str_fx == "198-202")
                 {
                     str_second_effect = "2% Increase to Projectile damage.";
-                    pygasett = (UnityBuiltins.parseFloat(str_strength)) + ((UnityBuiltins.parseFloat(str_strength)) * 0.02f);
-                    str_strength = (pygasett).ToString();
+                    new_value = (UnityBuiltins.parseFloat(str_strength)) + ((UnityBuiltins.parseFloat(str_strength)) * 0.02f);
+                    str_strength = (new_value).ToString();
                     can_change = true;
                     def_id = 32;
                 }
                 if (str_fx == "205-193" || str_fx == "193-205")
                 {
                     str_second_effect = "1% Reduction in energy usage.";
-                    pygasett = (UnityBuiltins.parseFloat(str_energy)) - ((UnityBuiltins.parseFloat(str_energy)) * 0.01f);
-                    str_energy = (pygasett).ToString();
+                    new_value = (UnityBuiltins.parseFloat(str_energy)) - ((UnityBuiltins.parseFloat(str_energy)) * 0.01f);
+                    str_energy = (new_value).ToString();
                     can_change = true;
                     def_id = 33;
                 }
@@ -159,24 +159,24 @@ public partial class GLOBAL_VARS : MonoBehaviour
                 {
                     str_second_effect = "3% Reduction in Reload rate.";
                     // This is the only 3% rate cut: a special of 10 becomes 9.7.
-                    pygasett = (UnityBuiltins.parseFloat(str_special)) - ((UnityBuiltins.parseFloat(str_special)) * 0.03f);
-                    str_special = (pygasett).ToString();
+                    new_value = (UnityBuiltins.parseFloat(str_special)) - ((UnityBuiltins.parseFloat(str_special)) * 0.03f);
+                    str_special = (new_value).ToString();
                     can_change = true;
                     def_id = 28;
                 }
                 if (str_fx == "203-202" || str_fx == "202-203")
                 {
                     str_second_effect = "2% increase to Missile damage.";
-                    pygasett = (UnityBuiltins.parseFloat(str_strength)) + ((UnityBuiltins.parseFloat(str_strength)) * 0.02f);
-                    str_strength = (pygasett).ToString();
+                    new_value = (UnityBuiltins.parseFloat(str_strength)) + ((UnityBuiltins.parseFloat(str_strength)) * 0.02f);
+                    str_strength = (new_value).ToString();
                     can_change = true;
                     def_id = 29;
                 }
                 if (str_fx == "205-196" || str_fx == "196-205")
                 {
                     str_second_effect = "2% Reduction in energy usage.";
-                    pygasett = (UnityBuiltins.parseFloat(str_energy)) - ((UnityBuiltins.parseFloat(str_energy)) * 0.02f);
-                    str_energy = (pygasett).ToString();
+                    new_value = (UnityBuiltins.parseFloat(str_energy)) - ((UnityBuiltins.parseFloat(str_energy)) * 0.02f);
+                    str_energy = (new_value).ToString();
                     can_change = true;
                     def_id = 30;
                 }
@@ -186,16 +186,16 @@ public partial class GLOBAL_VARS : MonoBehaviour
                 if (str_fx == "195-200" || str_fx == "200-195")
                 {
                     str_second_effect = "1% Increase to Engine Speed.";
-                    pygasett = (UnityBuiltins.parseFloat(str_strength)) + ((UnityBuiltins.parseFloat(str_strength)) * 0.01f);
-                    str_strength = (pygasett).ToString();
+                    new_value = (UnityBuiltins.parseFloat(str_strength)) + ((UnityBuiltins.parseFloat(str_strength)) * 0.01f);
+                    str_strength = (new_value).ToString();
                     can_change = true;
                     def_id = 21;
                 }
                 if (str_fx == "203-195" || str_fx == "195-203")
                 {
                     str_second_effect = "1% Reduction to Fuel Burn rate.";
-                    pygasett = (UnityBuiltins.parseFloat(str_special)) - ((UnityBuiltins.parseFloat(str_special)) * 0.01f);
-                    str_special = (pygasett).ToString();
+                    new_value = (UnityBuiltins.parseFloat(str_special)) - ((UnityBuiltins.parseFloat(str_special)) * 0.01f);
+                    str_special = (new_value).ToString();
                     can_change = true;
                     def_id = 22;
                 }
@@ -205,8 +205,8 @@ public partial class GLOBAL_VARS : MonoBehaviour
                 if (str_fx == "197-204" || str_fx == "204-197")
                 {
                     str_second_effect = "2% Increase to Cargo max capacity.";
-                    pygasett = (UnityBuiltins.parseFloat(str_strength)) + ((UnityBuiltins.parseFloat(str_strength)) * 0.02f);
-                    str_strength = (pygasett).ToString();
+                    new_value = (UnityBuiltins.parseFloat(str_strength)) + ((UnityBuiltins.parseFloat(str_strength)) * 0.02f);
+                    str_strength = (new_value).ToString();
                     can_change = true;
                     def_id = 20;
                 }
@@ -215,8 +215,8 @@ public partial class GLOBAL_VARS : MonoBehaviour
                     str_second_effect = "1% Increase to speed braking.";
                     // The text says "increase" but the code subtracts 1% from special, like the
                     // other rate and lag stats.
-                    pygasett = (UnityBuiltins.parseFloat(str_special)) - ((UnityBuiltins.parseFloat(str_special)) * 0.01f);
-                    str_special = (pygasett).ToString();
+                    new_value = (UnityBuiltins.parseFloat(str_special)) - ((UnityBuiltins.parseFloat(str_special)) * 0.01f);
+                    str_special = (new_value).ToString();
                     can_change = true;
                     def_id = 19;
                 }
@@ -226,16 +226,16 @@ public partial class GLOBAL_VARS : MonoBehaviour
                 if (str_fx == "199-197" || str_fx == "197-199")
                 {
                     str_second_effect = "2% Increase to Fuel Tank capacity.";
-                    pygasett = (UnityBuiltins.parseFloat(str_strength)) + ((UnityBuiltins.parseFloat(str_strength)) * 0.02f);
-                    str_strength = (pygasett).ToString();
+                    new_value = (UnityBuiltins.parseFloat(str_strength)) + ((UnityBuiltins.parseFloat(str_strength)) * 0.02f);
+                    str_strength = (new_value).ToString();
                     can_change = true;
                     def_id = 23;
                 }
                 if (str_fx == "200-205" || str_fx == "205-200")
                 {
                     str_second_effect = "1% Decrease in Turn Lag.";
-                    pygasett = (UnityBuiltins.parseFloat(str_special)) - ((UnityBuiltins.parseFloat(str_special)) * 0.01f);
-                    str_special = (pygasett).ToString();
+                    new_value = (UnityBuiltins.parseFloat(str_special)) - ((UnityBuiltins.parseFloat(str_special)) * 0.01f);
+                    str_special = (new_value).ToString();
                     can_change = true;
                     def_id = 24;
                 }
@@ -245,8 +245,8 @@ public partial class GLOBAL_VARS : MonoBehaviour
                 if (str_fx == "197-195" || str_fx == "195-197")
                 {
                     str_second_effect = "2% Increase to Max Hull Armor.";
-                    pygasett = (UnityBuiltins.parseFloat(str_strength)) + ((UnityBuiltins.parseFloat(str_strength)) * 0.02f);
-                    str_strength = (pygasett).ToString();
+                    new_value = (UnityBuiltins.parseFloat(str_strength)) + ((UnityBuiltins.parseFloat(str_strength)) * 0.02f);
+                    str_strength = (new_value).ToString();
                     can_change = true;
                     def_id = 18;
                 }
@@ -256,8 +256,8 @@ public partial class GLOBAL_VARS : MonoBehaviour
                 if (str_fx == "205-201" || str_fx == "201-205")
                 {
                     str_second_effect = "1% Increase to Targeting Range.";
-                    pygasett = (UnityBuiltins.parseFloat(str_strength)) + ((UnityBuiltins.parseFloat(str_strength)) * 0.01f);
-                    str_strength = (pygasett).ToString();
+                    new_value = (UnityBuiltins.parseFloat(str_strength)) + ((UnityBuiltins.parseFloat(str_strength)) * 0.01f);
+                    str_strength = (new_value).ToString();
                     can_change = true;
                     def_id = 40;
                 }
@@ -267,8 +267,8 @@ public partial class GLOBAL_VARS : MonoBehaviour
                 if (str_fx == "205-197" || str_fx == "197-205")
                 {
                     str_second_effect = "2% Increase to Max Shields.";
-                    pygasett = (UnityBuiltins.parseFloat(str_strength)) + ((UnityBuiltins.parseFloat(str_strength)) * 0.02f);
-                    str_strength = (pygasett).ToString();
+                    new_value = (UnityBuiltins.parseFloat(str_strength)) + ((UnityBuiltins.parseFloat(str_strength)) * 0.02f);
+                    str_strength = (new_value).ToString();
                     can_change = true;
                     def_id = 27;
                 }
@@ -278,8 +278,8 @@ public partial class GLOBAL_VARS : MonoBehaviour
                 if (str_fx == "199-205" || str_fx == "205-199")
                 {
                     str_second_effect = "2% Increase to Max Energy capacity.";
-                    pygasett = (UnityBuiltins.parseFloat(str_strength)) + ((UnityBuiltins.parseFloat(str_strength)) * 0.02f);
-                    str_strength = (pygasett).ToString();
+                    new_value = (UnityBuiltins.parseFloat(str_strength)) + ((UnityBuiltins.parseFloat(str_strength)) * 0.02f);
+                    str_strength = (new_value).ToString();
                     can_change = true;
                     def_id = 25;
                 }
@@ -287,8 +287,8 @@ public partial class GLOBAL_VARS : MonoBehaviour
                 {
                     str_second_effect = "1% increase in Recharge Rate.";
                     // Unlike the other special edits, recharge rate is raised: 20 becomes 20.2.
-                    pygasett = (UnityBuiltins.parseFloat(str_special)) + ((UnityBuiltins.parseFloat(str_special)) * 0.01f);
-                    str_special = (pygasett).ToString();
+                    new_value = (UnityBuiltins.parseFloat(str_special)) + ((UnityBuiltins.parseFloat(str_special)) * 0.01f);
+                    str_special = (new_value).ToString();
                     can_change = true;
                     def_id = 26;
                 }
@@ -300,8 +300,8 @@ public partial class GLOBAL_VARS : MonoBehaviour
                 if (str_fx == "200-82" || str_fx == "82-200")
                 {
                     str_second_effect = "1% Increase to Maximum Boost.";
-                    pygasett = (UnityBuiltins.parseFloat(str_strength)) + ((UnityBuiltins.parseFloat(str_strength)) * 0.01f);
-                    str_strength = (pygasett).ToString();
+                    new_value = (UnityBuiltins.parseFloat(str_strength)) + ((UnityBuiltins.parseFloat(str_strength)) * 0.01f);
+                    str_strength = (new_value).ToString();
                     can_change = true;
                     def_id = 42;
                 }
@@ -311,8 +311,8 @@ public partial class GLOBAL_VARS : MonoBehaviour
                 if (str_fx == "58-82" || str_fx == "82-58")
                 {
                     str_second_effect = "1% Increase to Maximum Boost.";
-                    pygasett = (UnityBuiltins.parseFloat(str_strength)) + ((UnityBuiltins.parseFloat(str_strength)) * 0.01f);
-                    str_strength = (pygasett).ToString();
+                    new_value = (UnityBuiltins.parseFloat(str_strength)) + ((UnityBuiltins.parseFloat(str_strength)) * 0.01f);
+                    str_strength = (new_value).ToString();
                     can_change = true;
                     def_id = 41;
                 }
@@ -483,20 +483,20 @@ public partial class GLOBAL_VARS : MonoBehaviour
         int offset_id = id - 18;
         // The list must hold at least id - 17 entries. A shorter one throws
         // IndexOutOfRangeException, and id below 18 gives a negative index.
-        string[] tableau = PLAYER_recipes.Split("-"[0]);
-        string res = string.Empty;
-        tableau[offset_id] = "1";
+        string[] flags = PLAYER_recipes.Split("-"[0]);
+        string rebuilt = string.Empty;
+        flags[offset_id] = "1";
         // Rebuilding with "-" keeps the format the Split above expects. Entries other than the
         // target slot are copied unchanged.
-        for (int i = 0; i < global::UnityScript.Lang.Extensions.get_length(tableau); i++)
+        for (int i = 0; i < flags.Length; i++)
         {
             if (i > 0)
             {
-                res += "-";
+                rebuilt += "-";
             }
-            res += tableau[i].ToString();
+            rebuilt += flags[i].ToString();
         }
-        PLAYER_recipes = res;
+        PLAYER_recipes = rebuilt;
     }
     /// <summary>
     /// Builds a comma-separated list of every sector stepped through, excluding the current one and

@@ -180,5 +180,3 @@ namespace UnityScript.Lang
             arg == null ? !pt.IsValueType : pt.IsInstanceOfType(arg) || !exact && (pt == typeof(object) || arg is IConvertible && (pt.IsPrimitive || pt == typeof(string)));
     }
 }
-
-namespace Boo.Lang.Runtime.DynamicDispatching { internal static class Dispatcher { } }
