@@ -17,7 +17,7 @@ public partial class GLOBAL_GUI : MonoBehaviour
         Color guiColor = GUI.color;
         guiColor.a = GUI_alpha;
         GUI.color = guiColor;
-        if (GUI.Button(new Rect((float)855, (float)10, (float)32, (float)32), (Texture)close_btn))
+        if (GUI.Button(new Rect(855, 10, 32, 32), close_btn))
         {
             if (GLOBAL_MUSIC.sound_fx_state)
             {
@@ -33,33 +33,33 @@ public partial class GLOBAL_GUI : MonoBehaviour
         textStyle2.fontSize = 10;
         textStyle3.alignment = TextAnchor.MiddleCenter;
         int row = -1;
-        GUI.DrawTexture(new Rect((float)10, (float)40, (float)299, (float)464), (Texture)mo_module_box);
-        GUI.DrawTexture(new Rect((float)23, (float)54, (float)100, (float)100), (Texture)sprites[RuntimeServices.UnboxInt32((object)GLOBAL_VARS.DB_STATION_sprite[GLOBAL_VARS.SHIP_docked_with_id])]);
-        GUI.Label(new Rect((float)140, (float)50, (float)170, (float)40), (string)RuntimeServices.op_Addition(RuntimeServices.op_Addition("<color='#00FFFFff'><size='14'>", GLOBAL_VARS.SHIP_docked_with_name), "</size></color>"), textStyle);
-        GUI.Label(new Rect((float)140, (float)80, (float)170, (float)40), (string)RuntimeServices.op_Addition(RuntimeServices.op_Addition("<size='12'><color='#999999ff'>Price Multiplier: </color>", (object)roundDecimal(RuntimeServices.UnboxSingle((object)GLOBAL_VARS.DB_STATION_price_modifier[GLOBAL_VARS.SHIP_docked_with_id]))), "</size>"), textStyle);
-        GUI.Label(new Rect((float)140, (float)100, (float)170, (float)40), (string)RuntimeServices.op_Addition(RuntimeServices.op_Addition("<size='12'><color='#999999ff'>Total Payout: </color>", this.total_pay.ToString("C0")), "</size>"), textStyle);
-        GUI.Label(new Rect((float)40, (float)160, (float)250, (float)200), "<size='12'><color='#999999ff'> </color> \nThe Refinery is a place where an item can be broken down into dust, and sold by weight. Items and modules can be refined, however it is always best to find a buyer instead.</size>", textStyle);
+        GUI.DrawTexture(new Rect(10, 40, 299, 464), mo_module_box);
+        GUI.DrawTexture(new Rect(23, 54, 100, 100), sprites[RuntimeServices.UnboxInt32(GLOBAL_VARS.DB_STATION_sprite[GLOBAL_VARS.SHIP_docked_with_id])]);
+        GUI.Label(new Rect(140, 50, 170, 40), RuntimeServices.op_Addition(RuntimeServices.op_Addition("<color='#00FFFFff'><size='14'>", GLOBAL_VARS.SHIP_docked_with_name), "</size></color>"), textStyle);
+        GUI.Label(new Rect(140, 80, 170, 40), RuntimeServices.op_Addition(RuntimeServices.op_Addition("<size='12'><color='#999999ff'>Price Multiplier: </color>", roundDecimal(RuntimeServices.UnboxSingle(GLOBAL_VARS.DB_STATION_price_modifier[GLOBAL_VARS.SHIP_docked_with_id]))), "</size>"), textStyle);
+        GUI.Label(new Rect(140, 100, 170, 40), RuntimeServices.op_Addition(RuntimeServices.op_Addition("<size='12'><color='#999999ff'>Total Payout: </color>", total_pay.ToString("C0")), "</size>"), textStyle);
+        GUI.Label(new Rect(40, 160, 250, 200), "<size='12'><color='#999999ff'> </color> \nThe Refinery is a place where an item can be broken down into dust, and sold by weight. Items and modules can be refined, however it is always best to find a buyer instead.</size>", textStyle);
         string tabColor = "white";
         tabColor = ((this.refinery_show == "Asteroid") ? "cyan" : "white");
-        if (GUI.Button(new Rect((float)310, (float)50, (float)142, (float)40), (string)RuntimeServices.op_Addition(RuntimeServices.op_Addition("<color=", tabColor), ">Asteroids</color>")))
+        if (GUI.Button(new Rect(310, 50, 142, 40), RuntimeServices.op_Addition(RuntimeServices.op_Addition("<color=", tabColor), ">Asteroids</color>")))
         {
             this.refinery_show = "Asteroid";
             this.refinery_show2 = String.Empty;
         }
         tabColor = ((this.refinery_show == "Module") ? "cyan" : "white");
-        if (GUI.Button(new Rect((float)452, (float)50, (float)142, (float)40), (string)RuntimeServices.op_Addition(RuntimeServices.op_Addition("<color=", tabColor), ">Modules</color>")))
+        if (GUI.Button(new Rect(452, 50, 142, 40), RuntimeServices.op_Addition(RuntimeServices.op_Addition("<color=", tabColor), ">Modules</color>")))
         {
             this.refinery_show = "Module";
             this.refinery_show2 = String.Empty;
         }
         tabColor = ((this.refinery_show == "Cargo") ? "cyan" : "white");
-        if (GUI.Button(new Rect((float)594, (float)50, (float)142, (float)40), (string)RuntimeServices.op_Addition(RuntimeServices.op_Addition("<color=", tabColor), ">Cargo</color>")))
+        if (GUI.Button(new Rect(594, 50, 142, 40), RuntimeServices.op_Addition(RuntimeServices.op_Addition("<color=", tabColor), ">Cargo</color>")))
         {
             this.refinery_show = "Cargo";
             this.refinery_show2 = String.Empty;
         }
         tabColor = ((this.refinery_show == "Utility") ? "cyan" : "white");
-        if (GUI.Button(new Rect((float)736, (float)50, (float)142, (float)40), (string)RuntimeServices.op_Addition(RuntimeServices.op_Addition("<color=", tabColor), ">Utility</color>")))
+        if (GUI.Button(new Rect(736, 50, 142, 40), RuntimeServices.op_Addition(RuntimeServices.op_Addition("<color=", tabColor), ">Utility</color>")))
         {
             this.refinery_show = "Utility";
             this.refinery_show2 = String.Empty;
@@ -69,7 +69,7 @@ public partial class GLOBAL_GUI : MonoBehaviour
         {
             for (int i = 0; i < GLOBAL_VARS.CARGO_name.length; i++)
             {
-                if (RuntimeServices.EqualityOperator((object)GLOBAL_VARS.CARGO_class[i], (object)"Asteroid"))
+                if (RuntimeServices.EqualityOperator(GLOBAL_VARS.CARGO_class[i], "Asteroid"))
                 {
                     itemCount++;
                 }
@@ -79,7 +79,7 @@ public partial class GLOBAL_GUI : MonoBehaviour
         {
             for (int i = 0; i < GLOBAL_VARS.MODULE_name.length; i++)
             {
-                if (RuntimeServices.EqualityOperator((object)GLOBAL_VARS.MODULE_installed[i], (object)false))
+                if (RuntimeServices.EqualityOperator(GLOBAL_VARS.MODULE_installed[i], false))
                 {
                     itemCount++;
                 }
@@ -89,7 +89,7 @@ public partial class GLOBAL_GUI : MonoBehaviour
         {
             for (int j = 0; j < GLOBAL_VARS.CARGO_name.length; j++)
             {
-                if (RuntimeServices.EqualityOperator((object)GLOBAL_VARS.CARGO_type[j], (object)"Utility") || RuntimeServices.EqualityOperator((object)GLOBAL_VARS.CARGO_type[j], (object)"Ammo"))
+                if (RuntimeServices.EqualityOperator(GLOBAL_VARS.CARGO_type[j], "Utility") || RuntimeServices.EqualityOperator(GLOBAL_VARS.CARGO_type[j], "Ammo"))
                 {
                     itemCount++;
                 }
@@ -99,16 +99,16 @@ public partial class GLOBAL_GUI : MonoBehaviour
         {
             for (int k = 0; k < GLOBAL_VARS.CARGO_name.length; k++)
             {
-                if (RuntimeServices.EqualityOperator((object)GLOBAL_VARS.CARGO_type[k], (object)"Trade Good"))
+                if (RuntimeServices.EqualityOperator(GLOBAL_VARS.CARGO_type[k], "Trade Good"))
                 {
                     itemCount++;
                 }
             }
         }
-        scrollpositionC = GUI.BeginScrollView(new Rect((float)320, (float)100, (float)550, (float)385), scrollpositionC, new Rect((float)0, (float)0, (float)400, (float)(itemCount * 55)));
+        scrollpositionC = GUI.BeginScrollView(new Rect(320, 100, 550, 385), scrollpositionC, new Rect(0, 0, 400, itemCount * 55));
         if (itemCount <= 0)
         {
-            GUI.Label(new Rect((float)0, (float)0, (float)550, (float)385), "<color='#FFFFFFff'><size='14'>No Items Available</size></color>", textStyle3);
+            GUI.Label(new Rect(0, 0, 550, 385), "<color='#FFFFFFff'><size='14'>No Items Available</size></color>", textStyle3);
         }
         int removeIndex = 0;
         bool removeItem = false;
@@ -118,18 +118,18 @@ public partial class GLOBAL_GUI : MonoBehaviour
             // Rows match on CARGO_class equal to the tab name, while the item count above matches
             // Trade Good and Utility tabs on CARGO_type. If class and type disagree, the scroll
             // height and the drawn rows differ. Ammo is added to the Utility tab by type.
-            if (RuntimeServices.EqualityOperator((object)GLOBAL_VARS.CARGO_class[l], (object)this.refinery_show) || (this.refinery_show == "Utility" && RuntimeServices.EqualityOperator((object)GLOBAL_VARS.CARGO_type[l], (object)"Ammo")))
+            if (RuntimeServices.EqualityOperator(GLOBAL_VARS.CARGO_class[l], refinery_show) || (refinery_show == "Utility" && RuntimeServices.EqualityOperator(GLOBAL_VARS.CARGO_type[l], "Ammo")))
             {
                 // Base price is the stored cargo price times the docked station's multiplier, e.g.
                 // 100 × 1.2 = 120.
-                float price = RuntimeServices.UnboxSingle(RuntimeServices.InvokeBinaryOperator("op_Multiply", (object)GLOBAL_VARS.CARGO_price[l], (object)GLOBAL_VARS.DB_STATION_price_modifier[GLOBAL_VARS.SHIP_docked_with_id]));
-                if (RuntimeServices.EqualityOperator((object)GLOBAL_VARS.CARGO_class[l], (object)"Asteroid"))
+                float price = RuntimeServices.UnboxSingle(RuntimeServices.InvokeBinaryOperator("op_Multiply", GLOBAL_VARS.CARGO_price[l], GLOBAL_VARS.DB_STATION_price_modifier[GLOBAL_VARS.SHIP_docked_with_id]));
+                if (RuntimeServices.EqualityOperator(GLOBAL_VARS.CARGO_class[l], "Asteroid"))
                 {
                     // Asteroids get the ship's asteroid value buff as a percentage: with a buff of
                     // 15, 120 becomes 120 + 18 = 138.
                     price += price * (GLOBAL_VARS.SHIP_buff_asteroid_value * 0.01f);
                 }
-                if (!RuntimeServices.EqualityOperator((object)GLOBAL_VARS.CARGO_class[l], (object)"Asteroid"))
+                if (!RuntimeServices.EqualityOperator(GLOBAL_VARS.CARGO_class[l], "Asteroid"))
                 {
                     // Everything else sells at half, e.g. 120 becomes 60. The asteroid buff and
                     // this halving never both apply.
@@ -138,36 +138,36 @@ public partial class GLOBAL_GUI : MonoBehaviour
                 price = GLOBAL_GUI.roundDecimal(price);
                 // Total is the rounded unit price times the stack quantity, so a whole stack is
                 // sold at once.
-                float total = RuntimeServices.UnboxSingle(RuntimeServices.InvokeBinaryOperator("op_Multiply", (object)price, (object)GLOBAL_VARS.CARGO_qty[l]));
+                float total = RuntimeServices.UnboxSingle(RuntimeServices.InvokeBinaryOperator("op_Multiply", price, GLOBAL_VARS.CARGO_qty[l]));
                 row++;
                 // Rows are only drawn when within about 400 pixels of the scroll offset. Row 3
                 // starts at y 165, so with scroll y 0 it is drawn (0 + 400 > 165), while a row at
                 // y 550 is skipped. row still advances for skipped items so positions stay fixed.
-                if (scrollpositionC.y + (float)400 > (float)(row * 55) && scrollpositionC.y < (float)(row * 55 + 400))
+                if (scrollpositionC.y + 400 > row * 55 && scrollpositionC.y < row * 55 + 400)
                 {
-                    GUI.DrawTexture(new Rect((float)10, (float)(row * 55), (float)520, (float)55), (Texture)market_item_box);
-                    GUI.DrawTexture(new Rect((float)10, (float)(row * 55), (float)50, (float)50), (Texture)sprites[RuntimeServices.UnboxInt32((object)GLOBAL_VARS.CARGO_sprite[l])]);
-                    UnityRuntimeServices.Invoke((object)typeof(GUI), "Label", new object[3]
+                    GUI.DrawTexture(new Rect(10, row * 55, 520, 55), market_item_box);
+                    GUI.DrawTexture(new Rect(10, row * 55, 50, 50), sprites[RuntimeServices.UnboxInt32(GLOBAL_VARS.CARGO_sprite[l])]);
+                    UnityRuntimeServices.Invoke(typeof(GUI), "Label", new object[3]
                     {
-                        (object)new Rect((float)70, (float)(row * 55 - 2), (float)544, (float)25),
-                        RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", (object)"<color='#00FFFFff'>", (object)GLOBAL_VARS.CARGO_name[l]), (object)"</color>"),
+                        new Rect(70, row * 55 - 2, 544, 25),
+                        RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", "<color='#00FFFFff'>", GLOBAL_VARS.CARGO_name[l]), "</color>"),
                         textStyle
-                    }, (Type)typeof(MonoBehaviour));
-                    UnityRuntimeServices.Invoke((object)typeof(GUI), "Label", new object[3]
+                    }, typeof(MonoBehaviour));
+                    UnityRuntimeServices.Invoke(typeof(GUI), "Label", new object[3]
                     {
-                        (object)new Rect((float)70, (float)(row * 55 + 13), (float)414, (float)25),
-                        RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", (object)"<color='#FFFFFFff'>Type: ", (object)GLOBAL_VARS.CARGO_type[l]), (object)"</color>"),
+                        new Rect(70, row * 55 + 13, 414, 25),
+                        RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", "<color='#FFFFFFff'>Type: ", GLOBAL_VARS.CARGO_type[l]), "</color>"),
                         textStyle2
-                    }, (Type)typeof(MonoBehaviour));
-                    UnityRuntimeServices.Invoke((object)typeof(GUI), "Label", new object[2]
+                    }, typeof(MonoBehaviour));
+                    UnityRuntimeServices.Invoke(typeof(GUI), "Label", new object[2]
                     {
-                        (object)new Rect((float)70, (float)(row * 55 + 26), (float)544, (float)25),
-                        RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", (object)"<size='13'><color='white'>", (object)GLOBAL_VARS.CARGO_qty[l]), (object)"</color><color='#66FF99ff'>  "), UnityRuntimeServices.Invoke((object)GLOBAL_VARS.CARGO_price[l], "ToString", new object[1]
+                        new Rect(70, row * 55 + 26, 544, 25),
+                        RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", "<size='13'><color='white'>", GLOBAL_VARS.CARGO_qty[l]), "</color><color='#66FF99ff'>  "), UnityRuntimeServices.Invoke(GLOBAL_VARS.CARGO_price[l], "ToString", new object[1]
                                         {
-                                            (object)"C0"
-                                        }, (Type)typeof(MonoBehaviour))), (object)" / "), (object)total.ToString("C0")), (object)"</color></size>")
-                    }, (Type)typeof(MonoBehaviour));
-                    if (GUI.Button(new Rect((float)424, (float)(row * 55), (float)100, (float)40), String.Empty))
+                                            "C0"
+                                        }, typeof(MonoBehaviour))), " / "), total.ToString("C0")), "</color></size>")
+                    }, typeof(MonoBehaviour));
+                    if (GUI.Button(new Rect(424, row * 55, 100, 40), String.Empty))
                     {
                         if (GLOBAL_MUSIC.sound_fx_state)
                         {
@@ -183,10 +183,10 @@ public partial class GLOBAL_GUI : MonoBehaviour
                         removeIndex = l;
                         removeItem = true;
                     }
-                    GUI.Label(new Rect((float)424, (float)(row * 55), (float)100, (float)40), "<size='13'><color='#66FF99ff'>SELL</color></size>", textStyle3);
-                    if (RuntimeServices.EqualityOperator((object)GLOBAL_VARS.CARGO_class[l], (object)"Asteroid"))
+                    GUI.Label(new Rect(424, row * 55, 100, 40), "<size='13'><color='#66FF99ff'>SELL</color></size>", textStyle3);
+                    if (RuntimeServices.EqualityOperator(GLOBAL_VARS.CARGO_class[l], "Asteroid"))
                     {
-                        if (GUI.Button(new Rect((float)320, (float)(row * 55), (float)100, (float)40), String.Empty))
+                        if (GUI.Button(new Rect(320, row * 55, 100, 40), String.Empty))
                         {
                             if (GLOBAL_MUSIC.sound_fx_state)
                             {
@@ -195,14 +195,14 @@ public partial class GLOBAL_GUI : MonoBehaviour
                             // Refining converts the whole stack. The asteroid's DB index is found
                             // by name; if no name matches, asteroidIndex stays 0 and the first
                             // asteroid's products are used.
-                            int refineQty = RuntimeServices.UnboxInt32(UnityRuntimeServices.Invoke((object)typeof(UnityBuiltins), "parseInt", new object[1]
+                            int refineQty = RuntimeServices.UnboxInt32(UnityRuntimeServices.Invoke(typeof(UnityBuiltins), "parseInt", new object[1]
                             {
                                 GLOBAL_VARS.CARGO_qty[l]
-                            }, (Type)typeof(MonoBehaviour)));
+                            }, typeof(MonoBehaviour)));
                             int asteroidIndex = 0;
                             for (int m = 0; m < GLOBAL_VARS.DB_ASTEROID_name.length; m++)
                             {
-                                if (RuntimeServices.EqualityOperator((object)GLOBAL_VARS.DB_ASTEROID_name[m], (object)GLOBAL_VARS.CARGO_name[l]))
+                                if (RuntimeServices.EqualityOperator(GLOBAL_VARS.DB_ASTEROID_name[m], GLOBAL_VARS.CARGO_name[l]))
                                 {
                                     asteroidIndex = m;
                                 }
@@ -216,38 +216,38 @@ public partial class GLOBAL_GUI : MonoBehaviour
                             removeItem = true;
                             // The refined stack frees its cargo space before the two products are
                             // added through getCargoItem.
-                            GLOBAL_VARS.SHIP_cargo_space_free += UnityBuiltins.parseInt(refineQty);
+                            GLOBAL_VARS.SHIP_cargo_space_free += refineQty;
                             string cargoClass = "Cargo";
                             string cargoType = "Trade Good";
-                            object obj = GLOBAL_VARS.DB_MODULE_name[dustIndex];
-                            string dustName = (string)(!(obj is string) ? RuntimeServices.Coerce(obj, typeof(string)) : obj);
-                            float dustPrice = RuntimeServices.UnboxSingle((object)GLOBAL_VARS.DB_MODULE_price[dustIndex]);
+                            object dustNameValue = GLOBAL_VARS.DB_MODULE_name[dustIndex];
+                            string dustName = (string)(!(dustNameValue is string) ? RuntimeServices.Coerce(dustNameValue, typeof(string)) : dustNameValue);
+                            float dustPrice = RuntimeServices.UnboxSingle(GLOBAL_VARS.DB_MODULE_price[dustIndex]);
                             // Yield per product is a random value between qty/5 and qty/4 (integer
                             // division) plus one. For 40 ore: Range(8, 10) gives 8 or 9, so 9 or
                             // 10 units. For qty under 4 both bounds are 0, so exactly 1 unit; a
                             // product is always produced.
-                            float dustQty = (float)(UnityEngine.Random.Range(refineQty / 5, refineQty / 4) + 1);
-                            object obj2 = GLOBAL_VARS.DB_MODULE_desc[dustIndex];
-                            GLOBAL_VARS.getCargoItem(cargoClass, cargoType, dustName, dustPrice, dustQty, (string)(!(obj2 is string) ? RuntimeServices.Coerce(obj2, typeof(string)) : obj2), RuntimeServices.UnboxInt32((object)GLOBAL_VARS.DB_MODULE_sprite[dustIndex]));
+                            float dustQty = UnityEngine.Random.Range(refineQty / 5, refineQty / 4) + 1;
+                            object dustDescValue = GLOBAL_VARS.DB_MODULE_desc[dustIndex];
+                            GLOBAL_VARS.getCargoItem(cargoClass, cargoType, dustName, dustPrice, dustQty, (string)(!(dustDescValue is string) ? RuntimeServices.Coerce(dustDescValue, typeof(string)) : dustDescValue), RuntimeServices.UnboxInt32(GLOBAL_VARS.DB_MODULE_sprite[dustIndex]));
                             string cargoClass2 = "Cargo";
                             string cargoType2 = "Trade Good";
-                            object obj3 = GLOBAL_VARS.DB_MODULE_name[dustIndex2];
-                            string dustName2 = (string)(!(obj3 is string) ? RuntimeServices.Coerce(obj3, typeof(string)) : obj3);
-                            float dustPrice2 = RuntimeServices.UnboxSingle((object)GLOBAL_VARS.DB_MODULE_price[dustIndex2]);
-                            float dustQty2 = (float)(UnityEngine.Random.Range(refineQty / 5, refineQty / 4) + 1);
-                            object obj4 = GLOBAL_VARS.DB_MODULE_desc[dustIndex2];
-                            GLOBAL_VARS.getCargoItem(cargoClass2, cargoType2, dustName2, dustPrice2, dustQty2, (string)(!(obj4 is string) ? RuntimeServices.Coerce(obj4, typeof(string)) : obj4), RuntimeServices.UnboxInt32((object)GLOBAL_VARS.DB_MODULE_sprite[dustIndex2]));
+                            object dustName2Value = GLOBAL_VARS.DB_MODULE_name[dustIndex2];
+                            string dustName2 = (string)(!(dustName2Value is string) ? RuntimeServices.Coerce(dustName2Value, typeof(string)) : dustName2Value);
+                            float dustPrice2 = RuntimeServices.UnboxSingle(GLOBAL_VARS.DB_MODULE_price[dustIndex2]);
+                            float dustQty2 = UnityEngine.Random.Range(refineQty / 5, refineQty / 4) + 1;
+                            object dustDesc2Value = GLOBAL_VARS.DB_MODULE_desc[dustIndex2];
+                            GLOBAL_VARS.getCargoItem(cargoClass2, cargoType2, dustName2, dustPrice2, dustQty2, (string)(!(dustDesc2Value is string) ? RuntimeServices.Coerce(dustDesc2Value, typeof(string)) : dustDesc2Value), RuntimeServices.UnboxInt32(GLOBAL_VARS.DB_MODULE_sprite[dustIndex2]));
                         }
                         // The label is drawn after the empty button so the text sits on top of the
                         // clickable area.
-                        GUI.Label(new Rect((float)320, (float)(row * 55), (float)100, (float)40), "<size='13'><color='#66FF99ff'>REFINE</color></size>", textStyle3);
+                        GUI.Label(new Rect(320, row * 55, 100, 40), "<size='13'><color='#66FF99ff'>REFINE</color></size>", textStyle3);
                     }
                     tooltipText = String.Empty;
-                    if (!RuntimeServices.EqualityOperator((object)GLOBAL_VARS.CARGO_class[l], (object)"Asteroid"))
+                    if (!RuntimeServices.EqualityOperator(GLOBAL_VARS.CARGO_class[l], "Asteroid"))
                     {
                         for (int n = 0; n < GLOBAL_VARS.DB_MODULE_name.length; n++)
                         {
-                            if (RuntimeServices.EqualityOperator((object)GLOBAL_VARS.DB_MODULE_name[n], (object)GLOBAL_VARS.CARGO_name[l]))
+                            if (RuntimeServices.EqualityOperator(GLOBAL_VARS.DB_MODULE_name[n], GLOBAL_VARS.CARGO_name[l]))
                             {
                                 // The tooltip carries the DB module index as text; asteroids get
                                 // an index with an ".asteroid" suffix so databaseToolTip can tell
@@ -258,23 +258,23 @@ public partial class GLOBAL_GUI : MonoBehaviour
                         }
                         // An invisible full-row button exists only to attach the tooltip; alpha is
                         // restored to 1 right after so later drawing is not hidden.
-                        GUI.color = new Color((float)1, (float)1, (float)1, (float)0);
-                        GUI.Button(new Rect((float)10, (float)(row * 55), (float)520, (float)55), new GUIContent(String.Empty, tooltipText));
-                        GUI.color = new Color((float)1, (float)1, (float)1, (float)1);
+                        GUI.color = new Color(1, 1, 1, 0);
+                        GUI.Button(new Rect(10, row * 55, 520, 55), new GUIContent(String.Empty, tooltipText));
+                        GUI.color = new Color(1, 1, 1, 1);
                     }
                     else
                     {
                         for (int a = 0; a < GLOBAL_VARS.DB_ASTEROID_name.length; a++)
                         {
-                            if (RuntimeServices.EqualityOperator((object)GLOBAL_VARS.DB_ASTEROID_name[a], (object)GLOBAL_VARS.CARGO_name[l]))
+                            if (RuntimeServices.EqualityOperator(GLOBAL_VARS.DB_ASTEROID_name[a], GLOBAL_VARS.CARGO_name[l]))
                             {
-                                tooltipText = (string)RuntimeServices.op_Addition(a.ToString(), ".asteroid");
+                                tooltipText = RuntimeServices.op_Addition(a.ToString(), ".asteroid");
                                 break;
                             }
                         }
-                        GUI.color = new Color((float)1, (float)1, (float)1, (float)0);
-                        GUI.Button(new Rect((float)10, (float)(row * 55), (float)520, (float)55), new GUIContent(String.Empty, tooltipText));
-                        GUI.color = new Color((float)1, (float)1, (float)1, (float)1);
+                        GUI.color = new Color(1, 1, 1, 0);
+                        GUI.Button(new Rect(10, row * 55, 520, 55), new GUIContent(String.Empty, tooltipText));
+                        GUI.color = new Color(1, 1, 1, 1);
                     }
                 }
             }
@@ -298,68 +298,68 @@ public partial class GLOBAL_GUI : MonoBehaviour
         {
             // Only uninstalled modules appear; an "All" view would list them too. row continues
             // from the cargo loop so module rows follow any cargo rows.
-            if ((RuntimeServices.EqualityOperator((object)GLOBAL_VARS.MODULE_installed[moduleIndex], (object)false) && this.refinery_show == "Module") || (RuntimeServices.EqualityOperator((object)GLOBAL_VARS.MODULE_installed[moduleIndex], (object)false) && this.refinery_show == "All"))
+            if ((RuntimeServices.EqualityOperator(GLOBAL_VARS.MODULE_installed[moduleIndex], false) && refinery_show == "Module") || (RuntimeServices.EqualityOperator(GLOBAL_VARS.MODULE_installed[moduleIndex], false) && refinery_show == "All"))
             {
-                float modulePrice = RuntimeServices.UnboxSingle(RuntimeServices.InvokeBinaryOperator("op_Multiply", (object)GLOBAL_VARS.MODULE_price[moduleIndex], (object)GLOBAL_VARS.DB_STATION_price_modifier[GLOBAL_VARS.SHIP_docked_with_id]));
+                float modulePrice = RuntimeServices.UnboxSingle(RuntimeServices.InvokeBinaryOperator("op_Multiply", GLOBAL_VARS.MODULE_price[moduleIndex], GLOBAL_VARS.DB_STATION_price_modifier[GLOBAL_VARS.SHIP_docked_with_id]));
                 modulePrice = GLOBAL_GUI.roundDecimal(modulePrice);
                 // Scrap value is a quarter of the station-adjusted price, e.g. 2000 × 1.2 = 2400,
                 // scrapping for 600. Unlike cargo sales this does not add to the lifetime credit
                 // stats.
-                float scrapValue = modulePrice / (float)4;
+                float scrapValue = modulePrice / 4;
                 row++;
                 // Same visibility window as the cargo rows, written as a skip.
-                if (scrollpositionC.y + (float)400 <= (float)(row * 55) || scrollpositionC.y >= (float)(row * 55 + 400))
+                if (scrollpositionC.y + 400 <= row * 55 || scrollpositionC.y >= row * 55 + 400)
                 {
                     continue;
                 }
                 // Names starting with these four-letter prefixes get a blue-tinted row.
                 // Substring(0, 4) assumes every module name has at least four characters.
-                if (RuntimeServices.EqualityOperator(UnityRuntimeServices.Invoke((object)GLOBAL_VARS.MODULE_name[moduleIndex], "Substring", new object[2]
+                if (RuntimeServices.EqualityOperator(UnityRuntimeServices.Invoke(GLOBAL_VARS.MODULE_name[moduleIndex], "Substring", new object[2]
                 {
-                    (object)0,
-                    (object)4
-                }, (Type)typeof(MonoBehaviour)), (object)"Rare") || RuntimeServices.EqualityOperator(UnityRuntimeServices.Invoke((object)GLOBAL_VARS.MODULE_name[moduleIndex], "Substring", new object[2]
+                    0,
+                    4
+                }, typeof(MonoBehaviour)), "Rare") || RuntimeServices.EqualityOperator(UnityRuntimeServices.Invoke(GLOBAL_VARS.MODULE_name[moduleIndex], "Substring", new object[2]
                 {
-                    (object)0,
-                    (object)4
-                }, (Type)typeof(MonoBehaviour)), (object)"Epic") || RuntimeServices.EqualityOperator(UnityRuntimeServices.Invoke((object)GLOBAL_VARS.MODULE_name[moduleIndex], "Substring", new object[2]
+                    0,
+                    4
+                }, typeof(MonoBehaviour)), "Epic") || RuntimeServices.EqualityOperator(UnityRuntimeServices.Invoke(GLOBAL_VARS.MODULE_name[moduleIndex], "Substring", new object[2]
                 {
-                    (object)0,
-                    (object)4
-                }, (Type)typeof(MonoBehaviour)), (object)"Arti"))
+                    0,
+                    4
+                }, typeof(MonoBehaviour)), "Arti"))
                 {
-                    GUI.color = new Color(0.6f, 0.62f, 0.9f, (float)1);
-                    GUI.DrawTexture(new Rect((float)10, (float)(row * 55), (float)520, (float)55), (Texture)market_item_box);
-                    GUI.DrawTexture(new Rect((float)10, (float)(row * 55), (float)50, (float)50), (Texture)sprites[RuntimeServices.UnboxInt32((object)GLOBAL_VARS.MODULE_sprite[moduleIndex])]);
+                    GUI.color = new Color(0.6f, 0.62f, 0.9f, 1);
+                    GUI.DrawTexture(new Rect(10, row * 55, 520, 55), market_item_box);
+                    GUI.DrawTexture(new Rect(10, row * 55, 50, 50), sprites[RuntimeServices.UnboxInt32(GLOBAL_VARS.MODULE_sprite[moduleIndex])]);
                 }
                 else
                 {
                     // Reset the tint so plain rows are not drawn with the previous row's colour.
-                    GUI.color = new Color((float)1, (float)1, (float)1, (float)1);
-                    GUI.DrawTexture(new Rect((float)10, (float)(row * 55), (float)520, (float)55), (Texture)market_item_box);
-                    GUI.DrawTexture(new Rect((float)10, (float)(row * 55), (float)50, (float)50), (Texture)sprites[RuntimeServices.UnboxInt32((object)GLOBAL_VARS.MODULE_sprite[moduleIndex])]);
+                    GUI.color = new Color(1, 1, 1, 1);
+                    GUI.DrawTexture(new Rect(10, row * 55, 520, 55), market_item_box);
+                    GUI.DrawTexture(new Rect(10, row * 55, 50, 50), sprites[RuntimeServices.UnboxInt32(GLOBAL_VARS.MODULE_sprite[moduleIndex])]);
                 }
-                UnityRuntimeServices.Invoke((object)typeof(GUI), "Label", new object[3]
+                UnityRuntimeServices.Invoke(typeof(GUI), "Label", new object[3]
                 {
-                    (object)new Rect((float)70, (float)(row * 55 - 2), (float)544, (float)25),
-                    RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", (object)"<color='#00FFFFff'>", (object)GLOBAL_VARS.MODULE_name[moduleIndex]), (object)"</color>"),
+                    new Rect(70, row * 55 - 2, 544, 25),
+                    RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", "<color='#00FFFFff'>", GLOBAL_VARS.MODULE_name[moduleIndex]), "</color>"),
                     textStyle
-                }, (Type)typeof(MonoBehaviour));
-                UnityRuntimeServices.Invoke((object)typeof(GUI), "Label", new object[3]
+                }, typeof(MonoBehaviour));
+                UnityRuntimeServices.Invoke(typeof(GUI), "Label", new object[3]
                 {
-                    (object)new Rect((float)70, (float)(row * 55 + 13), (float)414, (float)25),
-                    RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", (object)"<color='#FFFFFFff'>Type: ", (object)GLOBAL_VARS.MODULE_type[moduleIndex]), (object)"</color>"),
+                    new Rect(70, row * 55 + 13, 414, 25),
+                    RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", "<color='#FFFFFFff'>Type: ", GLOBAL_VARS.MODULE_type[moduleIndex]), "</color>"),
                     textStyle2
-                }, (Type)typeof(MonoBehaviour));
-                UnityRuntimeServices.Invoke((object)typeof(GUI), "Label", new object[2]
+                }, typeof(MonoBehaviour));
+                UnityRuntimeServices.Invoke(typeof(GUI), "Label", new object[2]
                 {
-                    (object)new Rect((float)70, (float)(row * 55 + 26), (float)544, (float)25),
-                    RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", (object)"<size='13'><color='white'>1</color><color='#66FF99ff'>   ", UnityRuntimeServices.Invoke((object)GLOBAL_VARS.MODULE_price[moduleIndex], "ToString", new object[1]
+                    new Rect(70, row * 55 + 26, 544, 25),
+                    RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", "<size='13'><color='white'>1</color><color='#66FF99ff'>   ", UnityRuntimeServices.Invoke(GLOBAL_VARS.MODULE_price[moduleIndex], "ToString", new object[1]
                                 {
-                                    (object)"C0"
-                                }, (Type)typeof(MonoBehaviour))), (object)" / "), (object)scrapValue.ToString("C0")), (object)"</color></size>")
-                }, (Type)typeof(MonoBehaviour));
-                if (GUI.Button(new Rect((float)424, (float)(row * 55), (float)100, (float)40), String.Empty))
+                                    "C0"
+                                }, typeof(MonoBehaviour))), " / "), scrapValue.ToString("C0")), "</color></size>")
+                }, typeof(MonoBehaviour));
+                if (GUI.Button(new Rect(424, row * 55, 100, 40), String.Empty))
                 {
                     this.total_pay += GLOBAL_GUI.roundDecimal(scrapValue);
                     GLOBAL_VARS.PLAYER_credits += scrapValue;
@@ -370,20 +370,20 @@ public partial class GLOBAL_GUI : MonoBehaviour
                         credits_sound.Play();
                     }
                 }
-                GUI.Label(new Rect((float)424, (float)(row * 55), (float)100, (float)40), "<size='13'><color='#FF0000ff'>SCRAP</color></size>", textStyle3);
+                GUI.Label(new Rect(424, row * 55, 100, 40), "<size='13'><color='#FF0000ff'>SCRAP</color></size>", textStyle3);
                 // Module tooltips match the DB entry by sprite, not by name, taking the first
                 // entry with that sprite.
                 for (int dbIndex = 0; dbIndex < GLOBAL_VARS.DB_MODULE_name.length; dbIndex++)
                 {
-                    if (RuntimeServices.EqualityOperator((object)GLOBAL_VARS.DB_MODULE_sprite[dbIndex], (object)GLOBAL_VARS.MODULE_sprite[moduleIndex]))
+                    if (RuntimeServices.EqualityOperator(GLOBAL_VARS.DB_MODULE_sprite[dbIndex], GLOBAL_VARS.MODULE_sprite[moduleIndex]))
                     {
                         tooltipText = dbIndex.ToString();
                         break;
                     }
                 }
-                GUI.color = new Color((float)1, (float)1, (float)1, (float)0);
-                GUI.Button(new Rect((float)10, (float)(row * 55), (float)520, (float)55), new GUIContent(String.Empty, tooltipText));
-                GUI.color = new Color((float)1, (float)1, (float)1, (float)1);
+                GUI.color = new Color(1, 1, 1, 0);
+                GUI.Button(new Rect(10, row * 55, 520, 55), new GUIContent(String.Empty, tooltipText));
+                GUI.color = new Color(1, 1, 1, 1);
             }
         }
         if (removeItem)

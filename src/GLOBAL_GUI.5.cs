@@ -20,18 +20,18 @@ public partial class GLOBAL_GUI : UnityEngine.MonoBehaviour
 			this.config = true;
 		}
 		GUIStyle labelStyle = new GUIStyle(GUI.skin.label);
-		labelStyle.fontSize = 0xe;
+		labelStyle.fontSize = 14;
 		GUIStyle smallStyle = new GUIStyle(GUI.skin.label);
-		smallStyle.fontSize = 0xa;
+		smallStyle.fontSize = 10;
 		GUIStyle mediumStyle = new GUIStyle(GUI.skin.label);
-		mediumStyle.fontSize = 0xc;
+		mediumStyle.fontSize = 12;
 		float alpha = GUI_alpha;
 		Color color = GUI.color;
 		color.a = alpha;
 		GUI.color = color;
 		// The close button flips WINDOW_garage rather than clearing it. It therefore closes the
 		// window only because the window is drawn while that flag is true.
-		if (GUI.Button(new Rect((float)0x357, (float)0xa, (float)32, (float)32), this.close_btn))
+		if (GUI.Button(new Rect(855, 10, 32, 32), close_btn))
 		{
 			if (GLOBAL_MUSIC.sound_fx_state)
 			{
@@ -46,15 +46,15 @@ public partial class GLOBAL_GUI : UnityEngine.MonoBehaviour
 				GLOBAL_VARS.WINDOW_garage = true;
 			}
 		}
-		GUI.DrawTexture(new Rect(10f, (float)0x28, (float)299, (float)464), this.mo_module_box);
+		GUI.DrawTexture(new Rect(10, 40, 299, 464), mo_module_box);
 		// The station sprite index is read from the station table using SHIP_docked_with_id. This
 		// assumes the ship is docked and the id is within DB_STATION_sprite.
-		GUI.DrawTexture(new Rect((float)0x17, (float)0x36, (float)100, (float)100), this.sprites[RuntimeServices.UnboxInt32(GLOBAL_VARS.DB_STATION_sprite[GLOBAL_VARS.SHIP_docked_with_id])]);
-		GUI.Label(new Rect((float)0x8c, (float)0x32, (float)170, (float)40), RuntimeServices.op_Addition(RuntimeServices.op_Addition("<color='#00FFFFff'><size='14'>", GLOBAL_VARS.SHIP_docked_with_name), "</size></color>"), labelStyle);
-		GUI.Label(new Rect((float)0x8c, (float)0x50, (float)170, (float)40), RuntimeServices.op_Addition(RuntimeServices.op_Addition("<size='12'><color='#999999ff'>Price Multiplier: </color>", roundDecimal(RuntimeServices.UnboxSingle(GLOBAL_VARS.DB_STATION_price_modifier[GLOBAL_VARS.SHIP_docked_with_id]))), "</size>"), labelStyle);
-		GUI.Label(new Rect((float)40, (float)0xa0, (float)250, (float)200), "<size='12'><color='#999999ff'> </color> \nThe Garage will allow you to repair, refuel and configure your ship modules. Make sure you keep our ship in good order, it can mean the difference between life and death.</size>", labelStyle);
+		GUI.DrawTexture(new Rect(23, 54, 100, 100), sprites[RuntimeServices.UnboxInt32(GLOBAL_VARS.DB_STATION_sprite[GLOBAL_VARS.SHIP_docked_with_id])]);
+		GUI.Label(new Rect(140, 50, 170, 40), RuntimeServices.op_Addition(RuntimeServices.op_Addition("<color='#00FFFFff'><size='14'>", GLOBAL_VARS.SHIP_docked_with_name), "</size></color>"), labelStyle);
+		GUI.Label(new Rect(140, 80, 170, 40), RuntimeServices.op_Addition(RuntimeServices.op_Addition("<size='12'><color='#999999ff'>Price Multiplier: </color>", roundDecimal(RuntimeServices.UnboxSingle(GLOBAL_VARS.DB_STATION_price_modifier[GLOBAL_VARS.SHIP_docked_with_id]))), "</size>"), labelStyle);
+		GUI.Label(new Rect(40, 160, 250, 200), "<size='12'><color='#999999ff'> </color> \nThe Garage will allow you to repair, refuel and configure your ship modules. Make sure you keep our ship in good order, it can mean the difference between life and death.</size>", labelStyle);
 		GUI.color = new Color(1f, 1f, 1f, 1f);
-		if (GUI.Button(new Rect((float)0x3c, (float)0x154, (float)200, (float)40), "Module Configuration"))
+		if (GUI.Button(new Rect(60, 340, 200, 40), "Module Configuration"))
 		{
 			if (GLOBAL_MUSIC.sound_fx_state)
 			{
@@ -64,7 +64,7 @@ public partial class GLOBAL_GUI : UnityEngine.MonoBehaviour
 			this.config = true;
 			this.buy_repair = false;
 		}
-		if (GUI.Button(new Rect((float)0x3c, (float)0x17c, (float)200, (float)40), "Refuel Ship"))
+		if (GUI.Button(new Rect(60, 380, 200, 40), "Refuel Ship"))
 		{
 			if (GLOBAL_MUSIC.sound_fx_state)
 			{
@@ -77,7 +77,7 @@ public partial class GLOBAL_GUI : UnityEngine.MonoBehaviour
 			this.config = false;
 			this.buy_repair = false;
 		}
-		if (GUI.Button(new Rect((float)0x3c, (float)0x1a4, (float)200, (float)40), "Repair Damage"))
+		if (GUI.Button(new Rect(60, 420, 200, 40), "Repair Damage"))
 		{
 			if (GLOBAL_MUSIC.sound_fx_state)
 			{
@@ -94,12 +94,12 @@ public partial class GLOBAL_GUI : UnityEngine.MonoBehaviour
 		string toggleState = string.Empty;
 		if (this.buy_fuel)
 		{
-			GUI.DrawTexture(new Rect((float)0x136, (float)0x28, (float)600, (float)464), this.ship_buysell_box);
-			GUI.DrawTexture(new Rect((float)0x143, (float)0x36, (float)100, (float)100), this.sprites[RuntimeServices.UnboxInt32(GLOBAL_VARS.DB_MODULE_sprite[GLOBAL_VARS.SHIP_fuel_module_id])]);
-			GUI.Label(new Rect((float)0x1c2, (float)0x3c, (float)270, (float)25), "<size='12'><color='#999999ff'>Fuel Tank Type:</color></size>");
-			GUI.Label(new Rect((float)0x1c2, (float)0x50, (float)270, (float)25), GLOBAL_VARS.SHIP_fuel_module, labelStyle);
-			GUI.Label(new Rect((float)0x1c2, (float)0x64, (float)270, (float)25), RuntimeServices.op_Addition(RuntimeServices.op_Addition("<size='12'><color='#999999ff'>Fuel Tank Max:</color> ", GLOBAL_VARS.SHIP_fuel_max), "</size>"));
-			GUI.Label(new Rect((float)0x1c2, (float)0x78, (float)270, (float)25), RuntimeServices.op_Addition(RuntimeServices.op_Addition("<size='12'><color='#999999ff'>Current Fuel:</color> ", roundDecimal(GLOBAL_VARS.SHIP_fuel)), "</size>"));
+			GUI.DrawTexture(new Rect(310, 40, 600, 464), ship_buysell_box);
+			GUI.DrawTexture(new Rect(323, 54, 100, 100), sprites[RuntimeServices.UnboxInt32(GLOBAL_VARS.DB_MODULE_sprite[GLOBAL_VARS.SHIP_fuel_module_id])]);
+			GUI.Label(new Rect(450, 60, 270, 25), "<size='12'><color='#999999ff'>Fuel Tank Type:</color></size>");
+			GUI.Label(new Rect(450, 80, 270, 25), GLOBAL_VARS.SHIP_fuel_module, labelStyle);
+			GUI.Label(new Rect(450, 100, 270, 25), RuntimeServices.op_Addition(RuntimeServices.op_Addition("<size='12'><color='#999999ff'>Fuel Tank Max:</color> ", GLOBAL_VARS.SHIP_fuel_max), "</size>"));
+			GUI.Label(new Rect(450, 120, 270, 25), RuntimeServices.op_Addition(RuntimeServices.op_Addition("<size='12'><color='#999999ff'>Current Fuel:</color> ", roundDecimal(GLOBAL_VARS.SHIP_fuel)), "</size>"));
 			// Fuel costs twice the station multiplier per unit. Example: a multiplier of 1.2 gives
 			// 2.4 per liter. The value stays boxed, so every later arithmetic step goes through
 			// runtime operator dispatch.
@@ -107,7 +107,7 @@ public partial class GLOBAL_GUI : UnityEngine.MonoBehaviour
 			float maxFuel = roundDecimal(GLOBAL_VARS.SHIP_fuel_max - GLOBAL_VARS.SHIP_fuel);
 			// TextField limits input to 10 characters. The filter then strips non-numeric
 			// characters before anything parses the text.
-			this.fuel_to_buy = GUI.TextField(new Rect((float)500, (float)0x14a, (float)200, (float)40), this.fuel_to_buy, 10);
+			fuel_to_buy = GUI.TextField(new Rect(500, 330, 200, 40), fuel_to_buy, 10);
 			this.fuel_to_buy = this.floatOnlyTextField(this.fuel_to_buy);
 			// An empty field would make float.Parse throw below, so it is replaced with "0" first.
 			if (this.fuel_to_buy.Length < 1)
@@ -124,9 +124,9 @@ public partial class GLOBAL_GUI : UnityEngine.MonoBehaviour
 			// The cost is computed after clamping, so Confirm always charges for the amount
 			// actually added.
 			object fuelCost = RuntimeServices.InvokeBinaryOperator("op_Multiply", fuelPrice, float.Parse(this.fuel_to_buy));
-			GUI.Label(new Rect((float)0x1c2, (float)220, (float)300, (float)25), "<color='#FFFFFFff'>Fuel Price (per liter) :</color><color='#66FF99ff'> " + UnityRuntimeServices.Invoke(fuelPrice, "ToString", new object[1] { "C2" }, typeof(MonoBehaviour)) + "</color>", labelStyle);
-			GUI.Label(new Rect((float)0x1c2, (float)0xf0, (float)300, (float)25), RuntimeServices.op_Addition(RuntimeServices.op_Addition("<color='#FFFFFFff'>Max Refuel Cost: $</color><color='#66FF99ff'> ", roundDecimal(RuntimeServices.UnboxSingle(RuntimeServices.InvokeBinaryOperator("op_Multiply", fuelPrice, maxFuel)))), "</color>"), labelStyle);
-			GUI.Label(new Rect((float)0x1c2, (float)260, (float)300, (float)25), "<color='#FFFFFFff'>Current Refuel Cost: </color><color='#66FF99ff'> " + UnityRuntimeServices.Invoke(RuntimeServices.InvokeBinaryOperator("op_Multiply", fuelPrice, float.Parse(this.fuel_to_buy)), "ToString", new object[1] { "C2" }, typeof(MonoBehaviour)) + "</color>", labelStyle);
+			GUI.Label(new Rect(450, 220, 300, 25), "<color='#FFFFFFff'>Fuel Price (per liter) :</color><color='#66FF99ff'> " + UnityRuntimeServices.Invoke(fuelPrice, "ToString", new object[1] { "C2" }, typeof(MonoBehaviour)) + "</color>", labelStyle);
+			GUI.Label(new Rect(450, 240, 300, 25), RuntimeServices.op_Addition(RuntimeServices.op_Addition("<color='#FFFFFFff'>Max Refuel Cost: $</color><color='#66FF99ff'> ", roundDecimal(RuntimeServices.UnboxSingle(RuntimeServices.InvokeBinaryOperator("op_Multiply", fuelPrice, maxFuel)))), "</color>"), labelStyle);
+			GUI.Label(new Rect(450, 260, 300, 25), "<color='#FFFFFFff'>Current Refuel Cost: </color><color='#66FF99ff'> " + UnityRuntimeServices.Invoke(RuntimeServices.InvokeBinaryOperator("op_Multiply", fuelPrice, float.Parse(fuel_to_buy)), "ToString", new object[1] { "C2" }, typeof(MonoBehaviour)) + "</color>", labelStyle);
 			if (GLOBAL_VARS.GAME_auto_refuel)
 			{
 				toggleState = "ON";
@@ -135,7 +135,7 @@ public partial class GLOBAL_GUI : UnityEngine.MonoBehaviour
 			{
 				toggleState = "OFF";
 			}
-			if (GUI.Button(new Rect((float)640, (float)0x5a, (float)200, (float)40), RuntimeServices.op_Addition(RuntimeServices.op_Addition("<size='13'>Auto Refuel: ", toggleState), "</size>")))
+			if (GUI.Button(new Rect(640, 90, 200, 40), RuntimeServices.op_Addition(RuntimeServices.op_Addition("<size='13'>Auto Refuel: ", toggleState), "</size>")))
 			{
 				if (GLOBAL_MUSIC.sound_fx_state)
 				{
@@ -143,7 +143,7 @@ public partial class GLOBAL_GUI : UnityEngine.MonoBehaviour
 				}
 				GLOBAL_VARS.GAME_auto_refuel = !GLOBAL_VARS.GAME_auto_refuel;
 			}
-			if (GUI.Button(new Rect((float)350, (float)0x1b8, (float)200, (float)40), "<color='#FF0000ff'>CANCEL</color>"))
+			if (GUI.Button(new Rect(350, 440, 200, 40), "<color='#FF0000ff'>CANCEL</color>"))
 			{
 				if (GLOBAL_MUSIC.sound_fx_state)
 				{
@@ -153,7 +153,7 @@ public partial class GLOBAL_GUI : UnityEngine.MonoBehaviour
 			}
 			// Confirm works only when credits cover the cost. If they do not, the click does
 			// nothing and gives no message.
-			if (GUI.Button(new Rect((float)640, (float)0x1b8, (float)200, (float)40), "<color='#66FF99ff'>CONFIRM</color>") && RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThanOrEqual", GLOBAL_VARS.PLAYER_credits, fuelCost)))
+			if (GUI.Button(new Rect(640, 440, 200, 40), "<color='#66FF99ff'>CONFIRM</color>") && RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThanOrEqual", GLOBAL_VARS.PLAYER_credits, fuelCost)))
 			{
 				// Credits are deducted before fuel is added. Both use the same parsed amount, so
 				// the charge and the fuel added stay in step.
@@ -168,17 +168,17 @@ public partial class GLOBAL_GUI : UnityEngine.MonoBehaviour
 		}
 		if (this.buy_repair)
 		{
-			GUI.DrawTexture(new Rect((float)0x136, (float)0x28, (float)600, (float)464), this.ship_buysell_box);
-			GUI.DrawTexture(new Rect((float)0x143, (float)0x36, (float)100, (float)100), this.sprites[RuntimeServices.UnboxInt32(GLOBAL_VARS.DB_MODULE_sprite[GLOBAL_VARS.SHIP_hull_module_id])]);
-			GUI.Label(new Rect((float)0x1c2, (float)0x3c, (float)270, (float)25), "<size='12'><color='#999999ff'>Hull Type:</color></size>");
-			GUI.Label(new Rect((float)0x1c2, (float)0x50, (float)270, (float)25), GLOBAL_VARS.SHIP_hull_module, labelStyle);
-			GUI.Label(new Rect((float)0x1c2, (float)0x64, (float)270, (float)25), RuntimeServices.op_Addition(RuntimeServices.op_Addition("<size='12'><color='#999999ff'>Hull Max:</color> ", GLOBAL_VARS.SHIP_hull_max), "</size>"));
-			GUI.Label(new Rect((float)0x1c2, (float)0x78, (float)270, (float)25), RuntimeServices.op_Addition(RuntimeServices.op_Addition("<size='12'><color='#999999ff'>Current Hull:</color> ", roundDecimal(GLOBAL_VARS.SHIP_hull)), "</size>"));
+			GUI.DrawTexture(new Rect(310, 40, 600, 464), ship_buysell_box);
+			GUI.DrawTexture(new Rect(323, 54, 100, 100), sprites[RuntimeServices.UnboxInt32(GLOBAL_VARS.DB_MODULE_sprite[GLOBAL_VARS.SHIP_hull_module_id])]);
+			GUI.Label(new Rect(450, 60, 270, 25), "<size='12'><color='#999999ff'>Hull Type:</color></size>");
+			GUI.Label(new Rect(450, 80, 270, 25), GLOBAL_VARS.SHIP_hull_module, labelStyle);
+			GUI.Label(new Rect(450, 100, 270, 25), RuntimeServices.op_Addition(RuntimeServices.op_Addition("<size='12'><color='#999999ff'>Hull Max:</color> ", GLOBAL_VARS.SHIP_hull_max), "</size>"));
+			GUI.Label(new Rect(450, 120, 270, 25), RuntimeServices.op_Addition(RuntimeServices.op_Addition("<size='12'><color='#999999ff'>Current Hull:</color> ", roundDecimal(GLOBAL_VARS.SHIP_hull)), "</size>"));
 			// Repairs cost five times the station multiplier per hull point. Example: a multiplier
 			// of 1.2 gives 6 per point.
 			object repairPrice = RuntimeServices.InvokeBinaryOperator("op_Multiply", GLOBAL_VARS.DB_STATION_price_modifier[GLOBAL_VARS.SHIP_docked_with_id], 5);
 			float maxRepair = roundDecimal(GLOBAL_VARS.SHIP_hull_max - GLOBAL_VARS.SHIP_hull);
-			this.repairs_to_buy = GUI.TextField(new Rect((float)500, (float)0x14a, (float)200, (float)40), this.repairs_to_buy, 10);
+			repairs_to_buy = GUI.TextField(new Rect(500, 330, 200, 40), repairs_to_buy, 10);
 			this.repairs_to_buy = this.floatOnlyTextField(this.repairs_to_buy);
 			if (this.repairs_to_buy.Length < 1)
 			{
@@ -191,10 +191,10 @@ public partial class GLOBAL_GUI : UnityEngine.MonoBehaviour
 				this.repairs_to_buy = maxRepair.ToString();
 			}
 			object repairCost = RuntimeServices.InvokeBinaryOperator("op_Multiply", repairPrice, float.Parse(this.repairs_to_buy));
-			GUI.Label(new Rect((float)0x1c2, (float)220, (float)400, (float)25), "<color='#FFFFFFff'>Repair Price (per Hull point): </color><color='#66FF99ff'> " + UnityRuntimeServices.Invoke(repairPrice, "ToString", new object[1] { "C2" }, typeof(MonoBehaviour)) + "</color>", labelStyle);
-			GUI.Label(new Rect((float)0x1c2, (float)0xf0, (float)300, (float)25), RuntimeServices.op_Addition(RuntimeServices.op_Addition("<color='#FFFFFFff'>Current Damage to Hull: </color><color='#FFFFFFff'>", roundDecimal(GLOBAL_VARS.SHIP_hull_max - GLOBAL_VARS.SHIP_hull)), "</color>"), labelStyle);
-			GUI.Label(new Rect((float)0x1c2, (float)260, (float)300, (float)25), "<color='#FFFFFFff'>Full Repair Cost: </color><color='#66FF99ff'>" + UnityRuntimeServices.Invoke(RuntimeServices.InvokeBinaryOperator("op_Multiply", repairPrice, maxRepair), "ToString", new object[1] { "C2" }, typeof(MonoBehaviour)) + "</color>", labelStyle);
-			GUI.Label(new Rect((float)0x1c2, (float)280, (float)300, (float)25), "<color='#FFFFFFff'>Current Repair Cost: </color><color='#66FF99ff'>$ " + UnityRuntimeServices.Invoke(RuntimeServices.InvokeBinaryOperator("op_Multiply", repairPrice, float.Parse(this.repairs_to_buy)), "ToString", new object[1] { "C2" }, typeof(MonoBehaviour)) + "</color>", labelStyle);
+			GUI.Label(new Rect(450, 220, 400, 25), "<color='#FFFFFFff'>Repair Price (per Hull point): </color><color='#66FF99ff'> " + UnityRuntimeServices.Invoke(repairPrice, "ToString", new object[1] { "C2" }, typeof(MonoBehaviour)) + "</color>", labelStyle);
+			GUI.Label(new Rect(450, 240, 300, 25), RuntimeServices.op_Addition(RuntimeServices.op_Addition("<color='#FFFFFFff'>Current Damage to Hull: </color><color='#FFFFFFff'>", roundDecimal(GLOBAL_VARS.SHIP_hull_max - GLOBAL_VARS.SHIP_hull)), "</color>"), labelStyle);
+			GUI.Label(new Rect(450, 260, 300, 25), "<color='#FFFFFFff'>Full Repair Cost: </color><color='#66FF99ff'>" + UnityRuntimeServices.Invoke(RuntimeServices.InvokeBinaryOperator("op_Multiply", repairPrice, maxRepair), "ToString", new object[1] { "C2" }, typeof(MonoBehaviour)) + "</color>", labelStyle);
+			GUI.Label(new Rect(450, 280, 300, 25), "<color='#FFFFFFff'>Current Repair Cost: </color><color='#66FF99ff'>$ " + UnityRuntimeServices.Invoke(RuntimeServices.InvokeBinaryOperator("op_Multiply", repairPrice, float.Parse(repairs_to_buy)), "ToString", new object[1] { "C2" }, typeof(MonoBehaviour)) + "</color>", labelStyle);
 			if (GLOBAL_VARS.GAME_auto_repair)
 			{
 				toggleState = "ON";
@@ -203,7 +203,7 @@ public partial class GLOBAL_GUI : UnityEngine.MonoBehaviour
 			{
 				toggleState = "OFF";
 			}
-			if (GUI.Button(new Rect((float)640, (float)0x5a, (float)200, (float)40), RuntimeServices.op_Addition(RuntimeServices.op_Addition("<size='13'>Auto Repair: ", toggleState), "</size>")))
+			if (GUI.Button(new Rect(640, 90, 200, 40), RuntimeServices.op_Addition(RuntimeServices.op_Addition("<size='13'>Auto Repair: ", toggleState), "</size>")))
 			{
 				if (GLOBAL_MUSIC.sound_fx_state)
 				{
@@ -211,7 +211,7 @@ public partial class GLOBAL_GUI : UnityEngine.MonoBehaviour
 				}
 				GLOBAL_VARS.GAME_auto_repair = !GLOBAL_VARS.GAME_auto_repair;
 			}
-			if (GUI.Button(new Rect((float)350, (float)0x1b8, (float)200, (float)40), "<color='#FF0000ff'>CANCEL</color>"))
+			if (GUI.Button(new Rect(350, 440, 200, 40), "<color='#FF0000ff'>CANCEL</color>"))
 			{
 				if (GLOBAL_MUSIC.sound_fx_state)
 				{
@@ -220,7 +220,7 @@ public partial class GLOBAL_GUI : UnityEngine.MonoBehaviour
 				this.buy_repair = false;
 			}
 			// Same credit check as refuel. With too few credits, Confirm does nothing.
-			if (GUI.Button(new Rect((float)640, (float)0x1b8, (float)200, (float)40), "<color='#66FF99ff'>CONFIRM</color>") && RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThanOrEqual", GLOBAL_VARS.PLAYER_credits, repairCost)))
+			if (GUI.Button(new Rect(640, 440, 200, 40), "<color='#66FF99ff'>CONFIRM</color>") && RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThanOrEqual", GLOBAL_VARS.PLAYER_credits, repairCost)))
 			{
 				GLOBAL_VARS.PLAYER_credits = RuntimeServices.UnboxSingle(RuntimeServices.InvokeBinaryOperator("op_Subtraction", GLOBAL_VARS.PLAYER_credits, repairCost));
 				GLOBAL_VARS.SHIP_hull += float.Parse(this.repairs_to_buy);
@@ -247,23 +247,23 @@ public partial class GLOBAL_GUI : UnityEngine.MonoBehaviour
 			int installedCount = 0;
 			int gridColumn = 0;
 			int gridRow = 0;
-			GUI.Label(new Rect((float)0x154, (float)0x32, (float)270, (float)25), RuntimeServices.op_Addition(RuntimeServices.op_Addition("<size='12'><color='#999999ff'>Ship Static Modules: ", GLOBAL_VARS.SHIP_s_slot), "</color></size>"));
-			GUI.Label(new Rect((float)0x154, (float)0x91, (float)270, (float)25), RuntimeServices.op_Addition(RuntimeServices.op_Addition("<size='12'><color='#999999ff'>Ship Active Modules: ", GLOBAL_VARS.SHIP_slot), "</color></size>"));
-			GUI.Label(new Rect((float)0x154, (float)0xf0, (float)0x220, (float)25), RuntimeServices.op_Addition(RuntimeServices.op_Addition("<size='12'><color='#999999ff'>Ship Modulators: ", GLOBAL_VARS.SHIP_m_slot), "</color></size>"));
-			GUI.DrawTexture(new Rect((float)0x14a, (float)0x50, (float)521, (float)410), this.ship_module_config);
+			GUI.Label(new Rect(340, 50, 270, 25), RuntimeServices.op_Addition(RuntimeServices.op_Addition("<size='12'><color='#999999ff'>Ship Static Modules: ", GLOBAL_VARS.SHIP_s_slot), "</color></size>"));
+			GUI.Label(new Rect(340, 145, 270, 25), RuntimeServices.op_Addition(RuntimeServices.op_Addition("<size='12'><color='#999999ff'>Ship Active Modules: ", GLOBAL_VARS.SHIP_slot), "</color></size>"));
+			GUI.Label(new Rect(340, 240, 544, 25), RuntimeServices.op_Addition(RuntimeServices.op_Addition("<size='12'><color='#999999ff'>Ship Modulators: ", GLOBAL_VARS.SHIP_m_slot), "</color></size>"));
+			GUI.DrawTexture(new Rect(330, 80, 521, 410), ship_module_config);
 			// Empty slot frames are drawn first. Installed modules are then drawn over them from
 			// the left, in module-table order.
 			for (int i = 0; i < GLOBAL_VARS.SHIP_s_slot; i++)
 			{
-				GUI.DrawTexture(new Rect((float)(335 + i * 70), (float)0x4b, (float)70, (float)70), this.blank_module);
+				GUI.DrawTexture(new Rect(335 + i * 70, 75, 70, 70), blank_module);
 			}
 			for (int j = 0; j < GLOBAL_VARS.SHIP_slot; j++)
 			{
-				GUI.DrawTexture(new Rect((float)(335 + j * 70), (float)0xaa, (float)70, (float)70), this.blank_module);
+				GUI.DrawTexture(new Rect(335 + j * 70, 170, 70, 70), blank_module);
 			}
 			for (int k = 0; k < GLOBAL_VARS.SHIP_m_slot; k++)
 			{
-				GUI.DrawTexture(new Rect((float)(335 + k * 50), (float)0x109, (float)50, (float)50), this.blank_module);
+				GUI.DrawTexture(new Rect(335 + k * 50, 265, 50, 50), blank_module);
 			}
 			// A single pass over the module table places each installed module in its row and each
 			// unused module in the paged grid. Position depends on table order, so reordering the
@@ -279,7 +279,7 @@ public partial class GLOBAL_GUI : UnityEngine.MonoBehaviour
 						tooltipId = index.ToString();
 						// A left click without the right-click key uninstalls the module. A right
 						// click, or a left click with the key held, moves it via moveModuleSlot.
-						if (RuntimeServices.ToBool(GLOBAL_VARS.MODULE_installed[index]) && GUI.Button(new Rect((float)(335 + staticCount * 70), (float)0x4b, (float)70, (float)70), new GUIContent(this.module_btn, tooltipId)))
+						if (RuntimeServices.ToBool(GLOBAL_VARS.MODULE_installed[index]) && GUI.Button(new Rect(335 + staticCount * 70, 75, 70, 70), new GUIContent(module_btn, tooltipId)))
 						{
 							if (Event.current.button == 0 && !GLOBAL_VARS.GAME_rightclick_key)
 							{
@@ -319,14 +319,14 @@ public partial class GLOBAL_GUI : UnityEngine.MonoBehaviour
 						if (RuntimeServices.EqualityOperator(UnityRuntimeServices.Invoke(GLOBAL_VARS.MODULE_name[index], "Substring", new object[2] { 0, 4 }, typeof(MonoBehaviour)), "Rare") || RuntimeServices.EqualityOperator(UnityRuntimeServices.Invoke(GLOBAL_VARS.MODULE_name[index], "Substring", new object[2] { 0, 4 }, typeof(MonoBehaviour)), "Epic") || RuntimeServices.EqualityOperator(UnityRuntimeServices.Invoke(GLOBAL_VARS.MODULE_name[index], "Substring", new object[2] { 0, 4 }, typeof(MonoBehaviour)), "Arti"))
 						{
 							GUI.color = new Color(0.6f, 0.62f, 0.9f, 1f);
-							GUI.DrawTexture(new Rect((float)(335 + staticCount * 70), (float)0x4b, (float)70, (float)70), this.module_btn);
-							GUI.DrawTexture(new Rect((float)(335 + staticCount * 70), (float)0x4b, (float)70, (float)70), this.sprites[RuntimeServices.UnboxInt32(GLOBAL_VARS.MODULE_sprite[index])]);
+							GUI.DrawTexture(new Rect(335 + staticCount * 70, 75, 70, 70), module_btn);
+							GUI.DrawTexture(new Rect(335 + staticCount * 70, 75, 70, 70), sprites[RuntimeServices.UnboxInt32(GLOBAL_VARS.MODULE_sprite[index])]);
 							GUI.color = new Color(1f, 1f, 1f, 1f);
 						}
 						else
 						{
 							GUI.color = new Color(1f, 1f, 1f, 1f);
-							GUI.DrawTexture(new Rect((float)(335 + staticCount * 70), (float)0x4b, (float)70, (float)70), this.sprites[RuntimeServices.UnboxInt32(GLOBAL_VARS.MODULE_sprite[index])]);
+							GUI.DrawTexture(new Rect(335 + staticCount * 70, 75, 70, 70), sprites[RuntimeServices.UnboxInt32(GLOBAL_VARS.MODULE_sprite[index])]);
 						}
 						// These counters give the next free slot position in each row. They grow
 						// only for modules drawn in that row.
@@ -336,7 +336,7 @@ public partial class GLOBAL_GUI : UnityEngine.MonoBehaviour
 					if (RuntimeServices.EqualityOperator(GLOBAL_VARS.MODULE_class[index], "Active"))
 					{
 						tooltipId = index.ToString();
-						if (GUI.Button(new Rect((float)(335 + activeCount * 70), (float)0xaa, (float)70, (float)70), new GUIContent(this.module_btn, tooltipId)))
+						if (GUI.Button(new Rect(335 + activeCount * 70, 170, 70, 70), new GUIContent(module_btn, tooltipId)))
 						{
 							if (Event.current.button == 0 && !GLOBAL_VARS.GAME_rightclick_key)
 							{
@@ -360,14 +360,14 @@ public partial class GLOBAL_GUI : UnityEngine.MonoBehaviour
 						if (RuntimeServices.EqualityOperator(UnityRuntimeServices.Invoke(GLOBAL_VARS.MODULE_name[index], "Substring", new object[2] { 0, 4 }, typeof(MonoBehaviour)), "Rare") || RuntimeServices.EqualityOperator(UnityRuntimeServices.Invoke(GLOBAL_VARS.MODULE_name[index], "Substring", new object[2] { 0, 4 }, typeof(MonoBehaviour)), "Epic") || RuntimeServices.EqualityOperator(UnityRuntimeServices.Invoke(GLOBAL_VARS.MODULE_name[index], "Substring", new object[2] { 0, 4 }, typeof(MonoBehaviour)), "Arti"))
 						{
 							GUI.color = new Color(0.6f, 0.62f, 0.9f, 1f);
-							GUI.DrawTexture(new Rect((float)(335 + activeCount * 70), (float)0xaa, (float)70, (float)70), this.module_btn);
-							GUI.DrawTexture(new Rect((float)(335 + activeCount * 70), (float)0xaa, (float)70, (float)70), this.sprites[RuntimeServices.UnboxInt32(GLOBAL_VARS.MODULE_sprite[index])]);
+							GUI.DrawTexture(new Rect(335 + activeCount * 70, 170, 70, 70), module_btn);
+							GUI.DrawTexture(new Rect(335 + activeCount * 70, 170, 70, 70), sprites[RuntimeServices.UnboxInt32(GLOBAL_VARS.MODULE_sprite[index])]);
 							GUI.color = new Color(1f, 1f, 1f, 1f);
 						}
 						else
 						{
 							GUI.color = new Color(1f, 1f, 1f, 1f);
-							GUI.DrawTexture(new Rect((float)(335 + activeCount * 70), (float)0xaa, (float)70, (float)70), this.sprites[RuntimeServices.UnboxInt32(GLOBAL_VARS.MODULE_sprite[index])]);
+							GUI.DrawTexture(new Rect(335 + activeCount * 70, 170, 70, 70), sprites[RuntimeServices.UnboxInt32(GLOBAL_VARS.MODULE_sprite[index])]);
 						}
 						activeCount++;
 						installedCount++;
@@ -376,7 +376,7 @@ public partial class GLOBAL_GUI : UnityEngine.MonoBehaviour
 					// own row of smaller 50-pixel slots.
 					if (RuntimeServices.EqualityOperator(GLOBAL_VARS.MODULE_class[index], "Static") && RuntimeServices.EqualityOperator(GLOBAL_VARS.MODULE_type[index], "Modulator"))
 					{
-						Rect slotRect = new Rect((float)(335 + modulatorCount * 50), (float)0x109, (float)50, (float)50);
+						Rect slotRect = new Rect(335 + modulatorCount * 50, 265, 50, 50);
 						tooltipId = index.ToString();
 						if (GUI.Button(slotRect, new GUIContent(this.module_btn, tooltipId)))
 						{
@@ -433,7 +433,7 @@ public partial class GLOBAL_GUI : UnityEngine.MonoBehaviour
 				// entries, which is 3 rows of 10.
 				if (!RuntimeServices.ToBool(GLOBAL_VARS.MODULE_installed[index]) && gridRow * 10 + gridColumn < 30)
 				{
-					Rect gridRect = new Rect((float)(335 + gridColumn * 50), (float)(340 + gridRow * 50), (float)50, (float)50);
+					Rect gridRect = new Rect(335 + gridColumn * 50, 340 + gridRow * 50, 50, 50);
 					tooltipId = index.ToString();
 					// Unused modules before the current page are counted but not drawn. Example:
 					// page 2 starts drawing at unused module 60.
@@ -520,17 +520,17 @@ public partial class GLOBAL_GUI : UnityEngine.MonoBehaviour
 					unusedCount++;
 				}
 			}
-			GUI.Label(new Rect((float)0x154, (float)0x13b, (float)0x220, (float)25), "<size='12'><color='#999999ff'>Unused Modules: Page: (" + this.showpage + ") Showing " + RuntimeServices.InvokeBinaryOperator("op_Multiply", this.showpage, 30) + "-" + RuntimeServices.InvokeBinaryOperator("op_Multiply", RuntimeServices.InvokeBinaryOperator("op_Addition", this.showpage, 1), 30) + "</color></size>");
+			GUI.Label(new Rect(340, 315, 544, 25), "<size='12'><color='#999999ff'>Unused Modules: Page: (" + showpage + ") Showing " + RuntimeServices.InvokeBinaryOperator("op_Multiply", showpage, 30) + "-" + RuntimeServices.InvokeBinaryOperator("op_Multiply", RuntimeServices.InvokeBinaryOperator("op_Addition", showpage, 1), 30) + "</color></size>");
 			if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThan", this.showpage, 0)))
 			{
-				if (GUI.Button(new Rect((float)840, (float)0x154, (float)30, (float)50), string.Empty + RuntimeServices.InvokeBinaryOperator("op_Subtraction", this.showpage, 1)))
+				if (GUI.Button(new Rect(840, 340, 30, 50), string.Empty + RuntimeServices.InvokeBinaryOperator("op_Subtraction", showpage, 1)))
 				{
 					this.showpage = RuntimeServices.InvokeBinaryOperator("op_Subtraction", this.showpage, 1);
 				}
 			}
 			// The next page is offered only when the current page is full, meaning at least (page
 			// + 1) × 30 unused modules exist.
-			if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThanOrEqual", unusedCount, RuntimeServices.InvokeBinaryOperator("op_Multiply", RuntimeServices.InvokeBinaryOperator("op_Addition", this.showpage, 1), 30))) && GUI.Button(new Rect((float)840, (float)0x1b8, (float)30, (float)50), string.Empty + RuntimeServices.InvokeBinaryOperator("op_Addition", this.showpage, 1)))
+			if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThanOrEqual", unusedCount, RuntimeServices.InvokeBinaryOperator("op_Multiply", RuntimeServices.InvokeBinaryOperator("op_Addition", showpage, 1), 30))) && GUI.Button(new Rect(840, 440, 30, 50), string.Empty + RuntimeServices.InvokeBinaryOperator("op_Addition", showpage, 1)))
 			{
 				this.showpage = RuntimeServices.InvokeBinaryOperator("op_Addition", this.showpage, 1);
 			}
