@@ -12,10 +12,10 @@ public partial class GLOBAL_GUI : MonoBehaviour {
 		bool decimalMark = false;
 		for(int c = 0; c < inputString.Length; c++) {
 			string checkString = inputString.Substring(c,1);
-			int noop;
+			int digit;
 			// Keeps single digits and only the first decimal point, so "a1.2.3" becomes "1.23". A
 			// minus sign is always dropped.
-			if((int.TryParse(checkString,out noop) || (checkString == "." && !decimalMark))) {
+			if((int.TryParse(checkString,out digit) || (checkString == "." && !decimalMark))) {
 				if(checkString == ".") decimalMark = true;
 				strippedString = strippedString + checkString;
 			}

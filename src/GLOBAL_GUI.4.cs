@@ -10,9 +10,8 @@ public partial class GLOBAL_GUI : MonoBehaviour
 	/// </summary>
 	public void shipyardWindow(int windowID)
 	{
-		float guialpha = GUI_alpha;
 		Color alphacolor = GUI.color;
-		alphacolor.a = guialpha;
+		alphacolor.a = GUI_alpha;
 		GUI.color = alphacolor;
 		// END ALPHA CONTROL
 		
@@ -29,12 +28,12 @@ public partial class GLOBAL_GUI : MonoBehaviour
 		var labeldesc = new GUIStyle(GUI.skin.label);labeldesc.fontSize = 8;
 		
 		int ship_row = -1;
-		string chksplit = GLOBAL_VARS.DB_STATION_shipyard[GLOBAL_VARS.SHIP_docked_with_id].ToString();
+		string shipyard_ids = GLOBAL_VARS.DB_STATION_shipyard[GLOBAL_VARS.SHIP_docked_with_id].ToString();
 		// When the player is in the system numbered number_of_systems, the ship list comes from a
 		// fixed GENERATOR entry instead of the docked station's shipyard record.
-		if(GLOBAL_VARS.PLAYER_map_id == GENERATOR.number_of_systems){chksplit = GENERATOR.station_shipyard[5].ToString();}
+		if(GLOBAL_VARS.PLAYER_map_id == GENERATOR.number_of_systems){shipyard_ids = GENERATOR.station_shipyard[5].ToString();}
 		// Comma-separated ship ids; each entry must parse as an int or the loop below throws.
-		var ShipYardItems = chksplit.Split(","[0]);
+		var ShipYardItems = shipyard_ids.Split(","[0]);
 		
 		var have_mod1_id = -1;
 		var have_mod2_id = -1;
@@ -104,7 +103,7 @@ public partial class GLOBAL_GUI : MonoBehaviour
 			GUI.Label(new Rect(330,50,470,25), "<color='#999999ff'>Shipyard Selection</color>",medlabel);
 			// Content height gives every ship a 105 pixel row.
 			scrollpositionH = GUI.BeginScrollView(new Rect(320,79,564,415), scrollpositionH, new Rect(0,0,400,ShipYardItems.Length*105));
-			var cr_done = "";
+			var row_text = "";
 				foreach (var mod in ShipYardItems)
 				{
 					ship_id = int.Parse(mod);
@@ -153,17 +152,17 @@ public partial class GLOBAL_GUI : MonoBehaviour
 								if(ship_id == have_mod2_id){have_mod2_id = -1;}
 								else if(ship_id == have_mod3_id){have_mod3_id = -1;}
 								else if(ship_id == have_mod4_id){have_mod4_id = -1;}
-								cr_done = have_mod1_id.ToString()+","+have_mod2_id.ToString()+","+have_mod3_id.ToString()+","+have_mod4_id.ToString();
-								GLOBAL_VARS.DB_STATION_desc[GLOBAL_VARS.SHIP_docked_with_id] = cr_done;			
+								row_text = have_mod1_id.ToString()+","+have_mod2_id.ToString()+","+have_mod3_id.ToString()+","+have_mod4_id.ToString();
+								GLOBAL_VARS.DB_STATION_desc[GLOBAL_VARS.SHIP_docked_with_id] = row_text;			
 							}
 						}
 						
 						GUI.color = new Color(1,1,1,1);
-						// Reuses cr_done as the tooltip text, the ship id. The invisible full-row
+						// Reuses row_text as the tooltip text, the ship id. The invisible full-row
 						// button sets GUI.tooltip for shipToolTip at the end of the method.
-						cr_done = ship_id.ToString();
+						row_text = ship_id.ToString();
 						GUI.color = new Color(1f,1f,1f,0f);
-						if(GUI.Button(new Rect(10,ship_row*105,520,105),new GUIContent("",cr_done))){}
+						if(GUI.Button(new Rect(10,ship_row*105,520,105),new GUIContent("",row_text))){}
 						GUI.color = new Color(1,1,1,1);
 					}	
 				}

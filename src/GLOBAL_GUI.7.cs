@@ -55,7 +55,7 @@ public partial class GLOBAL_GUI : MonoBehaviour
 		int b2 = -1;
 		int b3 = -1;
 		int b4 = -1;
-		int Tq = 0;
+		int ships_docked = 0;
 		// Any record that does not have exactly four fields leaves every value at -1. The window
 		// then shows no lease and no docked ships.
 		if ( units.Length == 4 ) {
@@ -74,9 +74,9 @@ public partial class GLOBAL_GUI : MonoBehaviour
 		}
 		// Only the three hangar slots are counted. For example, "3000,-1,5,-1" gives 1 ship
 		// docked.
-		if ( b2 > -1) { Tq = Tq + 1; }
-		if ( b3 > -1) {	Tq = Tq + 1; }
-		if ( b4 > -1) {	Tq = Tq + 1; }
+		if ( b2 > -1) { ships_docked++; }
+		if ( b3 > -1) {	ships_docked++; }
+		if ( b4 > -1) {	ships_docked++; }
 
 		// Free hangar space is the leased space minus the stored quantities at this station. For
 		// example, 3000 leased with 1200 and 500 stored gives 1300 free.
@@ -88,7 +88,7 @@ public partial class GLOBAL_GUI : MonoBehaviour
 			}
 		}
 
-		GUI.Label(new Rect(140,100,170,40),"<size='12'><color='#999999ff'>Ships Docked: </color>"+Tq+"</size>");
+		GUI.Label(new Rect(140,100,170,40),"<size='12'><color='#999999ff'>Ships Docked: </color>"+ships_docked+"</size>");
 		GUI.Label(new Rect(40,168,250,40),"<size='13'>Hangar Overview</size>");
 		GUI.DrawTexture(new Rect(33,195,34,139),mo_icons);
 		// The lease fee grows with the station id. Station 4 gives 4*500+500 = 2500, formatted as

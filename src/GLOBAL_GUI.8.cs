@@ -13,7 +13,7 @@ public partial class GLOBAL_GUI : UnityEngine.MonoBehaviour
         UnityEngine.GUI.color = gcolor;
         int j = 0;
         int t = 0;
-        int patch = 0;
+        int job_sprite = 0;
         if (UnityEngine.GUI.Button(new UnityEngine.Rect(855, 10, 32, 32), close_btn))
         {
             if (GLOBAL_MUSIC.sound_fx_state)
@@ -77,20 +77,20 @@ public partial class GLOBAL_GUI : UnityEngine.MonoBehaviour
         {
             if (job_show == "All" || object.Equals(job_show, GLOBAL_VARS.JOB_type[i]))
             {
-                // patch keeps its last value when the job type is none of Mine, Trade or Hunt.
+                // job_sprite keeps its last value when the job type is none of Mine, Trade or Hunt.
                 // Such a row then shows the overlay of the previous row, or sprite 0 on the first
                 // row.
                 if (object.Equals(GLOBAL_VARS.JOB_type[i], "Mine"))
-                    patch = System.Convert.ToInt32(GLOBAL_VARS.DB_ASTEROID_sprite[System.Convert.ToInt32(GLOBAL_VARS.JOB_value_0[i])]);
+                    job_sprite = System.Convert.ToInt32(GLOBAL_VARS.DB_ASTEROID_sprite[System.Convert.ToInt32(GLOBAL_VARS.JOB_value_0[i])]);
 
                 if (object.Equals(GLOBAL_VARS.JOB_type[i], "Trade"))
-                    patch = System.Convert.ToInt32(GLOBAL_VARS.DB_MODULE_sprite[System.Convert.ToInt32(GLOBAL_VARS.JOB_value_0[i])]);
+                    job_sprite = System.Convert.ToInt32(GLOBAL_VARS.DB_MODULE_sprite[System.Convert.ToInt32(GLOBAL_VARS.JOB_value_0[i])]);
 
                 if (object.Equals(GLOBAL_VARS.JOB_type[i], "Hunt"))
-                    patch = System.Convert.ToInt32(GLOBAL_VARS.DB_SHIP_pirate_sprite[System.Convert.ToInt32(GLOBAL_VARS.JOB_value_0[i])]);
+                    job_sprite = System.Convert.ToInt32(GLOBAL_VARS.DB_SHIP_pirate_sprite[System.Convert.ToInt32(GLOBAL_VARS.JOB_value_0[i])]);
 
                 UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(10, j * 105, 100, 100), sprites[System.Convert.ToInt32(GLOBAL_VARS.JOB_sprite[i])]);
-                UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(30, j * 105 + 20, 60, 60), sprites[patch]);
+                UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(30, j * 105 + 20, 60, 60), sprites[job_sprite]);
                 // JOB_name has to contain a '-', or name_parts[1] below goes out of range. The
                 // text before it is the title and the text after it is the destination.
                 string[] name_parts = GLOBAL_VARS.JOB_name[i].ToString().Split('-');

@@ -298,10 +298,10 @@ public partial class GLOBAL_GUI : MonoBehaviour
 		GUIStyle midText = new GUIStyle(GUI.skin.label);
 		midText.alignment = TextAnchor.MiddleCenter;
 
-		int docked_with_mining_min = -1;
-		int docked_with_mining_max = -1;
-		int docked_with_mining_m_min = -1;
-		int docked_with_mining_m_max = -1;
+		int hangar_space = -1;
+		int hangar_ship_1 = -1;
+		int hangar_ship_2 = -1;
+		int hangar_ship_3 = -1;
 	
 		int cargo_limit = 0;
 	
@@ -439,22 +439,22 @@ public partial class GLOBAL_GUI : MonoBehaviour
 					// offers Eject. The station description is parsed for every drawn row.
 					if(GLOBAL_VARS.SHIP_docked)
 					{
-						string[] d_locs;
-						d_locs = ((string)GLOBAL_VARS.DB_STATION_desc[GLOBAL_VARS.SHIP_docked_with_id]).Split(","[0]);
-						if(d_locs.Length == 4)
+						string[] station_record;
+						station_record = ((string)GLOBAL_VARS.DB_STATION_desc[GLOBAL_VARS.SHIP_docked_with_id]).Split(","[0]);
+						if(station_record.Length == 4)
 						{
-							docked_with_mining_min = UnityBuiltins.parseInt(d_locs[0]);
-							docked_with_mining_max = UnityBuiltins.parseInt(d_locs[1]);
-							docked_with_mining_m_min = UnityBuiltins.parseInt(d_locs[2]);
-							docked_with_mining_m_max = UnityBuiltins.parseInt(d_locs[3]);
+							hangar_space = UnityBuiltins.parseInt(station_record[0]);
+							hangar_ship_1 = UnityBuiltins.parseInt(station_record[1]);
+							hangar_ship_2 = UnityBuiltins.parseInt(station_record[2]);
+							hangar_ship_3 = UnityBuiltins.parseInt(station_record[3]);
 						}
 						
 						else
 						{
-							docked_with_mining_min = -1;
-							docked_with_mining_max = -1;
-							docked_with_mining_m_min = -1;
-							docked_with_mining_m_max = -1;
+							hangar_space = -1;
+							hangar_ship_1 = -1;
+							hangar_ship_2 = -1;
+							hangar_ship_3 = -1;
 						}
 						
 						// The first field of the station description is the hangar capacity.
@@ -462,7 +462,7 @@ public partial class GLOBAL_GUI : MonoBehaviour
 						// so cargo_limit is the free space left; it can go negative if the hangar
 						// is overfull, and it is -1 when the description does not have four
 						// fields.
-						cargo_limit = docked_with_mining_min;
+						cargo_limit = hangar_space;
 						for(i = 0; i < GLOBAL_VARS.HCARGO_name.length; i++)
 						{
 							if(System.Convert.ToInt32(GLOBAL_VARS.HCARGO_station[i]) == GLOBAL_VARS.SHIP_docked_with_id)
@@ -493,7 +493,7 @@ public partial class GLOBAL_GUI : MonoBehaviour
 						// The Unload button is drawn only when the station reports a positive
 						// capacity. Stations with a malformed or zero first field therefore offer
 						// no unloading, even though cargo_limit has already been computed.
-						if( (docked_with_mining_min > 0) && GUI.Button(new Rect(424,n * 55 + 4,100,40),"<color='#66FF99ff'>" + btn_label + "</color>") )
+						if( (hangar_space > 0) && GUI.Button(new Rect(424,n * 55 + 4,100,40),"<color='#66FF99ff'>" + btn_label + "</color>") )
 						{
 							if(GLOBAL_MUSIC.sound_fx_state)
 							{
@@ -538,20 +538,20 @@ public partial class GLOBAL_GUI : MonoBehaviour
 					
 					else
 					{
-						string ej_lb = "Eject";
-						int ej_max = UnityBuiltins.parseInt(System.Convert.ToSingle(GLOBAL_VARS.CARGO_qty[n]));
+						string eject_label = "Eject";
+						int eject_max = UnityBuiltins.parseInt(System.Convert.ToSingle(GLOBAL_VARS.CARGO_qty[n]));
 						
 						// As with unloading, the first Eject click selects the row and preloads
 						// its full quantity, and the second click confirms it.
 						if(eject_item_id == n)
 						{
 							GUI.Label(new Rect(354,n * 55 + 10,100,40),"<size='12'>" + eject_qty + "</size>");
-							eject_qty = (int)GUI.HorizontalSlider(new Rect(314,n * 55 + 29,100,40),(float)eject_qty,0,System.Convert.ToSingle(ej_max));
-							ej_lb = "Confirm";
+							eject_qty = (int)GUI.HorizontalSlider(new Rect(314,n * 55 + 29,100,40),(float)eject_qty,0,System.Convert.ToSingle(eject_max));
+							eject_label = "Confirm";
 						}
 					
 						// eject
-						if(GUI.Button(new Rect(424,n * 55 + 4,100,40),"<color='#66FF99ff'>" + ej_lb + "</color>"))
+						if(GUI.Button(new Rect(424,n * 55 + 4,100,40),"<color='#66FF99ff'>" + eject_label + "</color>"))
 						{
 							if(-1 == eject_item_id)
 							{

@@ -148,8 +148,8 @@ public class TITLE_SCREEN : MonoBehaviour
         TITLE_SCREEN.black_box = blackTexture as Texture2D;
         fader = false;
         alphaFadeValue = 0;
-        Color lTint = new Color(0.5f, 0.5f, 0.5f, 1f);
-        skyboxOBJ.SetColor("_Tint", lTint);
+        Color tint = new Color(0.5f, 0.5f, 0.5f, 1f);
+        skyboxOBJ.SetColor("_Tint", tint);
         RenderSettings.skybox = skyboxOBJ;
         gomode = string.Empty;
         cookiechecked = false;
@@ -864,12 +864,12 @@ public class TITLE_SCREEN : MonoBehaviour
     /// </summary>
     public virtual AudioSource AddAudio(AudioClip clip, bool loop, bool playAwake, float vol)
     {
-        AudioSource lNewAudio = (AudioSource)gameObject.AddComponent(typeof(AudioSource));
-        lNewAudio.clip = clip;
-        lNewAudio.loop = loop;
-        lNewAudio.playOnAwake = playAwake;
-        lNewAudio.volume = vol;
-        return lNewAudio;
+        AudioSource newAudio = (AudioSource)gameObject.AddComponent(typeof(AudioSource));
+        newAudio.clip = clip;
+        newAudio.loop = loop;
+        newAudio.playOnAwake = playAwake;
+        newAudio.volume = vol;
+        return newAudio;
     }
 
     /// <summary>
