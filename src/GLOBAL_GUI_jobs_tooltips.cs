@@ -7,9 +7,8 @@ public partial class GLOBAL_GUI : UnityEngine.MonoBehaviour
     {
         // The window alpha is copied into GUI.color, so everything drawn after this fades with
         // GUI_alpha.
-        float alpha = GUI_alpha;
         UnityEngine.Color gcolor = UnityEngine.GUI.color;
-        alpha = gcolor.a = alpha;
+        gcolor.a = GUI_alpha;
         UnityEngine.GUI.color = gcolor;
         int j = 0;
         int t = 0;

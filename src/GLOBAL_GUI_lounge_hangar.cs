@@ -225,10 +225,10 @@ public partial class GLOBAL_GUI : MonoBehaviour
 				install_sound.Play();
 			}
 			// The chosen docked ship id is kept before the current ship is written into that slot.
-			int temp_s = GLOBAL_VARS.SHIP_id; int slot_s = set_slot;
-			if ( new_slot == 1 ) { b2 = temp_s; }
-			if ( new_slot == 2 ) { b3 = temp_s; }
-			if ( new_slot == 3 ) { b4 = temp_s; }
+			int active_ship_id = GLOBAL_VARS.SHIP_id;
+			if ( new_slot == 1 ) { b2 = active_ship_id; }
+			if ( new_slot == 2 ) { b3 = active_ship_id; }
+			if ( new_slot == 3 ) { b4 = active_ship_id; }
 
 			// The rebuilt record keeps the lease size and the other two slots unchanged.
 			data = b1 + "," + b2 + "," + b3+ "," + b4;
@@ -237,7 +237,7 @@ public partial class GLOBAL_GUI : MonoBehaviour
 			// afterwards.
 			GLOBAL_VARS.SHIP_last_vector = GLOBAL_VARS.PLAYER_ship.transform.position;
 
-			GLOBAL_VARS.SHIP_id = slot_s;
+			GLOBAL_VARS.SHIP_id = set_slot;
 		
 			// All modules are marked uninstalled because they belonged to the ship being parked.
 			for(int i2 = 0;i2<GLOBAL_VARS.MODULE_name.length;i2++)

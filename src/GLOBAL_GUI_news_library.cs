@@ -8,14 +8,10 @@ public partial class GLOBAL_GUI : MonoBehaviour
         GUIStyle titleStyle;
         GUIStyle textStyle;
         int i;
-        float alpha = GUI_alpha;
         Color color = GUI.color;
-        float colorAlpha;
-        // Applies the shared GUI fade alpha to everything drawn in this window. The other colour
-        // locals are only assignment temporaries.
-        color.a = colorAlpha = alpha;
-        Color guiColor;
-        GUI.color = guiColor = color;
+        // Applies the shared GUI fade alpha to everything drawn in this window.
+        color.a = GUI_alpha;
+        GUI.color = color;
         if (GUI.Button(new Rect(855, 10, 32, 32), close_btn))
         {
             if (GLOBAL_MUSIC.sound_fx_state) beep_click_sound.Play();
@@ -58,10 +54,8 @@ public partial class GLOBAL_GUI : MonoBehaviour
         int j;
         float alpha = GUI_alpha;
         Color color = GUI.color;
-        float colorAlpha;
-        color.a = colorAlpha = alpha;
-        Color guiColor;
-        GUI.color = guiColor = color;
+        color.a = alpha;
+        GUI.color = color;
         if (GUI.Button(new Rect(855, 10, 32, 32), close_btn))
         {
             if (GLOBAL_MUSIC.sound_fx_state) beep_click_sound.Play();
