@@ -69,7 +69,7 @@ public partial class GLOBAL_GUI : MonoBehaviour
         totalSpent = 0;
         learnedCount = 0;
         level = 0;
-        for (i = 0; i < UnityScript.Lang.Extensions.get_length((Array)skillLevels); i++)
+        for (i = 0; i < skillLevels.Length; i++)
         {
             level = UnityScript.Lang.UnityBuiltins.parseInt(skillLevels[i]);
             if (level > 0)

@@ -260,7 +260,7 @@ public partial class GLOBAL_VARS : MonoBehaviour
 		// throws when reading its value.
 		String[] shipBag = (shipBonusValue as String[]) ?? ((String[])RuntimeServices.Coerce(shipBonusValue, typeof(String[])));
 		String[] moduleBag = null;
-		for (var ii = 0; ii < Extensions.get_length(shipBag); ii++) {
+		for (var ii = 0; ii < shipBag.Length; ii++) {
 			moduleBag = shipBag[ii].Split(":"[0]);
 			if (moduleBag[0] == "1") SHIP_buff_mining_laser_rate += UnityBuiltins.parseInt(moduleBag[1]);
 			if (moduleBag[0] == "2") SHIP_buff_mining_laser_energy += UnityBuiltins.parseInt(moduleBag[1]);

@@ -101,11 +101,6 @@ namespace UnityScript.Lang
         public static implicit operator object[](Array a) => a.InnerList.ToArray();
     }
 
-    public static class Extensions
-    {
-        public static int get_length(System.Array a) => a.Length;
-    }
-
     public static class UnityBuiltins
     {
         /// <summary>The leading integer of a string (0 when there is none); numbers are truncated.</summary>
