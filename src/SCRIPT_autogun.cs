@@ -180,7 +180,6 @@ public class SCRIPT_autogun : MonoBehaviour
             // Chase targeted ship.
             if (target.tag == "PIRATE") {
                // Get Distance to see if target within weapons range from player or if too far away switch to group up mode.
-               float player_ship_to_target_distance = Vector3.Distance(GLOBAL_VARS.PLAYER_ship.transform.position,target.transform.position);
                float target_distance = Vector3.Distance(transform.position,target.transform.position);
 		      	// Lock range is twice the ship's range plus a percentage buff: range 100 with buff
 		      	// 50 gives 250.

@@ -75,7 +75,6 @@ public class SCRIPT_autogun_laser : MonoBehaviour
    {
       laser_timer = 0;
       laser_line.renderer.enabled = true;
-      SCRIPT_autogun autogun_script = (SCRIPT_autogun)transform.parent.GetComponent(typeof(SCRIPT_autogun));
       SCRIPT_pirate_ship pirate_ship_script = (SCRIPT_pirate_ship)GLOBAL_VARS.TARGET.GetComponent(typeof(SCRIPT_pirate_ship));
       // Hit or Miss
       float hit_or_miss = Random.Range(0,100);

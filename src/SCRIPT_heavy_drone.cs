@@ -204,7 +204,6 @@ public class SCRIPT_heavy_drone : MonoBehaviour
 			{
 				if (target.tag == "PIRATE")
 				{
-					float ship_distance = Vector3.Distance(GLOBAL_VARS.PLAYER_ship.transform.position, target.transform.position);
 					float drone_distance = Vector3.Distance(transform.position, target.transform.position);
 					// Attack range is twice the lock range plus a percentage of it: lock range 100
 					// with a 25 buff gives 225.

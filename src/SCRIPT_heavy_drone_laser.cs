@@ -92,7 +92,6 @@ public class SCRIPT_heavy_drone_laser : MonoBehaviour
 		// Integer Range(0, 1) is always 0, so each shot restarts the timer.
 		laser_timer = UnityEngine.Random.Range(0, 1);
 		laser_line.renderer.enabled = true;
-		SCRIPT_heavy_drone parent = (SCRIPT_heavy_drone)transform.parent.GetComponent(typeof(SCRIPT_heavy_drone));
 		SCRIPT_pirate_ship pirate_ship = (SCRIPT_pirate_ship)GLOBAL_VARS.TARGET.GetComponent(typeof(SCRIPT_pirate_ship));
 		float hit_roll = UnityEngine.Random.Range(0, 100);
 		float laser_damage = UnityEngine.Random.Range(7, 12);
