@@ -225,7 +225,7 @@ public partial class GENERATOR : MonoBehaviour
 	static string randomName() { return name_start[UnityEngine.Random.Range(0, name_start.Length)] + name_end[UnityEngine.Random.Range(0, name_end.Length)]; }
 
 	/// <summary>The pirate level of a system: its share of all systems scaled to 14, rounded up.</summary>
-	static int systemLevel(int map_id) { return Mathf.CeilToInt((float)map_id / number_of_systems * 14f); }
+	public static int systemLevel(int map_id) { return Mathf.CeilToInt((float)map_id / number_of_systems * 14f); }
 
 	/// <summary>Builds the MAP_ tables, the stations and the gates of number_of_systems systems.</summary>
 	public static void makeGalaxy()

@@ -55,7 +55,7 @@ public partial class GLOBAL_VARS : MonoBehaviour
                 // Pirate level grows with the map's position among the systems, scaled to 14 and
                 // rounded up. For example, map 5 of 10 gives 7, and map 1 of 10 gives 2 (1.4
                 // rounded up).
-                int level = Mathf.CeilToInt((float)PLAYER_map_id / GENERATOR.number_of_systems * 14f);
+                int level = GENERATOR.systemLevel(PLAYER_map_id);
                 // With a pirate count of 1, Range(1, 2) always gives 1.
                 int count = UnityEngine.Random.Range(1, 2 * GENERATOR.genopt_pirate_count);
                 GENERATOR.makePirate(count, level, new Vector3(UnityEngine.Random.Range(-200, 200), UnityEngine.Random.Range(-200, 200), UnityEngine.Random.Range(-200, 200)));
@@ -65,7 +65,7 @@ public partial class GLOBAL_VARS : MonoBehaviour
             if (GAME_time > 20f && GAME_pirates_on_map <= 0 && !GAME_boss_on_map && (STATS_Highest_boss_commander_destroyed == PLAYER_map_id || GENERATOR.genopt_pirate_respawn == 1))
             {
                 Vector3 spawnPosition = new Vector3(UnityEngine.Random.Range(-200, 200), UnityEngine.Random.Range(-200, 200), UnityEngine.Random.Range(-200, 200));
-                int bossLevel = Mathf.CeilToInt((float)PLAYER_map_id / GENERATOR.number_of_systems * 14f);
+                int bossLevel = GENERATOR.systemLevel(PLAYER_map_id);
                 int escortCount = UnityEngine.Random.Range(2, 4 + PLAYER_map_id);
                 GAME_pirates_on_map = 0;
                 GENERATOR.makePirate(escortCount, bossLevel, spawnPosition);
@@ -116,7 +116,7 @@ public partial class GLOBAL_VARS : MonoBehaviour
                         int rogueEscortCount;
                         if (roll >= 0 && roll < 50)
                         {
-                            eventLevel = Mathf.CeilToInt((float)PLAYER_map_id / GENERATOR.number_of_systems * 14f);
+                            eventLevel = GENERATOR.systemLevel(PLAYER_map_id);
                             int ambushCount = UnityEngine.Random.Range(1, 3 * GENERATOR.genopt_pirate_count);
                             GENERATOR.makePirate(ambushCount, eventLevel, eventPosition);
                         }
@@ -140,14 +140,14 @@ public partial class GLOBAL_VARS : MonoBehaviour
                             PU_pop_up_box_title.Push("Pirate Hideout Discovered!");
                             PU_pop_up_box_desc.Push("<color='#FFFFFFff'><size='13'>Pirate Hideouts can be very dangerous to any unskilled pilot. Be sure you are prepared for a fight before appraoching this hideout. They can produce very skilled pirates with very big ships.</size></color>");
                             PU_pop_up_box_sprite.Push(217);
-                            eventLevel = Mathf.CeilToInt((float)PLAYER_map_id / GENERATOR.number_of_systems * 14f);
+                            eventLevel = GENERATOR.systemLevel(PLAYER_map_id);
                             int hideoutCount = UnityEngine.Random.Range(1, 3 * GENERATOR.genopt_pirate_count);
                             GENERATOR.makePirate(hideoutCount, eventLevel, eventPosition);
                         }
                         if (roll >= 85 && roll < 90)
                         {
                             this.StartCoroutine(GENERATOR.makeBoss("Rogue Commander", 16, eventPosition));
-                            eventLevel = Mathf.CeilToInt((float)PLAYER_map_id / GENERATOR.number_of_systems * 14f);
+                            eventLevel = GENERATOR.systemLevel(PLAYER_map_id);
                             rogueEscortCount = UnityEngine.Random.Range(1, 3 * GENERATOR.genopt_pirate_count);
                             GENERATOR.makePirate(rogueEscortCount, eventLevel, eventPosition);
                         }

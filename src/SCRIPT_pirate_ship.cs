@@ -368,7 +368,7 @@ public class SCRIPT_pirate_ship : MonoBehaviour {
 					// systems, scaled to 14 and rounded up. For example, map 3 of 10 systems gives
 					// ceil(0.3 * 14) = ceil(4.2) = 5, so the officer is named "<row 5 name>
 					// Captain". The result is used directly as an index into DB_SHIP_pirate_name.
-					int officer_row = Mathf.CeilToInt((float)GLOBAL_VARS.PLAYER_map_id / GENERATOR.number_of_systems * 14);
+					int officer_row = GENERATOR.systemLevel(GLOBAL_VARS.PLAYER_map_id);
 					StartCoroutine(GENERATOR.makeBoss(((string) GLOBAL_VARS.DB_SHIP_pirate_name[officer_row]) + " Captain", officer_row, transform.position));
 					// The int Random.Range excludes its maximum, so this gives 1 to 2 *
 					// genopt_pirate_count - 1 escorts. A pirate count of 1 always gives 1.
@@ -381,7 +381,7 @@ public class SCRIPT_pirate_ship : MonoBehaviour {
 				if (SHIP_name == "Astrox Commander" && SHIP_den_boss < 0) {
 					SHIP_den_boss = Random.Range(30, 60);
 					int random_escort = Random.Range (1, 2 * GENERATOR.genopt_pirate_count);
-					int escort_row = Mathf.CeilToInt((float)GLOBAL_VARS.PLAYER_map_id / GENERATOR.number_of_systems * 14);
+					int escort_row = GENERATOR.systemLevel(GLOBAL_VARS.PLAYER_map_id);
 					GENERATOR.makePirate(random_escort, escort_row, transform.position);
 					SHIP_Message = "Commander escorts entered this sector.";
 				}
