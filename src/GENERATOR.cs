@@ -123,16 +123,7 @@ public partial class GENERATOR : MonoBehaviour
 	/// <summary>Removes the current system's objects (a warp leaves them behind); the ship and its drones stay.</summary>
 	public static void clearSystem()
 	{
-		foreach (string tag in new string[] { "ASTEROID", "PLANET", "STATION", "WARPGATE", "NPC", "PIRATE", "CRATE", "DUST", "MAP" })
-		{
-			foreach (GameObject obj in GameObject.FindGameObjectsWithTag(tag))
-			{
-				Destroy(obj);
-			}
-		}
-		GLOBAL_VARS.ALL_TARGETS.Clear();
-		GLOBAL_VARS.ALL_TARGETS_name.Clear();
-		GLOBAL_VARS.TARGET = null;
+		GLOBAL_VARS.wipeTagged("ASTEROID", "PLANET", "STATION", "WARPGATE", "NPC", "PIRATE", "CRATE", "DUST", "MAP");
 		GLOBAL_VARS.GAME_boss_on_map = false;
 	}
 

@@ -346,19 +346,25 @@ public partial class GLOBAL_VARS : MonoBehaviour
     /// </summary>
     public static void wipeAllObjects()
     {
-        foreach (string tag in new string[] { "PLAYER", "ASTEROID", "PLANET", "STATION", "WARPGATE", "NPC", "PIRATE", "CRATE", "DRONE", "DUST", "MAP" })
-        {
-            foreach (GameObject obj in GameObject.FindGameObjectsWithTag(tag))
-            {
-                Destroy(obj);
-            }
-        }
+        wipeTagged("PLAYER", "ASTEROID", "PLANET", "STATION", "WARPGATE", "NPC", "PIRATE", "CRATE", "DRONE", "DUST", "MAP");
         // The player's weapons are kept across level loads as the ship is, and go with it.
         foreach (Type weapon in new Type[] { typeof(SCRIPT_player_mining_laser_0), typeof(SCRIPT_player_laser_0), typeof(SCRIPT_projectile_0), typeof(SCRIPT_launcher_0) })
         {
             foreach (Component part in FindObjectsOfType(weapon))
             {
                 Destroy(part.gameObject);
+            }
+        }
+    }
+
+    /// <summary>Destroys the live objects of these tags and forgets the targets.</summary>
+    public static void wipeTagged(params string[] tags)
+    {
+        foreach (string tag in tags)
+        {
+            foreach (GameObject obj in GameObject.FindGameObjectsWithTag(tag))
+            {
+                Destroy(obj);
             }
         }
         ALL_TARGETS.Clear();
